@@ -145,14 +145,14 @@ namespace QUAVIVIA
             }
 
 
-            public static void DeleteCreateDirectory(string dir)
+            public static void DeleteCreateDirectory(string directoryPath)
             {
-                { try { Delete(dir, true, ExceptionTraceNone.Exception); } catch (OperationCanceledException) { throw; } catch { Thread.Sleep(500); Delete(dir, true, ExceptionTraceNone.Exception); } }
-                { try { CreateDirectory(dir, ExceptionTraceNone.Exception); } catch (OperationCanceledException) { throw; } catch { Thread.Sleep(500); CreateDirectory(dir, ExceptionTraceNone.Exception); } }
+                { try { Delete(directoryPath, true, ExceptionTraceNone.Exception); } catch (OperationCanceledException) { throw; } catch { Thread.Sleep(500); Delete(directoryPath, true, ExceptionTraceNone.Exception); } }
+                { try { CreateDirectory(directoryPath, ExceptionTraceNone.Exception); } catch (OperationCanceledException) { throw; } catch { Thread.Sleep(500); CreateDirectory(directoryPath, ExceptionTraceNone.Exception); } }
             }
 
 
-            public static async System.Threading.Tasks.Task CopyAsync(string source, string target, bool addNoErase)
+            public static async System.Threading.Tasks.Task CopyAsync(string source, string target, bool addNoErase = false)
             {
                 Cursor savedCursor = Cursor.Current;
                 Cursor.Current = Cursors.WaitCursor;

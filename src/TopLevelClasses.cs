@@ -1051,9 +1051,13 @@ namespace QUAVIVIA
             /// <param name="searchPattern"></param>
             /// <param name="exceptionTraceNone"></param>
             /// <returns></returns>
-            public static string[] GetFiles(string path, string searchPattern, bool allowNonExistingDirectory = false, ExceptionTraceNone exceptionTraceNone = ExceptionTraceNone.Exception)
+            public static string[] GetFiles(string path, string searchPattern, bool caseSensitive = true, ExceptionTraceNone exceptionTraceNone = ExceptionTraceNone.Exception, bool allowNonExistingDirectory = false)
             {
-                return GetFiles(path, searchPattern, allowNonExistingDirectory, _numberLongPathWriteTries, _longPathInitialRetryDelaysMS, exceptionTraceNone);
+                if (caseSensitive)
+                    return GetFiles(path, searchPattern, allowNonExistingDirectory, _numberLongPathWriteTries, _longPathInitialRetryDelaysMS, exceptionTraceNone);
+                // the search pattern's * and ? matched ignoring the case of the file names
+                var rx = new System.Text.RegularExpressions.Regex("^" + System.Text.RegularExpressions.Regex.Escape(searchPattern).Replace(@"\*", ".*").Replace(@"\?", ".") + "$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                return Array.FindAll(GetFiles(path, "*", allowNonExistingDirectory, _numberLongPathWriteTries, _longPathInitialRetryDelaysMS, exceptionTraceNone), f => rx.IsMatch(System.IO.Path.GetFileName(f)));
             }
 
         } // class Directory

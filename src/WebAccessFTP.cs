@@ -6,6 +6,7 @@ using System.Text;
 using System.Windows.Forms;
 
 using FluentFTP;
+using FluentFTP.Exceptions;
 using System.Security.Authentication;
 using static QUAVIVIA.WebAccessFTP.DevelopmentHistoryAndDependencies;
 
@@ -39,6 +40,7 @@ namespace QUAVIVIA
 
         // class fields
         public static accountInfoArrrayElements[] accounts;
+        private static int ftpPort = 0;   // 0 = the standard FTP port
 
         public void Dispose()
         {
@@ -101,6 +103,14 @@ namespace QUAVIVIA
                 accounts[0].encoding = System.Text.Encoding.UTF8;
                 accounts[0].ssl = SslProtocols.Tls12;
             }
+
+            // the setting QUAVIVIA_FTP_HOST (and QUAVIVIA_FTP_PORT) points every account at that server
+            string? settingHost = Environment.GetEnvironmentVariable("QUAVIVIA_FTP_HOST");
+            if (!string.IsNullOrEmpty(settingHost))
+            {
+                for (int i = 0; i < accounts.Length; i++) accounts[i].domain = settingHost!;
+                int.TryParse(Environment.GetEnvironmentVariable("QUAVIVIA_FTP_PORT"), out ftpPort);
+            }
         }
 
         private void createFtpClientCore(string domainP, string fullFtpRootPathP, string publicHtmlRootPathP, string publicFtpRootPathP,string accountP, string passwordP, Encoding encodingP)
@@ -125,7 +135,7 @@ namespace QUAVIVIA
 
             NetworkCredential credentials = new NetworkCredential(ftpAccount, ftpPassword);
 
-            ftpClient = new FtpClient(ftpDomain, credentials);
+            ftpClient = new FtpClient(ftpDomain, credentials, ftpPort);
             ftpClient.Encoding = encodingP;
 
         }
@@ -138,7 +148,7 @@ namespace QUAVIVIA
         private void createFtpClient(string domainP, string accountP, string passwordP, Encoding encodingP, SslProtocols SslProtocol)
         {
             createFtpClientCore(domainP, "", "", "", accountP, passwordP, encodingP);
-            ftpClient.SslProtocols = SslProtocol;
+            ftpClient.Config.SslProtocols = SslProtocol;
             ftpClient.Connect();
         }
         private void createFtpClient(string domainP, string fullFtpRootPathP, string publicHtmlRootPathP, string accountP, string passwordP, Encoding encodingP)
@@ -149,7 +159,7 @@ namespace QUAVIVIA
         private void createFtpClient(string domainP, string fullFtpRootPathP, string publicHtmlRootPathP, string accountP, string passwordP, Encoding encodingP, SslProtocols SslProtocol)
         {
             createFtpClientCore(domainP, fullFtpRootPathP, publicHtmlRootPathP, "", accountP, passwordP, encodingP);
-            ftpClient.SslProtocols = SslProtocol;
+            ftpClient.Config.SslProtocols = SslProtocol;
             ftpClient.Connect();
         }
         private void createFtpClient(string domainP, string fullFtpRootPathP, string publicHtmlRootPathP, string publicFtpRootPathP, string accountP, string passwordP, Encoding encodingP)
@@ -160,7 +170,7 @@ namespace QUAVIVIA
         private void createFtpClient(string domainP, string fullFtpRootPathP, string publicHtmlRootPathP, string publicFtpRootPathP, string accountP, string passwordP, Encoding encodingP, SslProtocols SslProtocol)
         {
             createFtpClientCore(domainP, fullFtpRootPathP, publicHtmlRootPathP, publicFtpRootPathP, accountP, passwordP, encodingP);
-            ftpClient.SslProtocols = SslProtocol;
+            ftpClient.Config.SslProtocols = SslProtocol;
             ftpClient.Connect();
         }
 
@@ -346,7 +356,7 @@ namespace QUAVIVIA
             if (changeSpaceByUnderscoreInRemotePath) remotePath = remotePath.Replace(" ", "_");
             string WINfilename = TempFile.getTempFileName();
 
-            LongPathWithRetries.File.WriteAllLines(WINfilename, source, overwrite: true, LongPathWithRetries.ExceptionTraceNone.Exception);
+            LongPathWithRetries.File.WriteAllLines(WINfilename, source, createDirectory: true, LongPathWithRetries.ExceptionTraceNone.Exception);
 
             return upload(remotePath, WINfilename, false);
         }
@@ -358,7 +368,7 @@ namespace QUAVIVIA
             if (changeSpaceByUnderscoreInRemotePath) remotePath = remotePath.Replace(" ", "_");
             string WINfilename = TempFile.getTempFileName();
 
-            LongPathWithRetries.File.WriteAllBytes(WINfilename, source, overwrite: true, LongPathWithRetries.ExceptionTraceNone.Exception);
+            LongPathWithRetries.File.WriteAllBytes(WINfilename, source, createDirectory: true, LongPathWithRetries.ExceptionTraceNone.Exception);
 
             return upload(remotePath, WINfilename, false);
         }

@@ -269,13 +269,17 @@ namespace QUAVIVIA
                                 if (dns <= DottedNumberString.dns_03_00)
                                 {
                                     // v3.0 and older
-                                    readOlderVersions30(prl, swsfl, ref swsflCt, progCt);
+                                    parseState ps = new parseState { prl = prl, swsfl = swsfl, swsflCt = swsflCt, progCt = progCt };
+                                    readOlderVersionLinesOldFormat(ref ps);
+                                    swsflCt = ps.swsflCt;
                                     sortOlderVersion(prl[progCt - 1]);
                                 }
                                 else
                                 {
                                     // v3.1 and newer
-                                    readOlderVersions31(prl, swsfl, ref swsflCt, progCt);
+                                    parseState ps = new parseState { prl = prl, swsfl = swsfl, swsflCt = swsflCt, progCt = progCt };
+                                    readOlderVersionLines(ref ps);
+                                    swsflCt = ps.swsflCt;
                                     sortOlderVersion(prl[progCt - 1]);
                                 }
                                 skel = true;
@@ -357,7 +361,7 @@ namespace QUAVIVIA
                 }
                 return tsl;
             }
-            public static void downloadSwStatusFile(bool forcedDownload=false)
+            public static void downloadSwStatusFile(bool forcedDownload=false, bool verbose = false)
             {
                 if(SwStatusFileDownloaded) { return;}
                 if (forcedDownload || SwStatusFileAvailable)
@@ -370,6 +374,7 @@ namespace QUAVIVIA
                     }
                     catch (Exception ex)
                     {
+                        if (verbose) { DebugTrace.Trace(thisSourceFile + DebugTrace.thisLocation() + "\r\nsoftware status file not downloaded", ex); }
                         SwStatusFileAvailable = false;
                         return;
                     }
@@ -400,7 +405,7 @@ namespace QUAVIVIA
                     swsflCt++;
                     if (v >= DottedNumberString.dns_03_02 && programs[i].fileAssociations != null && programs[i].fileAssociations.Length > 0)
                     {
-                        swsfl[swsflCt] = ControlInfo.fileAssociations + string.Join(',', programs[i].fileAssociations);
+                        swsfl[swsflCt] = ControlInfo.fileAssociations + string.Join(",", programs[i].fileAssociations);
                         swsflCt++;
                     }
                     swsfl[swsflCt] = ControlInfo.latestProgramVersion + programs[i].latestProgramVersion.ToString();

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.IO;
 using System.Threading;
-using LongPathWithRetries;
+using static QUAVIVIA.LongPathWithRetries;
 
 namespace QUAVIVIA {
   public static class TempFile

@@ -573,7 +573,7 @@ namespace QUAVIVIA
                         "", "", "", DateTime.UtcNow.AddMonths(6), DateTime.UtcNow.AddMonths(5), DateTime.UtcNow.AddMinutes(-1), 30, false);
 
                     LicenseViewerEditorSelectorForm lvesf = new LicenseViewerEditorSelectorForm(lf, false, false, false, true);
-                    if (lvesf.ShowDialog() == DialogResult.Continue)
+                    if (lvesf.ShowDialog() == DialogResult.OK)
                     {
                         bool uploaded = uploadLicenseWithoutSavingOnPC(lf[0]);
                         if (!uploaded)

@@ -8,7 +8,6 @@ using System.Linq;
 using System.Net.Mail;
 using System.Windows.Forms;
 
-using QUAVIVIA.TopLevelClasses;
 
 using static QUAVIVIA.License;
 

@@ -18,7 +18,7 @@ namespace QUAVIVIA
 {
     public partial class License : IDisposable
     {
-        public static class LanguageDependentStringsNL
+        public static partial class LanguageDependentStringsNL
         {
             #region License class texts
 
@@ -231,7 +231,7 @@ namespace QUAVIVIA
         }
 
         #region LanguageDependentStringsJA
-        public static class LanguageDependentStringsJA
+        public static partial class LanguageDependentStringsJA
         {
             public static string enteredLicKeyNotValidForInstance(int instanceNr) => 
                 "The license key you entered does not match the key of instance #" + instanceNr.ToString() + " of licenses for this software.\r\nIf this problems persists, please ask for a license once more.";

@@ -4,7 +4,7 @@
 
 using QUAVIVIA;
 using FluentFTP;
-using LongPathWithRetries;
+using static QUAVIVIA.LongPathWithRetries;
 using System;
 using System.Globalization;
 using System.IO;
@@ -12,7 +12,7 @@ using System.IO.Compression;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using Directory = LongPathWithRetries.Directory;
+using Directory = QUAVIVIA.LongPathWithRetries.Directory;
 
 namespace QUAVIVIA
 {
@@ -127,7 +127,7 @@ namespace QUAVIVIA
             #region local, at userLicensesDir
             if (!skipLocal)
             {
-                allLicensesThisPC = Directory.GetFiles(License.FileNames.userLicensesDir, "*" + License.FileNames.licenseFilenameExtension, caseSensitive: false, ExceptionTraceNone.Exception);
+                allLicensesThisPC = Directory.GetFiles(License.FileNames.userLicensesDir, "*" + License.FileNames.licenseFilenameExtension, caseSensitive: false, ExceptionTraceNone.Exception, allowNonExistingDirectory: true);
                 bool completeLicenseFound = false;
 
                 int serialNrErrorToBeDiscarded = 0;
@@ -492,8 +492,8 @@ namespace QUAVIVIA
                         MessageBox mb = new MessageBox();
                         mb.Show(
                             LanguageDependentStrings.preparingEntryForm,
-                            timedMessage: true,
-                            footerBottomLeft: ""
+                            showTillClosedBySW: true,
+                            dummyForLength: ""
                             );
 
 
@@ -650,7 +650,7 @@ namespace QUAVIVIA
                     if (License.SwStatusFile.thisProgram.olderVersion[i] == ExecutingProgram.ProgramVersionDns)
                         olderVersionNumber = i;
                 }
-                DottedNumberString requiredLicenseVersionForProgramUpdate;
+                License.SwStatusFile.updateRequirement requiredLicenseVersionForProgramUpdate;
                 if (olderVersionNumber >= 0)
                     requiredLicenseVersionForProgramUpdate = License.SwStatusFile.thisProgram.updateRequirement[olderVersionNumber];
 
@@ -1023,6 +1023,14 @@ namespace QUAVIVIA
             };
 
             public static string[] required_data_files = new string[] { "QUAVIVIA License.ico", "" };
+
+            /// <summary>
+            /// name and newest version line of every DevelopmentHistoryAndDependencies class of the program
+            /// </summary>
+            public static string[] QUAVIVIA_dependencies => typeof(License).Assembly.GetTypes()
+                .Where(t => t.Name == nameof(DevelopmentHistoryAndDependencies))
+                .Select(t => "   " + t.GetField("name")?.GetValue(null) + "  --  " + ((string[]?)t.GetField("historyLines")?.GetValue(null))?.FirstOrDefault())
+                .OrderBy(line => line).ToArray();
 
         }
     }

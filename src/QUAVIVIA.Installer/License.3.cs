@@ -1,4 +1,3 @@
-using QUAVIVIACommonCode;
 using Microsoft.Win32;
 using System;
 using System.ComponentModel;
@@ -12,10 +11,7 @@ using System.Net.Sockets;
 using System.Net.Mail;
 using MimeKit;
 using MailKit.Net.Smtp;
-using System.Reflection.Metadata;
 using System.Net.Mime;
-using System.IO.Enumeration;
-using System.Formats.Asn1;
 using static QUAVIVIA.License;
 using System.Windows.Forms;
 using System.Security.Cryptography.X509Certificates;
@@ -240,13 +236,13 @@ namespace QUAVIVIA
                 this.PerformLayout();
             }
 
-            public void customizeLicenceDisplay(bool requestForm, string progName, string MACAddress)
+            public void customizeLicenceDisplay(bool set2EmailRequestMode, string programName, string macAddress)
             {
-                if (requestForm)
+                if (set2EmailRequestMode)
                 {
                     this.lIntro.Text = License.LanguageDependentStrings.lIntroReq;
-                    this.lPrefixedProgName.Text = License.LanguageDependentStrings.lPrefixProgNameReq + progName;
-                    this.lPrefixedMACAddress.Text = License.LanguageDependentStrings.lPrefixedMACAddress + MACAddress;
+                    this.lPrefixedProgName.Text = License.LanguageDependentStrings.lPrefixProgNameReq + programName;
+                    this.lPrefixedMACAddress.Text = License.LanguageDependentStrings.lPrefixedMACAddress + macAddress;
 
                     this.lUserFullName.Text = License.LanguageDependentStrings.lUserFullNameReq;
                     this.lUserEmail.Text = License.LanguageDependentStrings.lUserEmailReq;
@@ -273,8 +269,8 @@ namespace QUAVIVIA
                 else
                 {
                     this.lIntro.Text = String.Format(License.LanguageDependentStrings.lIntroEntryFormat, tbUserEmail.Text);
-                    this.lPrefixedProgName.Text = License.LanguageDependentStrings.lPrefixProgNameEntry + progName;
-                    this.lPrefixedMACAddress.Text = License.LanguageDependentStrings.lPrefixedMACAddress + MACAddress;
+                    this.lPrefixedProgName.Text = License.LanguageDependentStrings.lPrefixProgNameEntry + programName;
+                    this.lPrefixedMACAddress.Text = License.LanguageDependentStrings.lPrefixedMACAddress + macAddress;
 
                     lLicenseKey.Text = License.LanguageDependentStrings.lLicenseKey;
 

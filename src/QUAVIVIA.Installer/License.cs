@@ -600,7 +600,7 @@ public partial class License : IDisposable
 	#endregion
 
 	#region dongle
-	public static void createListOfDongleMACaddresses(bool forceCreate = false)
+	public static void createListOfDongleMACaddresses(bool forceCreate = false, bool verbose = false)
 	{
 		if (!allDonglesMACaddressesReadFromFtp | forceCreate)
 			try
@@ -610,8 +610,9 @@ public partial class License : IDisposable
 				LongPathWithRetries.File.WriteAllLines(FileNames.cookieDongleMACs, allDonglesMACaddresses); 
 				allDonglesMACaddressesReadFromFtp = true;
 			}
-			catch
+			catch (Exception e)
 			{
+				if (verbose) { DebugTrace.Trace(thisSourceFile + DebugTrace.thisLocation() + "\r\ndongle list not read from the ftp", e); }
 				try
 				{ 
 					allDonglesMACaddresses = LongPathWithRetries.File.ReadAllLines(FileNames.cookieDongleMACs);

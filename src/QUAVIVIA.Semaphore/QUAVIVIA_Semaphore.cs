@@ -1,9 +1,8 @@
-using ExtensionMethods_;
 using System;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
-using MessageBox = QUAVIVIA.QUAVIVIA_MessageBox;
+using MessageBox = QUAVIVIA.MessageBox;
 using System.Security.AccessControl;
 using System.Runtime.ConstrainedExecution;
 using Microsoft.Win32.SafeHandles;

@@ -41,9 +41,10 @@ namespace QUAVIVIA
 			return (string.Compare(a, b, stc) == 0);
 		}
 
-		public static DateTime ToDateTime(this string s, string ymdType = "YMD", DateTimeKind dtKind = DateTimeKind.Utc, bool return0onError = true, bool debugMessageOnError = true)
+		public static DateTime ToDateTime(this string s, string ymdType = "YMD", DateTimeKind dtKind = DateTimeKind.Utc, bool return0onError = true, bool debugMessageOnError = true, bool allowMultipleEquivalentTypes = false, bool ignorePoint = false)
 		{
 			DateTime dt = new DateTime(0, dtKind);
+			if (ignorePoint && s.IndexOf('.') >= 19) s = s.Substring(0, s.IndexOf('.'));   // milliseconds after the point are ignored
 			try
 			{
 				int yr, mo, da, hr, min, sec, ms;
@@ -52,6 +53,9 @@ namespace QUAVIVIA
 			}
 			catch (Exception)
 			{
+				if (allowMultipleEquivalentTypes)   // the other orders of year, month and day are tried in turn
+					foreach (string otherType in new[] { "YMD", "MDY", "DMY" }.Where(t => t != ymdType))
+						try { return s.ToDateTime(otherType, dtKind, false, debugMessageOnError); } catch (ArgumentException) { }
 				if (return0onError)
 					return new DateTime(0, dtKind);
 
@@ -125,7 +129,7 @@ namespace QUAVIVIA
 				fmt = "{0:dd-MM-yyyy HH:mm:ss}";
 			return (string.Format(fmt, dt));
 		}
-		public static DateTime UtcToLocal(DateTime dtUTC)
+		public static DateTime UtcToLocal(this DateTime dtUTC)
 		{
 			DateTime dtNew = DateTime.SpecifyKind(dtUTC, DateTimeKind.Utc);
 			if (HasNoDay(dtNew))
@@ -140,7 +144,7 @@ namespace QUAVIVIA
 				return dtNew;
 			return dtNew.ToLocalTime();
 		}
-		public static DateTime localToUTC(DateTime dtLocal)
+		public static DateTime localToUTC(this DateTime dtLocal)
 		{
 			DateTime dtNew = DateTime.SpecifyKind(dtLocal, DateTimeKind.Local);
 			if (HasNoDay(dtNew))

@@ -980,7 +980,7 @@ namespace QUAVIVIA
             /// <returns>An array of the files found, the returned filenames will include the directory</returns>
             public static string[] GetFilesRecursively(string dir, reportingStyle reporting, System.Threading.CancellationToken cancelToken, IProgress<CopyReport> progress)
             {
-                handleEncap E;
+                rsgf E;
                 E.cancelToken = cancelToken;
                 E.reporting = reporting;
                 E.progress = progress;
@@ -990,7 +990,7 @@ namespace QUAVIVIA
 
                 var fileNames = new string[0];
 
-                addFilesRecursively(dir, ref fileNames, ref E);
+                recursiveSubGetFilesNoRegex(dir, ref fileNames, ref E);
 
                 Cursor.Current = cvs;
 

@@ -9,7 +9,7 @@ namespace QUAVIVIA
         static int defaultPosFromLeft = 0;
         static int defaultPosFromTop = 0;
 
-        static public void optimizeSizeLocation(Form f, bool autoscroll=true, bool alwaysCenter = true, int posFromTop = -1,  int posFromLeft = -1)  //posFromTop==-1 and posFromLeft==-1 signal: leave it to me, I'll find an appropriate position :-)
+        static public void optimizeSizeLocation(Form f, bool autoscroll=true, bool alwaysCenter = true, int posFromTop = -1,  int posFromLeft = -1, bool lockFormSize = false, bool lockFormLocation = false)  //posFromTop==-1 and posFromLeft==-1 signal: leave it to me, I'll find an appropriate position :-)
         {
             f.StartPosition = FormStartPosition.Manual;
             f.AutoScroll = autoscroll;
@@ -76,6 +76,8 @@ namespace QUAVIVIA
 
 
             f.Location = new Point(posFromLeft, posFromTop);
+            if (lockFormSize) { f.MinimumSize = f.Size; f.MaximumSize = f.Size; }
+            if (lockFormLocation) { Point locked = f.Location; f.Move += (sender, e) => f.Location = locked; }
 
             f.PerformLayout();   //appears to be necessary with .NET 6, otherwise no scroll bars appear  
         }

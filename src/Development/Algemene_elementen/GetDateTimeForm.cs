@@ -1,4 +1,3 @@
-using QUAVIVIA_HI;
 using System;
 using System.Drawing;
 using System.Windows.Forms;

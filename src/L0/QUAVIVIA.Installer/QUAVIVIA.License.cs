@@ -9,7 +9,7 @@ namespace QUAVIVIA
   public partial class License : IDisposable
   {
 #region LanguageDependentStrings
-    public static class LanguageDependentStringsJA
+    public static partial class LanguageDependentStringsJA
     {
       public static string verifyingLicenseFormat                   = "Verifying the Software License for {0}";
       public static string SwStatusFileFtpEmptyNonExisting          = "The SoftwareStatusFile on the FTP does not exist or is empty";

@@ -95,7 +95,7 @@ namespace QUAVIVIA
             DateTime getLWD(string fdPath)
             {
                 DateTime LWD = new DateTime(0);  // DateTime must be a value type, cannot be null
-                if (fdPath.EndsWith(Path.DirectorySeparatorChar))
+                if (fdPath.EndsWith(Path.DirectorySeparatorChar.ToString()))
                 {
                     try { LWD = Directory.GetLastWriteTimeUtc(fdPath, ExceptionTraceNone.Exception); } catch { };
                 }

@@ -2,20 +2,22 @@ using System;
 
 namespace QUAVIVIA
 {
+    public enum tri { dunno, yes, no };
+
     public partial class License : IDisposable
     {
         public static partial class SwStatusFile
         {
             public enum ssflLineTypes
             {
-                progname, latestProgVersion, progTempFree, runAtStartup,
-                olderVersion, latestVersionTempFree,
-                equivProgName, equivProgVersion,
-                fileAsoc
+                programName, latestProgramVersion, programTemporarilyFree, runAtStartUp,
+                olderVersion, latestVersionTemporarilyFree,
+                equivalentProgramHighestVersion, highestEquivalentVersion,
+                fileAssociations
             }
 
             // enum values cannot be added in future releases.
-            public enum updateRequirement { notUpgradableDiscontinued, notUpgradableFreeUse, updateRequired, freeUpdateRequired, updateAvailable, freeUpdateAvailable, dummyMax };
+            public enum updateRequirement { notUpgradableDiscontinued, notUpgradableFreeUse, updateRequired, freeUpdateRequired, updateAvailable, freeUpdateAvailable, dummyMax, upToDate };
 
             //        *	0: notUpgradableDiscontinued for allUse is deprecated : use notUpgradableFreeUse instead
             //        *	1: notUpgradableFreeUse for allUse -- > The program is no longer updateable, and was free for Licensees.

@@ -161,7 +161,7 @@ public partial class GetFileDirectoryNameForm : Form
     private void bPickExistingDirectory_Click(object sender, EventArgs e)
     {
         FolderBrowserDialog folderBrowserDialog1 = new FolderBrowserDialog();
-        folderBrowserDialog1.InitialDirectory = _initialName;
+        folderBrowserDialog1.SelectedPath = _initialName;
         if (folderBrowserDialog1.ShowDialog() != DialogResult.OK)
             return;
         tbFileDirectoryName.Text = folderBrowserDialog1.SelectedPath + Path.DirectorySeparatorChar;
@@ -178,7 +178,7 @@ public partial class GetFileDirectoryNameForm : Form
 
     private void bSubmit_Click(object sender, EventArgs e)
     {
-        if (tbFileDirectoryName.Text.EndsWith(Path.DirectorySeparatorChar))
+        if (tbFileDirectoryName.Text.EndsWith(Path.DirectorySeparatorChar.ToString()))
         {
             if (!_allowDirectory) {
                 MessageBox MyMessageBox = new MessageBox();

@@ -14,7 +14,7 @@ namespace QUAVIVIA
 {
     public partial class License : IDisposable
     {
-        public static class LanguageDependentStringsEN
+        public static partial class LanguageDependentStringsEN
         {
             public static string verifyingLicenseFormat = "Verifying the Software License for {0}";
             public static string SwStatusFileFtpEmptyNonExisting = "The SoftwareStatusFile on the FTP does not exist or is empty";
@@ -153,7 +153,7 @@ namespace QUAVIVIA
             public static string programNotFoundInSwStatusFormat = "The program {0} was not found in the License.SwStatusFile.";
             public static string changesNotAllowed = "The 'Changes Allowed' box is not checked.";
         }
-        public static class LanguageDependentStringsNL
+        public static partial class LanguageDependentStringsNL
         {
             public static string enteredLicKeyNotValidForInstance(int instanceNr) { return "De licentiecode die u ingevoerd hebt, komt niet overeen met de code in versie #" + instanceNr + " van de licenties voor deze software.\r\nVraag de licentie opnieuw aan indien het probleem zou aanhouden."; }
         }

@@ -239,7 +239,7 @@ namespace QUAVIVIA
 				this.bSaveUpdates.Text = "Save Updates of All Selected Licenses";
 				this.bSaveUpdates.UseVisualStyleBackColor = true;
 				this.bSaveUpdates.Click += new System.EventHandler(bSaveUpdates_Click);
-				this.bSaveUpdates.DialogResult = System.Windows.Forms.DialogResult.Continue;
+				this.bSaveUpdates.DialogResult = System.Windows.Forms.DialogResult.OK;
 				this.bSelectLicense.Location = new System.Drawing.Point(10, 560);
 				this.bSelectLicense.Name = "bSelectLicense";
 				this.bSelectLicense.Size = new System.Drawing.Size(440, 29);

@@ -4,21 +4,21 @@ using System.Windows.Forms;
 using System.IO;
 using System.Net.NetworkInformation;
 using System.Security;
-using LongPathWithRetries;
-using File = LongPathWithRetries.File;
-using Directory = LongPathWithRetries.Directory;
+using static QUAVIVIA.LongPathWithRetries;
+using File = QUAVIVIA.LongPathWithRetries.File;
+using Directory = QUAVIVIA.LongPathWithRetries.Directory;
 
 
 namespace QUAVIVIA
 {
     public partial class License :IDisposable
     {        
-        public License(string filepath, WebAccessFTP ftp=null)
+        public License(string filepath, WebAccessFTP webAccessFTP=null)
         {
             equivalentProgramNames = getEquivalentProgramNames();
             startDataEntryUnencrypted = false;
             string[] controlInfoL = new string[0];
-            if (ftp == null)
+            if (webAccessFTP == null)
             {
                 if (File.Exists(filepath, ExceptionTraceNone.Exception))
                 {
@@ -27,9 +27,9 @@ namespace QUAVIVIA
             }
             else
             {
-                if (ftp.fileExists(filepath, false))
+                if (webAccessFTP.fileExists(filepath, false))
                 {
-                    controlInfoL = ftp.readAllLines(filepath, false, false);
+                    controlInfoL = webAccessFTP.readAllLines(filepath, false, false);
                 }
             }
             
@@ -299,7 +299,7 @@ namespace QUAVIVIA
             DateTime nextValidityNoticeDateUTCP,
             DateTime nextOnLineCheckDateUTCP,
             int onlineCheckFreqDaysP,
-            bool serialNrEnteredByUserP = false)
+            bool discreet = false)
         {
             equivalentProgramNames = getEquivalentProgramNames(programNameP);
 
@@ -318,7 +318,7 @@ namespace QUAVIVIA
             this.nextValidityNoticeDateUTC = nextValidityNoticeDateUTCP;
             this.nextOnLineCheckDateUTC = nextOnLineCheckDateUTCP;
             this.onlineCheckFreqDays = onlineCheckFreqDaysP;
-            this.serialNrEnteredByUser = serialNrEnteredByUserP;
+            this.serialNrEnteredByUser = discreet;
         }
 
         public License(string programNameP,
@@ -389,7 +389,7 @@ namespace QUAVIVIA
             }
         }
 
-        public bool saveLicense(string filepath = "", bool tryUploadToFtp = false, bool onlySaveToFtp = false, bool onlyWithMAC = true)  // if no filepath default is used
+        public bool saveLicense(string filepath = "", bool updateFtpFile = false, bool onlySaveToFtp = false, bool onlyWithMAC = true)  // if no filepath default is used
         {
             string[] controlInfo = new string[15];
 
@@ -449,7 +449,7 @@ namespace QUAVIVIA
                     }
                 }
 
-                if (tryUploadToFtp)
+                if (updateFtpFile)
                 {
                     try
                     {

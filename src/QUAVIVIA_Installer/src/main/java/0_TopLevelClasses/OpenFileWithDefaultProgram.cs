@@ -14,7 +14,7 @@ namespace QUAVIVIA
             }
             catch (Exception exc)
             {
-                MessageBox.Show(exc.ToString());
+                new MessageBox().Show(exc.ToString());
             }
         }
         #region DevelopmentHistoryAndDependencies

@@ -2,14 +2,10 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using SysCmd;
 using System.Diagnostics;
 using Microsoft.Win32;
 using System.IO.Compression;
 using System.Net.Sockets;
-using static QUAVIVIA.XmlDocumentWithLockAndMore;
-using static SysCmd.CommandLine;
-using static QUAVIVIA.InterThreadCommunication;
 using System.ComponentModel;
 
 namespace QUAVIVIA
@@ -59,7 +55,7 @@ namespace QUAVIVIA
         }
 
         // ##############################################################################################################
-        public bool Verify(bool silent = false)
+        public bool Verify(bool silent = false, bool createLicenseIfItDoesntExist = false)
         {
             if (DebugTrace.verboseLevel >= 90) { DebugTrace.Trace(thisSourceFile + DebugTrace.thisLocation() + "\r\nEntering 'Verify'"); }
             try
@@ -321,6 +317,7 @@ namespace QUAVIVIA
                     if (DebugTrace.verboseLevel >= 10 && DebugTrace.verboseLevel >= 1) { DebugTrace.Trace(thisSourceFile + DebugTrace.thisLocation() + "\r\n021 - License Verification failed - program version"); }
                     return false;
                 }
+                if (createLicenseIfItDoesntExist && !LongPathWithRetries.File.Exists(FileNames.userLicensesDir + Path.DirectorySeparatorChar + constructLicenseFilename(true, true), LongPathWithRetries.ExceptionTraceNone.None)) { saveLicense(); }
                 return true;
             }
             catch (Exception e)
@@ -350,8 +347,9 @@ namespace QUAVIVIA
         }
 
         // ##############################################################################################################
-        public void arrangeToRunAtStartUp(bool removeFromStartUp = false)
+        public void arrangeToRunAtStartUp(bool removeFromStartUp = false, bool verbose = false)
         {
+            if (verbose) { DebugTrace.Trace(thisSourceFile + DebugTrace.thisLocation() + "\r\narrange to run at start-up: " + licenseProgramName + (removeFromStartUp ? " (remove)" : "")); }
             String startMenuPath = Environment.GetFolderPath(Environment.SpecialFolder.StartMenu) + Path.DirectorySeparatorChar + "Programs";
             String startupPath = Environment.GetFolderPath(Environment.SpecialFolder.Startup);
 
