@@ -1,0 +1,48 @@
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace QUAVIVIA.Tests
+{
+    /// <summary>
+    /// Answers the dialogs that the code under test opens: a Windows Forms timer on the test's thread runs inside
+    /// the dialog's own message loop and hands each new visible form, in turn, to the next step.
+    /// </summary>
+    public sealed class Ui : IDisposable
+    {
+        readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 150 };
+        readonly Queue<Action<Form>> steps;
+        readonly HashSet<Form> handled;
+        public readonly List<string> texts = new List<string>();
+
+        public Ui(params Action<Form>[] steps)
+        {
+            this.steps = new Queue<Action<Form>>(steps);
+            handled = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+            timer.Tick += (sender, e) =>
+            {
+                Form? form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && !handled.Contains(f));
+                if (form == null || this.steps.Count == 0) return;
+                handled.Add(form);
+                texts.Add(string.Join(" | ", All<Control>(form).Where(c => c is Label || c is TextBox).Select(c => c.Text)));
+                this.steps.Dequeue()(form);
+            };
+            timer.Start();
+        }
+
+        public void Dispose() => timer.Dispose();
+
+        public static IEnumerable<T> All<T>(Control parent) where T : Control =>
+            parent.Controls.Cast<Control>().SelectMany(c => (c is T t ? new[] { t } : new T[0]).Concat(All<T>(c)));
+
+        public static T Find<T>(Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true).Single();
+
+        /// <summary>clicks the visible button with that text (or that name)</summary>
+        public static Action<Form> Click(string textOrName) => form =>
+            All<Button>(form).First(b => b.Visible && (b.Text == textOrName || b.Name == textOrName)).PerformClick();
+
+        /// <summary>clicks QUAVIVIA's MessageBox button (OK/Yes/... by its text)</summary>
+        public static Action<Form> Ok => Click("button1");
+    }
+}
