@@ -37,6 +37,7 @@ namespace QUAVIVIA
                 }
 
                 if (DebugTrace.verboseLevel >= 20) DebugTrace.Trace("CreateDirectory-00 - path: " + path);
+                if (path == "") return new System.IO.DirectoryInfo(".");   // the folder of a bare file name is the current one
                 System.IO.DirectoryInfo returnValue = null;
                 int count;
                 for (count = 0; count < numberLongPathWriteTries; count++)

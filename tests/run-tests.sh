@@ -14,6 +14,7 @@ source "$repo/local-servers.sh"
 # a fresh home (cookies, licenses, Desktop) and working folder (the Windows paths of the code are relative names here)
 export HOME="$local_work/home" XDG_CONFIG_HOME="$local_work/home/.config"
 mkdir -p "$HOME/Desktop" "$local_work/run"
+export QUAVIVIA_TEST_WORKDIR="$local_work/run"
 cd "$local_work/run"
 set +e
 xvfb-run -a mono "$runner" "$repo/tests/QUAVIVIA.Licensing.Tests/bin/Debug/net48/QUAVIVIA.Licensing.Tests.dll" \

@@ -549,6 +549,7 @@ namespace QUAVIVIA
                             }
                         }
                     }
+                    if (tbLicenseList.Text == "") tbLicenseList.Text = LanguageDependentStrings.noLicensesWithMatchingCharacteristicsFound;
                 }
                 else
                 {
@@ -766,7 +767,7 @@ namespace QUAVIVIA
                         string[] allFtpFiles = wa.getFiles(removePrefix, false, true);
                         foreach (string fn in allFtpFiles)
                         {
-                            string newFn = fn.Replace(removePrefix, localTopDir + Path.DirectorySeparatorChar);
+                            string newFn = localTopDir + Path.DirectorySeparatorChar + fn.Substring(fn.IndexOf(removePrefix) + removePrefix.Length);
                             LongPathWithRetries.Directory.CreateDirectory(Path.GetDirectoryName(newFn));
                             wa.download(fn, newFn, false);
                         }

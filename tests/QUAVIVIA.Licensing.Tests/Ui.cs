@@ -42,7 +42,15 @@ namespace QUAVIVIA.Tests
         public static Action<Form> Click(string textOrName) => form =>
             All<Button>(form).First(b => b.Visible && (b.Text == textOrName || b.Name == textOrName)).PerformClick();
 
-        /// <summary>clicks QUAVIVIA's MessageBox button (OK/Yes/... by its text)</summary>
+        /// <summary>clicks the first button of QUAVIVIA's MessageBox (OK, Yes, ...)</summary>
         public static Action<Form> Ok => Click("button1");
+
+        /// <summary>answers a FolderBrowserDialog (Mono's dialog form) with that folder</summary>
+        public static Action<Form> ChooseFolder(string folder) => form =>
+        {
+            object dialog = form.GetType().GetField("owner", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)!.GetValue(form)!;
+            dialog.GetType().GetField("selectedPath", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)!.SetValue(dialog, folder);
+            form.DialogResult = DialogResult.OK;
+        };
     }
 }
