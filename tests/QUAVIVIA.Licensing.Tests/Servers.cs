@@ -37,6 +37,9 @@ namespace QUAVIVIA.Tests
             License.SwStatusFile.programs = new License.SwStatusFile.program[0];
             License.SwStatusFile.SwStatusFileAvailable = true;
             typeof(License.SwStatusFile).GetField("thisProgramIndex", BindingFlags.NonPublic | BindingFlags.Static)!.SetValue(null, -1);
+            typeof(License).GetField("equivalentProgramNamesFtp", BindingFlags.NonPublic | BindingFlags.Static)!.SetValue(null, new string[0]);
+            typeof(License).GetField("equivalentPorgramNamesDownloaded", BindingFlags.NonPublic | BindingFlags.Static)!.SetValue(null, false);
+            typeof(License).GetField("equivalentPorgramNamesUnavailable", BindingFlags.NonPublic | BindingFlags.Static)!.SetValue(null, false);
         }
 
         public static string[] Mails() => Directory.GetFiles(Maildir + "/new").Select(File.ReadAllText).ToArray();
