@@ -25,13 +25,17 @@ namespace QUAVIVIA.Tests
                 Form? form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && !handled.Contains(f));
                 if (form == null || this.steps.Count == 0) return;
                 handled.Add(form);
-                texts.Add(string.Join(" | ", All<Control>(form).Where(c => c is Label || c is TextBox).Select(c => c.Text)));
+                texts.Add(Text(form));
                 this.steps.Dequeue()(form);
             };
             timer.Start();
         }
 
         public void Dispose() => timer.Dispose();
+
+        /// <summary>the visible texts of a form, white space made single spaces (QUAVIVIA's MessageBox breaks long lines)</summary>
+        public static string Text(Form form) => System.Text.RegularExpressions.Regex.Replace(
+            string.Join(" | ", All<Control>(form).Where(c => (c is Label || c is TextBox) && c.Visible).Select(c => c.Text)), @"\s+", " ");
 
         public static IEnumerable<T> All<T>(Control parent) where T : Control =>
             parent.Controls.Cast<Control>().SelectMany(c => (c is T t ? new[] { t } : new T[0]).Concat(All<T>(c)));
