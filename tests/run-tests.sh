@@ -17,7 +17,7 @@ mkdir -p "$HOME/Desktop" "$local_work/run"
 export QUAVIVIA_TEST_WORKDIR="$local_work/run"
 cd "$local_work/run"
 set +e
-xvfb-run -a mono "$runner" "$repo/tests/QUAVIVIA.Licensing.Tests/bin/Debug/net48/QUAVIVIA.Licensing.Tests.dll" \
+timeout 1800 xvfb-run -a mono "$runner" "$repo/tests/QUAVIVIA.Licensing.Tests/bin/Debug/net48/QUAVIVIA.Licensing.Tests.dll" \
     -parallel none -noshadow -xml "$local_work/results.xml" "$@"
 set -e
 /usr/bin/python3 - "$local_work/results.xml" <<'PY'

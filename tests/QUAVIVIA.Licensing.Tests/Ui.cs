@@ -15,6 +15,7 @@ namespace QUAVIVIA.Tests
         readonly Queue<Action<Form>> steps;
         readonly HashSet<Form> handled;
         public readonly List<string> texts = new List<string>();
+        readonly List<Exception> failures = new List<Exception>();
 
         public Ui(params Action<Form>[] steps)
         {
@@ -22,20 +23,28 @@ namespace QUAVIVIA.Tests
             handled = new HashSet<Form>(Application.OpenForms.Cast<Form>());
             timer.Tick += (sender, e) =>
             {
-                Form? form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && !handled.Contains(f));
+                handled.RemoveWhere(f => !f.Visible);
+                Form? form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal && !handled.Contains(f));
                 if (form == null || this.steps.Count == 0) return;
                 handled.Add(form);
+                form.FormClosed += (s, a) => handled.Remove(form);   // Mono keeps a closed dialog visible: shown again, it is a new step
                 texts.Add(Text(form));
-                this.steps.Dequeue()(form);
+                try { this.steps.Dequeue()(form); }
+                catch (Exception failure) { failures.Add(failure); form.Close(); }
             };
             timer.Start();
         }
 
-        public void Dispose() => timer.Dispose();
+        public void Dispose()
+        {
+            timer.Dispose();
+            if (failures.Count > 0) throw new AggregateException("a dialog step failed", failures);
+        }
 
         /// <summary>the visible texts of a form, white space made single spaces (QUAVIVIA's MessageBox breaks long lines)</summary>
-        public static string Text(Form form) => System.Text.RegularExpressions.Regex.Replace(
-            string.Join(" | ", All<Control>(form).Where(c => (c is Label || c is TextBox) && c.Visible).Select(c => c.Text)), @"\s+", " ");
+        public static string Text(Form form) => Flat(string.Join(" | ", All<Control>(form).Where(c => (c is Label || c is TextBox) && c.Visible).Select(c => c.Text)));
+
+        public static string Flat(string text) => System.Text.RegularExpressions.Regex.Replace(text, @"\s+", " ").Trim();
 
         public static IEnumerable<T> All<T>(Control parent) where T : Control =>
             parent.Controls.Cast<Control>().SelectMany(c => (c is T t ? new[] { t } : new T[0]).Concat(All<T>(c)));
