@@ -136,5 +136,34 @@ namespace QUAVIVIA.Tests
             Assert.Equal("", opened);
             Assert.Contains("txt", ui.texts.Single());
         }
+
+        [Fact]
+        public void TheViewerShowsSeveralLicensesSelectsAndSavesOnlyWhenChangesAreAllowed()
+        {
+            License[] licenses = { NewLicense("QUAVIVIA.Iota", "0A-0A-0A-0A-0A-0A", DateTime.UtcNow.AddDays(30), true),
+                                   NewLicense("QUAVIVIA.Kappa", "0B-0B-0B-0B-0B-0B", DateTime.UtcNow.AddDays(30), true) };
+            licenses[1].licenseSerialNr = string.Format(License.ControlInfo.licenseSerialNumberDateFormat, DateTime.UtcNow.AddSeconds(1));
+            using License.LicenseViewerEditorSelectorForm viewer = new License.LicenseViewerEditorSelectorForm(licenses, true, false, true);
+            viewer.Show();
+            Assert.Equal(new[] { "QUAVIVIA.Iota", "QUAVIVIA.Kappa" }, viewer.tbProgramName.Select(t => t.Text));
+
+            viewer.rbSelection[1].Checked = true;
+            viewer.rbSelection[0].Checked = true;
+            Assert.Equal(new[] { true, false }, viewer.rbSelection.Select(r => r.Checked));
+
+            viewer.tbUserName[0].Text = "Changed Name";
+            using (Ui ui = new Ui(Ui.Ok))
+            {
+                viewer.bSaveUpdates.PerformClick();
+                Assert.Contains(Ui.Flat(License.LanguageDependentStrings.changesNotAllowed), ui.texts.Single());
+            }
+            Assert.Empty(Directory.GetFiles(Servers.Local(License.FileNames.licensesDirFtp)));
+
+            viewer.cbAllowChanges.Checked = true;
+            viewer.bSaveUpdates.PerformClick();
+            string saved = Directory.GetFiles(Servers.Local(License.FileNames.licensesDirFtp)).Single();
+            Assert.Equal("Changed Name", new License(License.FileNames.licensesDirFtp + "/" + Path.GetFileName(saved), new WebAccessFTP()).userName);
+            Assert.Contains(licenses[0].licenseSerialNr!, saved);
+        }
     }
 }
