@@ -13,7 +13,7 @@ source "$repo/local-servers.sh"
 export PATH="$repo/stubs:$PATH"
 
 # a fresh home (cookies, licenses, Desktop) and working folder (the Windows paths of the code are relative names here)
-export HOME="$local_work/home" XDG_CONFIG_HOME="$local_work/home/.config"
+export HOME="$local_work/home" XDG_CONFIG_HOME="$local_work/home/.config" TZ=Asia/Tokyo   # local time is not UTC
 mkdir -p "$HOME/Desktop" "$local_work/run"
 export QUAVIVIA_TEST_WORKDIR="$local_work/run"
 cd "$local_work/run"

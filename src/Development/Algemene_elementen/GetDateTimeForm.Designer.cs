@@ -63,6 +63,7 @@ namespace QUAVIVIA
             this.dtpUTC.Name = "dtpUTC";
             this.dtpUTC.Size = new System.Drawing.Size(180, 27);
             this.dtpUTC.TabIndex = 2;
+            this.dtpUTC.ValueChanged += new System.EventHandler(dtpUTC_ValueChanged);
             // 
             // dtpLocal
             // 
@@ -72,6 +73,7 @@ namespace QUAVIVIA
             this.dtpLocal.Name = "dtpLocal";
             this.dtpLocal.Size = new System.Drawing.Size(180, 27);
             this.dtpLocal.TabIndex = 3;
+            this.dtpLocal.ValueChanged += new System.EventHandler(dtpLocal_ValueChanged);
             // 
             // bConfirm
             // 
