@@ -243,7 +243,7 @@ public class Buffer
 		if (BufferPos + numbByte > BufferBytes.Length)
 		{
 			readOverflow = true;
-			numbByte = BufferBytes.Length - BufferPos - 1;
+			numbByte = BufferBytes.Length - BufferPos;
 		}
 		byte[] b;
 		if (numbByte > 0)
@@ -387,9 +387,9 @@ public class Buffer
 
 	public uint GetUint(int numbBytes = 4, bool littleEndian = false)
 	{
-		if (BufferPos + numbBytes >= BufferBytes.Length)
+		if (BufferPos + numbBytes > BufferBytes.Length)
 		{
-			numbBytes = BufferBytes.Length - BufferPos - 1;
+			numbBytes = BufferBytes.Length - BufferPos;
 			readOverflow = true;
 		}
 		uint ii = 0;
