@@ -95,7 +95,8 @@ namespace QUAVIVIA.Tests
             Assert.Equal(new[] { "a", "b", "c" }, ArrayTools.combine(new[] { "a", "" }, new[] { "b" }, new[] { (string)null!, "c" }, keepEmpty: false));
             int[] keys = { 3, 1, 2 }, values = { 30, 10, 20 };
             ArrayTools.syncSort(keys, values);
-            Assert.Equal((new[] { 1, 2, 3 }, new[] { 10, 20, 30 }), (keys, values));
+            Assert.Equal(new[] { 1, 2, 3 }, keys);
+            Assert.Equal(new[] { 10, 20, 30 }, values);
         }
     }
 }

@@ -36,7 +36,7 @@ namespace QUAVIVIA
 
             string[] iconFilesInDir = LongPathWithRetries.Directory.GetFiles(CommonFilenamesAndControlInfo.iconDirectorySep, false, LongPathWithRetries.ExceptionTraceNone.Exception);
 
-            for (int i = 0; i < iconFilesInDir.Length; i++) iconFilesInDir[i] = iconFilesInDir[i].ToLower();
+            for (int i = 0; i < iconFilesInDir.Length; i++) iconFilesInDir[i] = Path.GetFileName(iconFilesInDir[i]).ToLower();
 
             string[] iconNamesNeeded = new string[iconNamesPng.Length];
             int numIconNamesNeeded = 0;
@@ -57,7 +57,7 @@ namespace QUAVIVIA
                 {
                     using (WebAccessFTP ftp = new WebAccessFTP("jp"))
                     {
-                        filesAtJapanServer = ftp.getFiles(CommonFilenamesAndControlInfo.iconDVECSftpDirectorySep, false, false);
+                        filesAtJapanServer = ftp.getFilesNoPath(CommonFilenamesAndControlInfo.iconDVECSftpDirectorySep);
 
                         string[] filesAtJapanServerLower = new string[filesAtJapanServer.Length];
                         for (int i = 0; i < filesAtJapanServer.Length; i++) filesAtJapanServerLower[i] = filesAtJapanServer[i].ToLower();
