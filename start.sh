@@ -4,6 +4,6 @@ set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build src/QUAVIVIA.Licensing.csproj -nologo -v q -clp:ErrorsOnly
 source ./local-servers.sh
-export PATH="$PWD/stubs:$PATH"
+source ./stubs/setup.sh
 if [ -n "${DISPLAY:-}" ]; then mono src/bin/Debug/net48/QUAVIVIA.Licensing.exe
 else xvfb-run -a mono src/bin/Debug/net48/QUAVIVIA.Licensing.exe; fi

@@ -10,7 +10,7 @@ dotnet build tests/QUAVIVIA.Licensing.Tests/QUAVIVIA.Licensing.Tests.csproj -nol
 runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe"
 
 source "$repo/local-servers.sh"
-export PATH="$repo/stubs:$PATH"
+source "$repo/stubs/setup.sh"
 
 # a fresh home (cookies, licenses, Desktop) and working folder (the Windows paths of the code are relative names here)
 export HOME="$local_work/home" XDG_CONFIG_HOME="$local_work/home/.config" TZ=Asia/Tokyo   # local time is not UTC
