@@ -266,22 +266,20 @@ namespace QUAVIVIA
 
                             if (swsflCt < swsfl.Length && swsfl[swsflCt].StartsWith(License.ControlInfo.olderVersion, StringComparison.OrdinalIgnoreCase))
                             {
+                                parseState ps = new parseState { prl = prl, swsfl = swsfl, swsflCt = swsflCt, progCt = progCt };
                                 if (dns <= DottedNumberString.dns_03_00)
                                 {
                                     // v3.0 and older
-                                    parseState ps = new parseState { prl = prl, swsfl = swsfl, swsflCt = swsflCt, progCt = progCt };
                                     readOlderVersionLinesOldFormat(ref ps);
-                                    swsflCt = ps.swsflCt;
                                     sortOlderVersion(prl[progCt - 1]);
                                 }
                                 else
                                 {
                                     // v3.1 and newer
-                                    parseState ps = new parseState { prl = prl, swsfl = swsfl, swsflCt = swsflCt, progCt = progCt };
                                     readOlderVersionLines(ref ps);
-                                    swsflCt = ps.swsflCt;
                                     sortOlderVersion(prl[progCt - 1]);
                                 }
+                                swsflCt = ps.swsflCt;
                                 skel = true;
                             }
 

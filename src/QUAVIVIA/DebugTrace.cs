@@ -34,9 +34,10 @@ namespace QUAVIVIA
         {
             if (!use) return;
             string? flagFile = desktopFlagFile;
-            if (flagFile == null) { verboseLevel = 0; return; }
-            verboseLevel = int.TryParse(File.ReadAllText(flagFile).Trim(), out int level) ? level : 99;
+            verboseLevel = flagFile == null ? 0 : levelInFlagFile(flagFile);
         }
+
+        static int levelInFlagFile(string flagFile) => int.TryParse(File.ReadAllText(flagFile).Trim(), out int level) ? level : 99;
 
         /// <summary>
         /// the control file holds a stack of verbose levels, one a line; its top (last) line raises the verbose level
@@ -61,7 +62,8 @@ namespace QUAVIVIA
         public static void Trace(string message, Exception? e = null, bool UseXDVECSonDesktopAsVerboseFlag = true, bool withCallStack = false,
                                  bool alsoToConsole = false, bool showMessageBox = false, int indentLevel = 0)
         {
-            if (UseXDVECSonDesktopAsVerboseFlag && desktopFlagFile != null) useXDVECSonDesktopAsVerboseFlag(true);
+            string? flagFile = UseXDVECSonDesktopAsVerboseFlag ? desktopFlagFile : null;
+            if (flagFile != null) verboseLevel = levelInFlagFile(flagFile);
             if (verboseLevel <= 0) return;
 
             string text = DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss.fff") + " UTC - " + new string(' ', 2 * indentLevel) + message + "\r\n";

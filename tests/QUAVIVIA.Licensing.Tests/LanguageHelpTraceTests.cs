@@ -62,11 +62,7 @@ namespace QUAVIVIA.Tests
         [Fact]
         public void HelpOpensTheUserManualFromTheServerOrSaysItIsNotAvailable()
         {
-            string bin = Path.GetFullPath("opener");
-            Directory.CreateDirectory(bin);
-            File.WriteAllText(bin + "/xdg-open", "#!/bin/sh\ncp \"$1\" \"" + bin + "/opened.pdf\"\n");
-            System.Diagnostics.Process.Start("chmod", "+x " + bin + "/xdg-open").WaitForExit();
-            Environment.SetEnvironmentVariable("PATH", bin + ":" + Environment.GetEnvironmentVariable("PATH"));
+            string handed = Servers.RecordingOpener("opener");
             MenuStrip menu = new MenuStrip();
             menu.addHelp();
             ToolStripMenuItem manual = Item(menu, CommonFilenamesAndControlInfo.helpToolStripMenuItemOpenUserManual);
@@ -79,8 +75,8 @@ namespace QUAVIVIA.Tests
 
             Servers.Put("/quavivia_software/user_manuals/EN/QUAVIVIA_" + ExecutingProgram.ProgramName + "_UserManual.pdf", "%PDF manual");
             manual.PerformClick();
-            Servers.PumpUntil(() => File.Exists(bin + "/opened.pdf"), 10);
-            Assert.Equal("%PDF manual", File.ReadAllText(bin + "/opened.pdf").Trim());
+            Servers.PumpUntil(() => File.Exists(handed), 10);
+            Assert.Equal("%PDF manual", File.ReadAllText(File.ReadAllText(handed).Trim()).Trim());
         }
 
         [Fact]

@@ -44,6 +44,17 @@ namespace QUAVIVIA.Tests
 
         public static string[] Mails() => Directory.GetFiles(Maildir + "/new").Select(File.ReadAllText).ToArray();
 
+        /// <summary>puts first on PATH an xdg-open (the desktop's opener) that writes the path it is handed into the returned file</summary>
+        public static string RecordingOpener(string folder)
+        {
+            string bin = Path.GetFullPath(folder), record = bin + "/handed.txt";
+            Directory.CreateDirectory(bin);
+            File.WriteAllText(bin + "/xdg-open", "#!/bin/sh\nprintf '%s\\n' \"$1\" > \"" + record + "\"\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + bin + "/xdg-open").WaitForExit();
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + Environment.GetEnvironmentVariable("PATH"));
+            return record;
+        }
+
         /// <summary>pumps the message loop until the condition holds (async handlers, timers)</summary>
         public static void PumpUntil(Func<bool> condition, int seconds = 60)
         {

@@ -70,16 +70,12 @@ namespace QUAVIVIA.Tests
         [Fact]
         public void AFileIsHandedToTheDesktopsOpener()
         {
-            string bin = Path.GetFullPath("opener2");
-            Directory.CreateDirectory(bin);
-            File.WriteAllText(bin + "/xdg-open", "#!/bin/sh\necho \"$1\" > \"" + bin + "/handed.txt\"\n");
-            System.Diagnostics.Process.Start("chmod", "+x " + bin + "/xdg-open").WaitForExit();
-            Environment.SetEnvironmentVariable("PATH", bin + ":" + Environment.GetEnvironmentVariable("PATH"));
+            string handed = Servers.RecordingOpener("opener2");
             File.WriteAllText("document.txt", "");
 
             OpenFileWithDefaultProgram.openFileWithDefaultProgram(Path.GetFullPath("document.txt"));
-            Servers.PumpUntil(() => File.Exists(bin + "/handed.txt"), 10);
-            Assert.Equal(Path.GetFullPath("document.txt"), File.ReadAllText(bin + "/handed.txt").Trim());
+            Servers.PumpUntil(() => File.Exists(handed), 10);
+            Assert.Equal(Path.GetFullPath("document.txt"), File.ReadAllText(handed).Trim());
         }
     }
 }
