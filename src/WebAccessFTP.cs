@@ -405,7 +405,7 @@ namespace QUAVIVIA
             remotePath = normalizeRemotePath(remotePath);
 
             if (changeSpaceByUnderscoreInRemotePath) remotePath = remotePath.Replace(" ", "_");
-            return ftpClient.GetModifiedTime(remotePath);
+            return ftpClient.GetModifiedTime(remotePath).ToLocalTime();
         }
 
         public string[] getFiles(string remotePath = "", bool changeSpaceByUnderscoreInRemotePath = changeSpaceByUnderscoreDefault, bool recursive = false)

@@ -52,7 +52,7 @@ namespace QUAVIVIA
                     }                
                 }
             }
-            void bSelectLicense_Click(object sender, EventArgs e) { }
+            void bSelectLicense_Click(object sender, EventArgs e) { DialogResult = DialogResult.OK; }
         }
         public static partial class SwStatusFile
         {
@@ -440,7 +440,7 @@ namespace QUAVIVIA
                     for (int j = 0; j < Math.Min(25, dnsa.Length); j++)
                     {
                         swsfl[swsflCt] = ControlInfo.olderVersion + dnsa[dnsa.Length - 1 - j]?.ToString() + ":" + updr[updr.Length - 1 - j].ToString();
-                        if (v >= DottedNumberString.dns_03_00)
+                        if (v >= DottedNumberString.dns_03_01)
                         {
                             swsfl[swsflCt] += "," + frsta[dnsa.Length - 1 - j].ToString();
                         }

@@ -172,9 +172,9 @@ namespace QUAVIVIA
             private void getProgNameMACaddressOfLicenseFtp(string ftpFn, out string progName, out string MACAddress)
             {
                 progName = ""; MACAddress = "";
-                if (ftpFn.Length >= 52)
+                if (ftpFn.Length >= 54)
                 {
-                    progName = ftpFn.Substring(0, ftpFn.Length - 52);
+                    progName = ftpFn.Substring(0, ftpFn.Length - 54);
 
                     int ix = progName.LastIndexOf('/');
                     if (ix >= 0)

@@ -31,7 +31,8 @@ namespace QUAVIVIA
                 }
             catch { return false; }
             properlyChecked = true;
-            return License.SwStatusFile.thisProgram.runAtStartUp;
+            int programIndex = License.SwStatusFile.getProgramIndex(programName);
+            return programIndex >= 0 && License.SwStatusFile.programs[programIndex].runAtStartUp;
         }
 
         private static string softwarePublishDirectory = License.FileNames.softwarePublishDirectory[0]; // exception for now

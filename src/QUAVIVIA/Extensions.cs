@@ -80,11 +80,11 @@ namespace QUAVIVIA
 		}
 		public static DateTime ToDateTimeJST(this string s, string ymdType = "YMD")
 		{
-			return TimeZoneInfo.ConvertTimeFromUtc(s.ToDateTimeUTC(ymdType), TimeZoneInfo.FindSystemTimeZoneById("JST"));
+			return TimeZoneInfo.ConvertTimeFromUtc(s.ToDateTimeUTC(ymdType), TimeZoneInfo.FindSystemTimeZoneById("Asia/Tokyo"));
 		}
 		public static DateTime ToDateTimeCET(this string s, string ymdType = "YMD")
 		{
-			return TimeZoneInfo.ConvertTimeFromUtc(s.ToDateTimeUTC(ymdType), TimeZoneInfo.FindSystemTimeZoneById("JST"));
+			return TimeZoneInfo.ConvertTimeFromUtc(s.ToDateTimeUTC(ymdType), TimeZoneInfo.FindSystemTimeZoneById("Europe/Amsterdam"));
 		}
 
 
@@ -578,6 +578,10 @@ namespace QUAVIVIA
 								mi.Text = CommonLanguageDependentStrings.helpUIShowLicenseInfo;
 							else if (mi.Name == CommonFilenamesAndControlInfo.helpToolStripMenuItemOpenUserManual)
 								mi.Text = CommonLanguageDependentStrings.helpUIopenUserManual;
+							else if (mi.Name == CommonFilenamesAndControlInfo.helpToolStripMenuItemRegisterPaidLicense)
+								mi.Text = CommonLanguageDependentStrings.helpUIRegisterPaidLicense;
+							else if (mi.Name == CommonFilenamesAndControlInfo.helpToolStripMenuItemUpdateSW)
+								mi.Text = CommonLanguageDependentStrings.helpUIupdateSW;
 						}
 					}
 				}

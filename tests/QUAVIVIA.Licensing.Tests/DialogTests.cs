@@ -58,6 +58,7 @@ namespace QUAVIVIA.Tests
             DateTime local = new DateTime(2024, 5, 6, 7, 8, 9, DateTimeKind.Local);
             using (new Ui(form =>
             {
+                Assert.InRange(Ui.Find<DateTimePicker>(form, "dtpUTC").Value, DateTime.UtcNow.AddMinutes(-1), DateTime.UtcNow.AddMinutes(1));
                 Ui.Find<DateTimePicker>(form, "dtpLocal").Value = local;
                 Assert.Equal(local.ToUniversalTime(), Ui.Find<DateTimePicker>(form, "dtpUTC").Value);
                 Ui.Click("bConfirm")(form);
@@ -171,6 +172,8 @@ namespace QUAVIVIA.Tests
             File.WriteAllText("target.txt", "old");
             using (Ui ui = new Ui(Ui.Click("overwriteChoice_02")))
                 Assert.Equal(LongPathWithRetries.overwriteKind.FilesAndDirectoriesAsk, LongPathWithRetries.askUserForOverwriteKind("target.txt"));
+            using (new Ui(form => { Ui.Click("bCancel")(form); Assert.Equal(DialogResult.Cancel, form.DialogResult); }))
+                Assert.Equal(LongPathWithRetries.overwriteKind.NotSet, LongPathWithRetries.askUserForOverwriteKind("target.txt"));
 
             using (new Ui(Ui.Click("No")))
                 LongPathWithRetries.File.Copy("source.txt", "target.txt", LongPathWithRetries.overwriteKind.FilesAndDirectoriesAsk);

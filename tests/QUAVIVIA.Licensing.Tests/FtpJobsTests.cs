@@ -92,6 +92,8 @@ namespace QUAVIVIA.Tests
             Directory.CreateDirectory(published + "/Application Files/v1");
             File.WriteAllText(published + "/QUAVIVIA.Gamma.application", "manifest");
             using (var f = new License.LicenseManagementForm()) { }   // the publish folder now exists: a new form takes it
+            Servers.Put(License.FileNames.quaviviaDongles, "0D-0D-0D-0D-0D-0D");
+            License.uploadLicenseWithoutSavingOnPC(NewLicense(new DateTime(2024, 1, 2), "QUAVIVIA.Gamma", "0D-0D-0D-0D-0D-0D", "dongle@example.com"));
 
             Publish("QUAVIVIA.Gamma", "3.1", true);
             Servers.PumpUntil(() => File.Exists(Servers.Local("/quavivia_software/protected/sw_status_file_32.txt")));
@@ -105,6 +107,8 @@ namespace QUAVIVIA.Tests
             Assert.Contains("Run At StartUp: Y", status);
             Assert.Contains("QUAVIVIA.Gamma", File.ReadAllLines(Servers.Local(License.FileNames.publicSoftwareList)));
             Assert.True(File.Exists(License.FileNames.licenseManagementFormDataCookie("QUAVIVIA.Gamma")));
+            string dongleLicense = Path.GetFileName(Directory.GetFiles(Servers.Local(License.FileNames.licensesDirFtp)).Single());   // the old one deleted
+            Assert.True(new License(License.FileNames.licensesDirFtp + "/" + dongleLicense, new WebAccessFTP()).runAtStartUp);
 
             Publish("QUAVIVIA.Gamma", "3.2", false);
             Servers.PumpUntil(() => !File.ReadAllLines(Servers.Local(License.FileNames.publicSoftwareList)).Contains("QUAVIVIA.Gamma"), 30);
@@ -190,7 +194,9 @@ namespace QUAVIVIA.Tests
             Assert.Equal(new byte[] { 1, 2, 255 }, ftp.readAllBytes(dir + "/bytes.bin"));
             Assert.True(ftp.download(dir + "/up.txt", "down.txt"));
             Assert.Equal("uploaded", File.ReadAllText("down.txt"));
-            Assert.InRange(ftp.getLastWriteTimeUTC(dir + "/up.txt"), DateTime.UtcNow.AddMinutes(-5), DateTime.UtcNow.AddMinutes(5));
+            File.SetLastWriteTimeUtc(Servers.Local(dir + "/up.txt"), new DateTime(2024, 3, 4, 5, 6, 7, DateTimeKind.Utc));
+            Assert.Equal(new DateTime(2024, 3, 4, 5, 6, 7), ftp.getLastWriteTimeUTC(dir + "/up.txt"));
+            Assert.Equal(new DateTime(2024, 3, 4, 14, 6, 7), ftp.getLastWriteTime(dir + "/up.txt"));   // TZ=Asia/Tokyo
             Assert.True(ftp.copy(dir + "/up.txt", "/quavivia_software/protected/copy.txt"));
             Assert.Contains("copy.txt", ftp.getFilesNoPath("/quavivia_software/protected"));
             Assert.Contains(ftp.getDirectories("/quavivia_software/protected"), d => d.EndsWith("/licenses"));

@@ -27,6 +27,8 @@ namespace QUAVIVIA.Tests
                 Assert.True(Item(menu, CommonFilenamesAndControlInfo.nlNederlandsDutchToolStripMenuItem).Checked);
                 Assert.False(Item(menu, CommonFilenamesAndControlInfo.enEnglishToolStripMenuItem).Checked);
                 Assert.Equal(CommonLanguageDependentStringsNL.WinUIhelp, Item(menu, CommonFilenamesAndControlInfo.quaviviaHelpToolStripMenuItem).Text);
+                Assert.Equal((CommonLanguageDependentStringsNL.helpUIRegisterPaidLicense, CommonLanguageDependentStringsNL.helpUIupdateSW),
+                    (Item(menu, CommonFilenamesAndControlInfo.helpToolStripMenuItemRegisterPaidLicense).Text, Item(menu, CommonFilenamesAndControlInfo.helpToolStripMenuItemUpdateSW).Text));
                 Assert.Equal((CommonLanguageDependentStringsNL.WinUIcancel, License.LanguageDependentStringsNL.lProgramName, ExecutingProgram.LanguageDependentStringsNL.programWillStopFormat),
                     (CommonLanguageDependentStrings.WinUIcancel, License.LanguageDependentStrings.lProgramName, ExecutingProgram.LanguageDependentStrings.programWillStopFormat));
                 using (License.LicenseCreationForm creation = new License.LicenseCreationForm())
@@ -42,6 +44,7 @@ namespace QUAVIVIA.Tests
                 Item(menu, CommonFilenamesAndControlInfo.osLanguageToolStripMenuItem).PerformClick();
                 Assert.True(Item(menu, CommonFilenamesAndControlInfo.osLanguageToolStripMenuItem).Checked);
                 Assert.Equal(Language.Code.en, Language.language);   // the test runs with an English (invariant) user interface culture
+                Assert.Equal(CommonLanguageDependentStringsEN.helpUIupdateSW, Item(menu, CommonFilenamesAndControlInfo.helpToolStripMenuItemUpdateSW).Text);
             }
             finally { Language.setLanguageAndCookie(Language.Code.en); }
         }

@@ -164,6 +164,11 @@ namespace QUAVIVIA.Tests
             string saved = Directory.GetFiles(Servers.Local(License.FileNames.licensesDirFtp)).Single();
             Assert.Equal("Changed Name", new License(License.FileNames.licensesDirFtp + "/" + Path.GetFileName(saved), new WebAccessFTP()).userName);
             Assert.Contains(licenses[0].licenseSerialNr!, saved);
+
+            using License.LicenseViewerEditorSelectorForm selector = new License.LicenseViewerEditorSelectorForm(licenses, true);
+            using (new Ui(f => { selector.rbSelection[1].Checked = true; Ui.Click("bSelectLicense")(f); Assert.Equal(DialogResult.OK, f.DialogResult); }))
+                Assert.Equal(DialogResult.OK, selector.ShowDialog());
+            Assert.True(selector.rbSelection[1].Checked);
         }
     }
 }

@@ -40,6 +40,7 @@ namespace QUAVIVIA.Tests
             typeof(License).GetField("equivalentProgramNamesFtp", BindingFlags.NonPublic | BindingFlags.Static)!.SetValue(null, new string[0]);
             typeof(License).GetField("equivalentPorgramNamesDownloaded", BindingFlags.NonPublic | BindingFlags.Static)!.SetValue(null, false);
             typeof(License).GetField("equivalentPorgramNamesUnavailable", BindingFlags.NonPublic | BindingFlags.Static)!.SetValue(null, false);
+            License.allDonglesMACaddressesReadFromFtp = false;
         }
 
         public static string[] Mails() => Directory.GetFiles(Maildir + "/new").Select(File.ReadAllText).ToArray();

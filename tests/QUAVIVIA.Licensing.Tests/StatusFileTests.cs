@@ -102,6 +102,13 @@ namespace QUAVIVIA.Tests
             Assert.Equal(new[] { "1.5", "1.0" }, a.olderVersion.Select(v => v.ToString()));
             Assert.Equal(new[] { SSF.updateRequirement.updateRequired, SSF.updateRequirement.updateRequired }, a.updateRequirement);
             Assert.Equal("5.0", SSF.programs[1].latestProgramVersion.ToString());
+
+            File.Delete(Servers.Local(dir + "sw_status_file_31.txt"));
+            File.Delete(Servers.Local(dir + "sw_status_file_32.txt"));
+            SSF.SwStatusFileDownloaded = false;
+            SSF.downloadSwStatusFile(true);
+            Assert.Equal(new[] { "1.5", "1.0" }, SSF.programs[0].olderVersion.Select(v => v.ToString()));
+            Assert.Equal(new[] { SSF.updateRequirement.updateRequired, SSF.updateRequirement.updateRequired }, SSF.programs[0].updateRequirement);
         }
     }
 }

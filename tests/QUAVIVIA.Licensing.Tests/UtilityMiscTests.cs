@@ -22,6 +22,7 @@ namespace QUAVIVIA.Tests
             Assert.Equal(utc, utc.UtcToLocal().localToUTC());
             Assert.Equal(utc.ToLocalTime(), utc.UtcToLocal());
             Assert.Equal("01-07-2024 12:00:00", utc.ToDVECSstring("DMY"));
+            Assert.Equal((12, 4), ("2024-01-15 03:00:00".ToDateTimeJST().Hour, "2024-01-15 03:00:00".ToDateTimeCET().Hour));
         }
 
         [Fact]

@@ -60,6 +60,7 @@ namespace QUAVIVIA
         {
             InitializeComponent();
             GetDateTimeFormConstructorTexts();
+            dtpUTC.Value = dtpLocal.Value.localToUTC();
         }
 
         public GetDateTimeForm(Point location)
@@ -67,6 +68,7 @@ namespace QUAVIVIA
             InitializeComponent();
             GetDateTimeFormConstructorTexts();
             GetDateTimeFormConstructorLocation(location);
+            dtpUTC.Value = dtpLocal.Value.localToUTC();
         }
 
         public GetDateTimeForm(DateTime origDt, bool local = true)

@@ -399,6 +399,7 @@ namespace QUAVIVIA
                 this.bCancel.Size = new System.Drawing.Size(94, 29);
                 this.bCancel.TabIndex = 2;
                 this.bCancel.Text = "Cancel";
+                this.bCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
                 this.bCancel.UseVisualStyleBackColor = true;
                 // 
                 // DummyAskForOverwriteKindForm
