@@ -10,8 +10,8 @@ free_port() { /usr/bin/python3 -c 'import socket; s=socket.socket(); s.bind(("12
 export QUAVIVIA_TEST_FTP_ROOT="$local_work/ftp"
 mkdir -p "$QUAVIVIA_TEST_FTP_ROOT/public_html/quavivia_software/protected/licenses" \
          "$QUAVIVIA_TEST_FTP_ROOT/public_html/quavivia_software/protected/downloadable_sw"
-export QUAVIVIA_FTP_HOST=127.0.0.1 QUAVIVIA_FTP_PORT="$(free_port)"
-/usr/bin/python3 -m pyftpdlib -i 127.0.0.1 -p "$QUAVIVIA_FTP_PORT" -u '<FTP_USER_JP>' -P '<FTP_PASSWORD_JP>' \
+export QUAVIVIA_FTP_HOST=127.0.0.1 QUAVIVIA_FTP_PORT="$(free_port)" QUAVIVIA_FTP_PASSWORD_JP='<FTP_PASSWORD_JP>'
+/usr/bin/python3 -m pyftpdlib -i 127.0.0.1 -p "$QUAVIVIA_FTP_PORT" -u '<FTP_USER_JP>' -P "$QUAVIVIA_FTP_PASSWORD_JP" \
     -d "$QUAVIVIA_TEST_FTP_ROOT" -w > "$local_work/ftp.log" 2>&1 &
 local_pids+=($!)
 

@@ -221,7 +221,7 @@ namespace QUAVIVIA
 
                     try { CreateDirectory(target, ExceptionTraceNone.Exception); }
                     catch (OperationCanceledException) { throw; }
-                    catch { return; };
+                    catch { throw; };
 
                     string[] files = GetFilesRecursively(source, reporting, cancelToken, progress);
 
@@ -261,7 +261,7 @@ namespace QUAVIVIA
                             }
                         }
                         catch (OperationCanceledException) { throw; }
-                        catch { };
+                        catch { throw; };
                         report.bytesCopied += fileSizes[index];
                         report.nrFilesCopied = index + 1;
                         report.lastFileCopied = files[index];
@@ -278,6 +278,8 @@ namespace QUAVIVIA
                 catch (Exception ex)
                 {
                     if (DebugTrace.verboseLevel >= 1) DebugTrace.Trace("TopLevelClasses.cs - 2023-11-29 11:46 - line 27004", ex, false, false, false, false, 0);
+                    Cursor.Current = Cursors.Default;
+                    throw;
                 }
             }
             public static void CreateSimilarButEmptyDirectoryStructure(string source, string target, bool recursive = false)
@@ -372,8 +374,9 @@ namespace QUAVIVIA
             foreach (System.Net.NetworkInformation.NetworkInterface adapter in AllAdapters)
             {
                 result[readyNr] = adapter.Name + "  --  " + adapter.Description;
-                readyNr++;
+                if (adapter.GetPhysicalAddress().GetAddressBytes().Length > 0) readyNr++;   // as AllMacAddressesBytes: adapters with a physical address only
             }
+            Array.Resize<string>(ref result, readyNr);
             return result;
         }
 
@@ -422,7 +425,7 @@ namespace QUAVIVIA
             byte[] result;
             if (MAstring == null) { result = new byte[1]; result[0] = 0x00; return result; }
             if (MAstring == "") { result = new byte[1]; result[0] = (byte)0x00; return result; }
-            string[] MAparts = MAstring.Split(new char[] { ',', ':' });
+            string[] MAparts = MAstring.Split(new char[] { ',', ':', '-' });
             result = new byte[MAparts.Length];
             for (int pix = 0; pix < MAparts.Length; pix++)
             {

@@ -72,10 +72,10 @@ namespace QUAVIVIA
             {
               DateTime sourceLastWriteTime = System.IO.File.GetLastWriteTime(sourceFileName);
               DateTime destLastWriteTime = System.IO.File.GetLastWriteTime(destFileName);
-              if (sourceLastWriteTime.AddSeconds(5) > destLastWriteTime ||
-                  sourceLastWriteTime.AddSeconds(-5) < destLastWriteTime)
+              if (!copyOnlyIfTimestampDiffers || sourceLastWriteTime.AddSeconds(5) < destLastWriteTime ||
+                  sourceLastWriteTime.AddSeconds(-5) > destLastWriteTime)
               { 
-                System.IO.File.Copy(sourceFileName, destFileName);
+                System.IO.File.Copy(sourceFileName, destFileName, true);
               }
               completed = true;
             }
@@ -94,10 +94,10 @@ namespace QUAVIVIA
           {
             DateTime sourceLastWriteTime = System.IO.File.GetLastWriteTime(sourceFileName);
             DateTime destLastWriteTime = System.IO.File.GetLastWriteTime(destFileName);
-            if (sourceLastWriteTime.AddSeconds(5) > destLastWriteTime ||
-                sourceLastWriteTime.AddSeconds(-5) < destLastWriteTime)
+            if (!copyOnlyIfTimestampDiffers || sourceLastWriteTime.AddSeconds(5) < destLastWriteTime ||
+                sourceLastWriteTime.AddSeconds(-5) > destLastWriteTime)
             { 
-              System.IO.File.Copy(sourceFileName, destFileName);
+              System.IO.File.Copy(sourceFileName, destFileName, true);
             }
           }
           catch (OperationCanceledException)
@@ -136,8 +136,8 @@ namespace QUAVIVIA
             {
               DateTime sourceLastWriteTime = System.IO.File.GetLastWriteTime(sourcePath);
               DateTime destLastWriteTime = System.IO.File.GetLastWriteTime(destinationPath);
-              if (sourceLastWriteTime.AddSeconds(5) > destLastWriteTime ||
-                  sourceLastWriteTime.AddSeconds(-5) < destLastWriteTime)
+              if (!copyOnlyIfTimestampDiffers || sourceLastWriteTime.AddSeconds(5) < destLastWriteTime ||
+                  sourceLastWriteTime.AddSeconds(-5) > destLastWriteTime)
               {
                 System.IO.Directory.CreateDirectory(Path.GetDirectoryName(destinationPath));
                 System.IO.File.Copy(sourcePath, destinationPath, overwrite);
@@ -159,8 +159,8 @@ namespace QUAVIVIA
           {
             DateTime sourceLastWriteTime = System.IO.File.GetLastWriteTime(sourcePath);
             DateTime destLastWriteTime = System.IO.File.GetLastWriteTime(destinationPath);
-            if (sourceLastWriteTime.AddSeconds(5) > destLastWriteTime ||
-                sourceLastWriteTime.AddSeconds(-5) < destLastWriteTime)
+            if (!copyOnlyIfTimestampDiffers || sourceLastWriteTime.AddSeconds(5) < destLastWriteTime ||
+                sourceLastWriteTime.AddSeconds(-5) > destLastWriteTime)
             {
               System.IO.File.Copy(sourcePath, destinationPath, overwrite);
             }
@@ -298,6 +298,7 @@ namespace QUAVIVIA
               case (overwriteKind.UseNewestFilesMergeDirectories):
                 {
                   mayBeSameTimestamp = targetNewerSameThanSource(sourcePath, destinationPath);
+                  if (!mayBeSameTimestamp) Delete(destinationPath, exceptionTraceNone);
                   break;
                 }
               case (overwriteKind.FilesAndDirectoriesAsk):

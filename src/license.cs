@@ -517,6 +517,8 @@ namespace QUAVIVIA
                         programs[i] = programs[i+1];
                     }
                     Array.Resize(ref programs, programs.Length - 1);                    
+                    if (progInd == thisProgramIndex) { thisProgramIndex = -1; }
+                    else if (progInd < thisProgramIndex) { thisProgramIndex--; }
                 }
             }
             public static void addReplaceOlderVersion(int progInd, DottedNumberString version, updateRequirement updateRequirementP, free freeStatusP)

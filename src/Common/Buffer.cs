@@ -163,14 +163,14 @@ public class Buffer
 
 	public int GetDecimalToInt(int numbChar = 0)
 	{
-		if (numbChar >= BufferBytes.Length - BufferPos)
+		if (numbChar > BufferBytes.Length - BufferPos)
 		{
-			numbChar = BufferBytes.Length - BufferPos - 1;
+			numbChar = BufferBytes.Length - BufferPos;
 			readOverflow = true;
 		}
 		if (numbChar == 0)
 		{
-			numbChar = BufferBytes.Length - BufferPos - 1;
+			numbChar = BufferBytes.Length - BufferPos;
 		}
 		int i = 0;
 		bool sign = (BufferBytes[BufferPos] == 45);
@@ -187,7 +187,7 @@ public class Buffer
 		{
 			i = -i;
 		}
-		BufferPos += numbChar;
+		BufferPos = endPos + 1;
 		return i;
 	}
 
@@ -328,10 +328,10 @@ public class Buffer
 		{
 			enc = Encoding.UTF8;
 		}
-		if (BufferPos + numbByte >= BufferBytes.Length - 1)
+		if (BufferPos + numbByte > BufferBytes.Length)
 		{
 			readOverflow = true;
-			numbByte = BufferBytes.Length - BufferPos - 1;
+			numbByte = BufferBytes.Length - BufferPos;
 		}
 		string s = enc.GetString(BufferBytes, BufferPos, numbByte);
 		BufferPos += numbByte;

@@ -109,6 +109,7 @@ namespace QUAVIVIA {
         else
         {
           fn = newfn;
+          tempfn = getTempFileName(fn, tempDir);   // the copy keeps the extension of the file that the shortcut points to
         }
       } 
 

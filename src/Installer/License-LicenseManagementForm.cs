@@ -433,6 +433,7 @@ namespace QUAVIVIA
                                             uploaded = uploadLicenseWithoutSavingOnPC(lf);
                                         }
                                     }
+                                    if (!uploaded) throw new Exception(LanguageDependentStrings.creatingDongleLicensesFailed);
                                 }
                                 lErrorSwPublishing.ForeColor = Color.Blue;
                                 lErrorSwPublishing.Text = LanguageDependentStrings.creatingDongleLicensesSucceeded;

@@ -130,7 +130,7 @@ namespace QUAVIVIA
             }
             for ( ; di == null && i < driveInfo.Length; i++)
             {
-                if (driveInfo[i].IsReady && driveInfo[i].Name == driveLetterVolume) di = driveInfo[i];
+                if (driveInfo[i].IsReady && string.Equals(driveInfo[i].Name, driveLetterVolume, StringComparison.OrdinalIgnoreCase)) di = driveInfo[i];
             }
             return di;
         }

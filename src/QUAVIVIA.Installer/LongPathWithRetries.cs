@@ -281,12 +281,12 @@ public static partial class LongPathWithRetries
             switch (overwrite)
             {
                 case overwriteKind.FilesAndDirectories:
-                    Delete(destinationPath, exceptionTraceNone);
+                    Delete(destinationPath, true, exceptionTraceNone);
                     break;
                 case overwriteKind.FilesAndDirectoriesAsk:
                     if (Exists(destinationPath, exceptionTraceNone) && (new MessageBox().Show(string.Format(LanguageDependentStrings.overwriteDirectoryFormat, sourcePath, destinationPath), "", MessageBoxButtons.YesNo, 2, -1, -1) == DialogResult.Yes))
                     {
-                        Delete(destinationPath, exceptionTraceNone);
+                        Delete(destinationPath, true, exceptionTraceNone);
                         overwrite = overwriteKind.FilesAndDirectories;
                     }
 

@@ -380,7 +380,7 @@ namespace QUAVIVIA
                 if (forcedUnlockAfterMaxExpiration(localLockDateTimeUTC, OKneededAfterMaxWait, sourceCodeLocation))
                     return false;
             }
-            return true;
+            return !isLocked();   // still locked when a forced unlock was declined
         }
 
 
@@ -390,7 +390,7 @@ namespace QUAVIVIA
             lock (_locker)
             {
                 semaphoreWaitResult = this.waitForSemaphore(maxWaitMin, OKneededAfterMaxWait, shortWaitMessageTimeSec, sourceCodeLocation);
-                this.lockSemaphore(sourceCodeLocation);
+                if (!this.isLocked()) this.lockSemaphore(sourceCodeLocation);   // a lock that was not given up stays its owner's
             }
             return semaphoreWaitResult;
         }
@@ -467,7 +467,7 @@ namespace QUAVIVIA
                 if (forcedUnlockAfterMaxExpiration(localLockDateTimeUTC, OKneededAfterMaxWait, sourceCodeLocation))
                     return false;
             }
-            return true;
+            return !isLocked();   // still locked when a forced unlock was declined
         }
 
 
@@ -548,7 +548,7 @@ namespace QUAVIVIA
                 if (forcedUnlockAfterMaxExpiration(localLockDateTimeUTC, OKneededAfterMaxWait, sourceCodeLocation))
                     return false;
             }
-            return true;
+            return !isLocked();   // still locked when a forced unlock was declined
         }
 
 
@@ -556,14 +556,14 @@ namespace QUAVIVIA
         public async Task<bool> waitAndLockSemaphoreAsync(string sourceCodeLocation = "<unknown>", int maxWaitMin = 180, bool OKneededAfterMaxWait = false, int shortWaitMessageTimeSec = -1)
         {
             bool semaphoreWaitResult = await this.waitForSemaphoreAsync(maxWaitMin, OKneededAfterMaxWait, shortWaitMessageTimeSec, sourceCodeLocation);
-            this.lockSemaphore(sourceCodeLocation);
+            if (!this.isLocked()) this.lockSemaphore(sourceCodeLocation);   // a lock that was not given up stays its owner's
             return semaphoreWaitResult;
         }
 
         public async Task<bool> waitAndLockSemaphoreAsync(CancellationToken cancelToken, string sourceCodeLocation = "<unknown>", int maxWaitMin = 180, bool OKneededAfterMaxWait = false, int shortWaitMessageTimeSec = -1)
         {
             bool semaphoreWaitResult = await this.waitForSemaphoreAsync(cancelToken, maxWaitMin, OKneededAfterMaxWait, shortWaitMessageTimeSec, sourceCodeLocation);
-            this.lockSemaphore(sourceCodeLocation);
+            if (!this.isLocked()) this.lockSemaphore(sourceCodeLocation);   // a lock that was not given up stays its owner's
             return semaphoreWaitResult;
         }
     }

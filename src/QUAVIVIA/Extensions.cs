@@ -284,7 +284,7 @@ namespace QUAVIVIA
 		}
 		public static void sortAndRemoveDuplicates(ref Object[] arr)
 		{
-			if (!arr.GetType().GetElementType().IsPrimitive) throw new Exception("Only arrays of primitive type do not require a comparer");
+			if (arr.Any(element => element == null || !element.GetType().IsPrimitive)) throw new Exception("Only arrays of primitive type do not require a comparer");
 			Array.Sort(arr);
 			sortedArrayRemoveDuplicates(ref arr);
 		}
@@ -312,7 +312,7 @@ namespace QUAVIVIA
 			int k = tmpSorted.Length > 0 ? 1 : 0;
 			for (int i = 1; i < tmpSorted.Length; i++)
 			{
-				if (tmpSorted[i] != tmpSorted[i - 1])
+				if (!Equals(tmpSorted[i], tmpSorted[i - 1]))
 				{
 					sortedArr[k++] = tmpSorted[i];
 				}
@@ -325,7 +325,7 @@ namespace QUAVIVIA
 			int k = tmpSorted.Length > 0 ? 1 : 0;
 			for (int i = 1; i < tmpSorted.Length; i++)
 			{
-				if (tmpSorted[i] != tmpSorted[i - 1])
+				if (comp.Compare(tmpSorted[i], tmpSorted[i - 1]) != 0)
 				{
 					sortedArr[k++] = tmpSorted[i];
 				}
@@ -822,7 +822,7 @@ namespace QUAVIVIA
 			if (dt.Length == 16) dt += ":00";
 			dt = dt.Substring(0, 4) + ":" + dt.Substring(5, 2) + ":" + dt.Substring(8, 2) + " " + dt.Substring(11, 2) + ":" + dt.Substring(14, 2) + ":" + dt.Substring(17, 2);
 
-			PropertyItem pi = img.PropertyItems[0];
+			PropertyItem pi = img.PropertyItems.Length > 0 ? img.PropertyItems[0] : (PropertyItem)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(PropertyItem));   // a first item to fill in, also without metadata
 			pi.Id = (int)ExifTag.DateTimeOriginal;
 			pi.Type = (short)ExifTagType.ASCII;
 			pi.Len = dt.Length + 1;
@@ -838,7 +838,7 @@ namespace QUAVIVIA
 			if (dt.Length == 16) dt += ":00";
 			dt = dt.Substring(0, 4) + ":" + dt.Substring(5, 2) + ":" + dt.Substring(8, 2) + " " + dt.Substring(11, 2) + ":" + dt.Substring(14, 2) + ":" + dt.Substring(17, 2);
 
-			PropertyItem pi = img.PropertyItems[0];
+			PropertyItem pi = img.PropertyItems.Length > 0 ? img.PropertyItems[0] : (PropertyItem)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(PropertyItem));   // a first item to fill in, also without metadata
 			pi.Id = (int)ExifTag.DateTimeDigitized;
 			pi.Type = (short)ExifTagType.ASCII;
 			pi.Len = dt.Length + 1;
@@ -856,7 +856,7 @@ namespace QUAVIVIA
 			if (dt.Length == 16) dt += ":00";
 			dt = dt.Substring(0, 4) + ":" + dt.Substring(5, 2) + ":" + dt.Substring(8, 2) + " " + dt.Substring(11, 2) + ":" + dt.Substring(14, 2) + ":" + dt.Substring(17, 2);
 
-			PropertyItem pi = img.PropertyItems[0];
+			PropertyItem pi = img.PropertyItems.Length > 0 ? img.PropertyItems[0] : (PropertyItem)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(PropertyItem));   // a first item to fill in, also without metadata
 			pi.Id = (int)ExifTag.DateTime;
 			pi.Type = (short)ExifTagType.ASCII;
 			pi.Len = dt.Length + 1;

@@ -331,6 +331,7 @@ namespace QUAVIVIA
         }
         public override string ToString()
         {
+            if (Length == 0) return "";   // missing, as from an empty string
             string s = "";
             for (int i = 0; i < components.Length - 1; i++) s = s + components[i].ToString() + ".";
             s = s + components[components.Length - 1].ToString();
@@ -342,6 +343,7 @@ namespace QUAVIVIA
         }
         public string ToString(int minNumberComponentsShown)
         {
+            if (Length == 0) return Clone().Expand(1).ToString(minNumberComponentsShown);   // missing: zeros
             string s = "";
             for (int i = 0; i < components.Length - 1; i++) s = s + components[i].ToString() + ".";
             s = s + components[components.Length - 1].ToString();
@@ -436,8 +438,8 @@ namespace QUAVIVIA
         }
         public static bool operator !=(DottedNumberString orig_s1, DottedNumberString orig_s2)
         {
-            bool s1_missing = (orig_s1 is null);
-            bool s2_missing = (orig_s2 is null);
+            bool s1_missing = (orig_s1 is null) || (orig_s1.Length == 0);
+            bool s2_missing = (orig_s2 is null) || (orig_s2.Length == 0);
             if (s1_missing && s2_missing) return false;
             if (s1_missing || s2_missing) return true;
             DottedNumberString s1 = new DottedNumberString(orig_s1);
@@ -459,7 +461,7 @@ namespace QUAVIVIA
         public int CompareTo(object dns)
         {
             DottedNumberString s1 = Clone();
-            DottedNumberString s2 = (DottedNumberString)dns;
+            DottedNumberString s2 = ((DottedNumberString)dns).Clone();
             bool expanded1 = false;
             bool expanded2 = false;
             if (s1.Length < s2.Length) { expanded1 = true; s1.Expand(s2.Length); }

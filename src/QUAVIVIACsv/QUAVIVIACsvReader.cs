@@ -87,7 +87,7 @@ namespace QUAVIVIA
 							strNextLine = this.ReadLine();
 							if (strNextLine == null)
 							{
-								strNextLine = "";
+								break;   // end of file: the value ends unclosed
 							}
 							myLine = myLine.Substring(0, myLine.Length - 1) + internalLinefeedReplacement + strNextLine;
 							myLine = myLine.Substring(0, myLine.Length) + delimiter;

@@ -61,12 +61,12 @@ namespace QUAVIVIA
 
 			string strOut = "";
 
-			// enclose cells which contain the delimiter or the enclosure character
+			// enclose cells which contain the delimiter, the enclosure character or a line break
 			string strDelimiter = char.ToString(delimiter);
 			string strDelimiterEscaped = Regex.Escape(strDelimiter);
 			string strEnclosure = char.ToString(enclosure);
 			string strEnclosureEscaped = Regex.Escape(strEnclosure);
-			string strEnclosureRegEx = strDelimiterEscaped + "|" + strEnclosureEscaped;
+			string strEnclosureRegEx = strDelimiterEscaped + "|" + strEnclosureEscaped + "|\r|\n";
 			Regex searchEnclosure = new Regex(strEnclosureEscaped);
 			for (int j = 0; j < csvRow.Length; j++)
 			{

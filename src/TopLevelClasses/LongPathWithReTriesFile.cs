@@ -419,9 +419,9 @@ namespace QUAVIVIA
                         {
                             DateTime timestampSource = System.IO.File.GetLastWriteTime(sourceFileName);
                             DateTime timestampDest = System.IO.File.GetLastWriteTime(destFileName);
-                            if (timestampSource.AddSeconds(5) > timestampDest || timestampSource.AddSeconds(-5) < timestampDest)
+                            if (!copyOnlyIfTimestampDiffers || timestampSource.AddSeconds(5) < timestampDest || timestampSource.AddSeconds(-5) > timestampDest)
                             {
-                                System.IO.File.Copy(sourceFileName, destFileName);
+                                System.IO.File.Copy(sourceFileName, destFileName, true);
                             }
                             copied = true;
                         }
@@ -441,9 +441,9 @@ namespace QUAVIVIA
                     {
                         DateTime timestampSource = System.IO.File.GetLastWriteTime(sourceFileName);
                         DateTime timestampDest = System.IO.File.GetLastWriteTime(destFileName);
-                        if (timestampSource.AddSeconds(5) > timestampDest || timestampSource.AddSeconds(-5) < timestampDest)
+                        if (!copyOnlyIfTimestampDiffers || timestampSource.AddSeconds(5) < timestampDest || timestampSource.AddSeconds(-5) > timestampDest)
                         {
-                            System.IO.File.Copy(sourceFileName, destFileName);
+                            System.IO.File.Copy(sourceFileName, destFileName, true);
                         }
                     }
                     catch (OperationCanceledException)
@@ -516,7 +516,7 @@ namespace QUAVIVIA
                         {
                             DateTime timestampSource = System.IO.File.GetLastWriteTime(sourcePath);
                             DateTime timestampDest = System.IO.File.GetLastWriteTime(destinationPath);
-                            if (timestampSource.AddSeconds(5) > timestampDest || timestampSource.AddSeconds(-5) < timestampDest)
+                            if (!copyOnlyIfTimestampDiffers || timestampSource.AddSeconds(5) < timestampDest || timestampSource.AddSeconds(-5) > timestampDest)
                             {
                                 System.IO.Directory.CreateDirectory(Path.GetDirectoryName(destinationPath));
                                 System.IO.File.Copy(sourcePath, destinationPath, overwrite);
@@ -539,7 +539,7 @@ namespace QUAVIVIA
                     {
                         DateTime timestampSource = System.IO.File.GetLastWriteTime(sourcePath);
                         DateTime timestampDest = System.IO.File.GetLastWriteTime(destinationPath);
-                        if (timestampSource.AddSeconds(5) > timestampDest || timestampSource.AddSeconds(-5) < timestampDest)
+                        if (!copyOnlyIfTimestampDiffers || timestampSource.AddSeconds(5) < timestampDest || timestampSource.AddSeconds(-5) > timestampDest)
                         {
                             System.IO.File.Copy(sourcePath, destinationPath, overwrite);
                         }

@@ -20,6 +20,12 @@ namespace QUAVIVIA.Tests
             }
             Assert.Equal(DialogResult.No, result);
             Assert.Equal("button2", defaultButton);
+
+            using (new Ui(Ui.Ok, box => box.Close()))
+            {
+                Assert.Equal(DialogResult.Retry, new MessageBox().Show("Again?", "Caption", MessageBoxButtons.RetryCancel));
+                Assert.Equal(DialogResult.None, new MessageBox().Show("Closed?", "Caption", MessageBoxButtons.YesNo));   // no button chosen
+            }
         }
 
         [Fact]
@@ -45,6 +51,7 @@ namespace QUAVIVIA.Tests
             {
                 Assert.True(Ui.Find<Label>(box, "lMessageTextMonoSpaced").Visible && !Ui.Find<Label>(box, "lMessageText").Visible);
                 Assert.Equal(Color.Yellow, Ui.Find<Panel>(box, "pMessageText").BackColor);
+                Assert.InRange(Ui.Find<Label>(box, "lMessageTextMonoSpaced").Font.Height, 1, 25);   // a 10.8 point font
                 Ui.Ok(box);
             }, Ui.Ok);
             new MessageBox().Show(true, "a  b", "mono", Color.Yellow);
@@ -81,6 +88,8 @@ namespace QUAVIVIA.Tests
                 Ui.Click("bContinue")(form);
             }))
                 Assert.Equal(12.5m, GetInfoViaForm.Number("Number", "How many?", 500, 0, 100, 1));
+            using (new Ui(Ui.Click("bCancel")))
+                Assert.Throws<OperationCanceledException>(() => GetInfoViaForm.Number("Number", "How many?", 5));
 
             using (new Ui(form =>
             {
@@ -163,6 +172,9 @@ namespace QUAVIVIA.Tests
             Assert.Equal(split.Length, lines);
             Assert.True(lines > 3);
             Assert.All(split, l => Assert.True(TextRenderer.MeasureText(l.TrimEnd(), font).Width <= 120));
+            string indented = ReformatTextWidth.reformatTextWidth("        " + string.Join(" ", Enumerable.Repeat("word", 12)) + " end", 120, font, out lines);
+            Assert.True(lines > 3);
+            Assert.Equal(string.Join(" ", Enumerable.Repeat("word", 12)) + " end", Ui.Flat(indented));   // nothing lost after the wrapped, indented lines
         }
 
         [Fact]
@@ -170,6 +182,7 @@ namespace QUAVIVIA.Tests
         {
             File.WriteAllText("source.txt", "new");
             File.WriteAllText("target.txt", "old");
+            File.SetLastWriteTime("target.txt", DateTime.Now.AddDays(-1));   // a copy with the same time is taken for the same file
             using (Ui ui = new Ui(Ui.Click("overwriteChoice_02")))
                 Assert.Equal(LongPathWithRetries.overwriteKind.FilesAndDirectoriesAsk, LongPathWithRetries.askUserForOverwriteKind("target.txt"));
             using (new Ui(form => { Ui.Click("bCancel")(form); Assert.Equal(DialogResult.Cancel, form.DialogResult); }))

@@ -37,6 +37,10 @@ namespace QUAVIVIA.Tests
             Assert.Equal("license a", File.ReadAllText(target + "/protected/licenses/a.dvecslic").Trim());
             Assert.Equal("manual", File.ReadAllText(target + "/user_manuals/EN/QUAVIVIA_X_UserManual.pdf").Trim());
             Assert.True(File.Exists(target + "/protected/public_software.txt"));
+
+            System.Text.Encoding bytes = System.Text.Encoding.GetEncoding("ISO-8859-1");   // the account's password comes from the setting, not the program
+            string password = bytes.GetString(System.Text.Encoding.Unicode.GetBytes(Environment.GetEnvironmentVariable("QUAVIVIA_FTP_PASSWORD_JP")!));
+            Assert.DoesNotContain(password, bytes.GetString(File.ReadAllBytes(typeof(WebAccessFTP).Assembly.Location)));
         }
 
         [Fact]
@@ -67,7 +71,7 @@ namespace QUAVIVIA.Tests
             Assert.Equal(License.LanguageDependentStrings.noLicensesWithMatchingCharacteristicsFound, C<TextBox>("tbLicenseList").Text);
         }
 
-        void Publish(string program, string version, bool includeAsPublic)
+        void Publish(string program, string version, bool includeAsPublic, string? untilLabel = null)
         {
             C<TextBox>("tbProgNameSW").Text = program;
             C<TextBox>("tbProgVersionSW").Text = version;
@@ -76,12 +80,12 @@ namespace QUAVIVIA.Tests
             C<CheckBox>("cbRunAtStartUp").Checked = true;
             C<CheckBox>("cbUploadSw").Checked = true;
             C<CheckBox>("cbUpdateSwStatusFile").Checked = true;
-            using (new Ui(Ui.Click("Yes")))
+            using (new Ui(Ui.Ok, Ui.Ok))   // a question's Yes, a message's OK
             {
                 C<CheckBox>("cbIncludeAsPublicSW").Checked = includeAsPublic;
                 C<Button>("bPublishSW").Enabled = true;
                 C<Button>("bPublishSW").PerformClick();
-                Servers.PumpUntil(() => Cursor.Current != Cursors.WaitCursor && C<Label>("lErrorSwPublishing").Text != "" , 120);
+                Servers.PumpUntil(() => Cursor.Current != Cursors.WaitCursor && C<Label>("lErrorSwPublishing").Text != "" && (untilLabel == null || C<Label>("lErrorSwPublishing").Text == untilLabel), 120);
             }
         }
 
@@ -110,7 +114,10 @@ namespace QUAVIVIA.Tests
             string dongleLicense = Path.GetFileName(Directory.GetFiles(Servers.Local(License.FileNames.licensesDirFtp)).Single());   // the old one deleted
             Assert.True(new License(License.FileNames.licensesDirFtp + "/" + dongleLicense, new WebAccessFTP()).runAtStartUp);
 
-            Publish("QUAVIVIA.Gamma", "3.2", false);
+            File.Delete(Servers.Local(License.FileNames.licensesDirFtp + "/" + dongleLicense));
+            Directory.CreateDirectory(Servers.Local(License.FileNames.licensesDirFtp + "/" + dongleLicense));   // the dongle license cannot be uploaded
+            Publish("QUAVIVIA.Gamma", "3.2", false, License.LanguageDependentStrings.creatingDongleLicensesFailed);
+            Assert.Equal(License.LanguageDependentStrings.creatingDongleLicensesFailed, C<Label>("lErrorSwPublishing").Text);
             Servers.PumpUntil(() => !File.ReadAllLines(Servers.Local(License.FileNames.publicSoftwareList)).Contains("QUAVIVIA.Gamma"), 30);
             status = File.ReadAllLines(Servers.Local("/quavivia_software/protected/sw_status_file_32.txt"));
             Assert.Contains("Latest Program Version: 3.2", status);

@@ -103,6 +103,14 @@ namespace QUAVIVIA.Tests
             Assert.Equal(new[] { SSF.updateRequirement.updateRequired, SSF.updateRequirement.updateRequired }, a.updateRequirement);
             Assert.Equal("5.0", SSF.programs[1].latestProgramVersion.ToString());
 
+            SSF.program self = SSF.programInit(ExecutingProgram.ProgramName);
+            SSF.addReplaceProgram(self);
+            Assert.Equal(ExecutingProgram.ProgramName, SSF.thisProgram.programName);
+            SSF.removeProgram("QUAVIVIA.A");   // listed before this program
+            Assert.Equal(ExecutingProgram.ProgramName, SSF.thisProgram.programName);
+            SSF.removeProgram(ExecutingProgram.ProgramName);
+            Assert.NotEqual(ExecutingProgram.ProgramName, SSF.thisProgram.programName);
+
             File.Delete(Servers.Local(dir + "sw_status_file_31.txt"));
             File.Delete(Servers.Local(dir + "sw_status_file_32.txt"));
             SSF.SwStatusFileDownloaded = false;

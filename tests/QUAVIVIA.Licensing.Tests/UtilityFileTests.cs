@@ -39,6 +39,14 @@ namespace QUAVIVIA.Tests
             LPR.Directory.Move(copy, Path.GetFullPath("tree moved"), false);
             Assert.False(Directory.Exists(copy));
             Assert.True(File.Exists("tree moved/sub/b.txt"));
+            File.WriteAllText("tree plain/only here.txt", "");
+            LPR.Directory.Move(Path.GetFullPath("tree plain"), Path.GetFullPath("tree moved"), true);   // overwrites the whole non-empty folder
+            Assert.True(!Directory.Exists("tree plain") && File.Exists("tree moved/only here.txt"));
+
+            string blocked = Path.GetFullPath("tree blocked");
+            Directory.CreateDirectory(blocked);
+            File.WriteAllText(blocked + "/sub", "");   // a file that cannot be copied (no folder for it) is an error, not a copied file
+            await Assert.ThrowsAnyAsync<Exception>(() => LPR.Directory.CopyAsync(src, blocked, false, LPR.Directory.reportingStyle.ReportFileAndByteNumbers, CancellationToken.None, new SyncProgress(r => { })));
             LPR.Directory.Delete(Path.GetFullPath("tree moved"), true);
             Assert.False(Directory.Exists("tree moved"));
         }
@@ -65,8 +73,34 @@ namespace QUAVIVIA.Tests
             }
             Assert.Equal("t.txt=new", Target(LPR.overwriteKind.FilesAndDirectories));
             Assert.Equal("t.txt=old", Target(LPR.overwriteKind.UseNewestFilesMergeDirectories));
+            File.WriteAllText("newer.txt", "newer");
+            File.WriteAllText("kinds/t.txt", "old");
+            File.SetLastWriteTimeUtc("kinds/t.txt", DateTime.UtcNow.AddDays(-1));
+            LPR.File.Move("newer.txt", "kinds/t.txt", false, LPR.overwriteKind.UseNewestFilesMergeDirectories);   // the newer source wins
+            Assert.Equal("newer", File.ReadAllText("kinds/t.txt"));
+            Assert.False(File.Exists("newer.txt"));
             Assert.Equal("t (3).txt=new,t.txt=old", Target(LPR.overwriteKind.DisambiguateFiles));
             Assert.ThrowsAny<IOException>(() => Target(LPR.overwriteKind.DoNotOverwriteNotAskNotDisambiguate));
+        }
+
+        [Fact]
+        public async Task FilesAreCopiedOverAnOlderCopyAndNotOverOneWithTheSameTime()
+        {
+            File.WriteAllText("new.txt", "new");
+            void Existing(string file, DateTime time) { File.WriteAllText(file, "old"); File.SetLastWriteTime(file, time); }
+            Existing("older.txt", DateTime.Now.AddDays(-1));
+            LPR.File.Copy("new.txt", "older.txt");
+            Assert.Equal("new", File.ReadAllText("older.txt"));
+            Existing("same.txt", File.GetLastWriteTime("new.txt"));
+            LPR.File.Copy("new.txt", "same.txt", true);
+            Assert.Equal("old", File.ReadAllText("same.txt"));
+
+            Existing("older.txt", DateTime.Now.AddDays(-1));
+            await LPR.File.CopyWithWaitMessageAsync("new.txt", "older.txt");
+            Assert.Equal("new", File.ReadAllText("older.txt"));
+            Existing("same.txt", File.GetLastWriteTime("new.txt"));
+            await LPR.File.CopyWithWaitMessageAsync("new.txt", "same.txt", true);
+            Assert.Equal("old", File.ReadAllText("same.txt"));
         }
 
         [Fact]
@@ -129,6 +163,17 @@ namespace QUAVIVIA.Tests
             second.lockSemaphore("again");
             first.forceReleaseSemaphore();
             Assert.False(second.isLocked());
+
+            first.lockSemaphore("first place");
+            using (new Ui(box => box.Close(), Ui.Click("No")))   // a forced unlock declined: the lock stays the first one's
+            {
+                Assert.False(second.waitAndLockSemaphore("second place", 0, true));
+                CancellationTokenSource cancelled = new CancellationTokenSource();
+                cancelled.Cancel();
+                Assert.False(second.waitAndLockSemaphoreAsync(cancelled.Token, "second place").Result);
+            }
+            Assert.DoesNotContain("second place", first.getFullSemaphoreLockInfo());
+            first.unlockSemaphore();
         }
 
         [Fact]
@@ -157,6 +202,9 @@ namespace QUAVIVIA.Tests
             Assert.Equal(expected, macs);
             Assert.Contains(MacAddresses.PrimaryMacAddressString(), macs);
             Assert.True(MacAddresses.VerifyMacAddressThis(macs[0]));
+            Assert.Equal(MacAddresses.PrimaryMacAddressBytes(), MacAddresses.MacAddressStringToBytes(macs[0]));
+            NetworkInterface[] withAddress = NetworkInterface.GetAllNetworkInterfaces().Where(n => n.GetPhysicalAddress().GetAddressBytes().Length > 0).ToArray();
+            Assert.Equal(withAddress.Select((n, i) => expected[i] + "  :  " + n.Name + "  --  " + n.Description), MacAddresses.AllNetworkAdapterAddressNameDescr());
 
             Assert.Equal("QUAVIVIA.Licensing", ExecutingProgram.ProgramName);
             Assert.Equal(typeof(License).Assembly.GetName().Version!.ToString(), ExecutingProgram.ProgramVersion);
@@ -202,6 +250,12 @@ namespace QUAVIVIA.Tests
                 Assert.Equal("90 degrees counterclockwise (6)", img.orientationDirective());
                 Assert.True(img.implementExifRotationInBitmap());
                 Assert.Equal((20, 40, (byte)1), (img.Width, img.Height, img.orientationDirectiveByte()));
+            }
+            using (Bitmap bmp = new Bitmap(4, 4)) bmp.Save("plain.jpg", ImageFormat.Jpeg);
+            using (Image plain = Image.FromFile("plain.jpg"))   // no metadata yet
+            {
+                plain.setDateTimeOriginal("2023-04-05 06:07:08");
+                Assert.Equal(new DateTime(2023, 4, 5, 6, 7, 8), plain.getDateTimeOriginal());
             }
             using (Bitmap noisy = new Bitmap(200, 200))
             {

@@ -21,6 +21,14 @@ namespace QUAVIVIA.Tests
             File.WriteAllText("short.csv", "a,b\n");
             using CsvReader s = new CsvReader("short.csv");
             Assert.Equal(new[] { "a", "b", null }, s.ReadRow(3));
+
+            using (CsvWriter w = new CsvWriter("break.csv")) w.WriteRow(new[] { "two\nlines", "x" });   // a line break is enclosed
+            using CsvReader b = new CsvReader("break.csv");
+            Assert.Equal(new[] { "two-#$$#-lines", "x" }, b.ReadRow());
+            File.WriteAllText("unclosed.csv", "a,\"open\nrest");   // the end of the file ends a value that is never closed
+            using CsvReader u = new CsvReader("unclosed.csv");
+            Assert.Equal(new[] { "a", "open-#$$#-rest" }, u.ReadRow());
+            Assert.Null(u.ReadRow());
         }
 
         [Fact]
@@ -44,6 +52,19 @@ namespace QUAVIVIA.Tests
             DottedNumberString[] sorted = { new("10.1"), new("2.5"), new("2.10"), new("2.5.1") };
             Array.Sort(sorted);
             Assert.Equal(new[] { "2.5", "2.5.1", "2.10", "10.1" }, sorted.Select(d => d.ToString()));
+            DottedNumberString shorter = new DottedNumberString("2.0");
+            Assert.Equal(1, new DottedNumberString("2.0.1").CompareTo(shorter));
+            Assert.Equal("2.0", shorter.ToString());   // the compared one is left as it was
+
+            DottedNumberString missing = new DottedNumberString(""), none = null!;
+            Assert.Equal(("", "0.0.0"), (missing.ToString(), missing.ToString(3)));
+            Assert.True(none == missing && !(none != missing));
+
+            object[] numbers = { 3, 1, 3, 2, 1 }, words = { "b", "A", "a", "B" };
+            ExtensionMethods.sortAndRemoveDuplicates(ref numbers);
+            ExtensionMethods.sortAndRemoveDuplicates(ref words, StringComparer.OrdinalIgnoreCase);
+            Assert.Equal(new object[] { 1, 2, 3 }, numbers);
+            Assert.Equal(2, words.Length);
         }
 
         [Fact]
@@ -91,6 +112,11 @@ namespace QUAVIVIA.Tests
             Assert.Equal(7, text.GetPos());
             text.SetPos(0);
             Assert.Equal("日本", text.GetStringTill0(Encoding.UTF8));
+            Assert.Equal("abc", new Buffer("abc").GetStringNumbByte(3, Encoding.UTF8));   // up to the very end
+            Buffer digits = new Buffer("-12 345");
+            Assert.Equal((-12, 3), (digits.GetDecimalToInt(3), digits.GetPos()));
+            digits.AdvancePos(1);
+            Assert.Equal(345, digits.GetDecimalToInt());
 
             Assert.Equal(new[] { "a", "b", "c" }, ArrayTools.combine(new[] { "a", "" }, new[] { "b" }, new[] { (string)null!, "c" }, keepEmpty: false));
             int[] keys = { 3, 1, 2 }, values = { 30, 10, 20 };

@@ -52,7 +52,7 @@ namespace QUAVIVIA {
             // lMessageTextMonoSpaced
             // 
             lMessageTextMonoSpaced.AutoSize = true;
-            lMessageTextMonoSpaced.Font = new System.Drawing.Font("MS Gothic", 10.8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Millimeter);
+            lMessageTextMonoSpaced.Font = new System.Drawing.Font("MS Gothic", 10.8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point);
             lMessageTextMonoSpaced.Location = new System.Drawing.Point(5, 5);
             lMessageTextMonoSpaced.Name = "lMessageTextMonoSpaced";
             lMessageTextMonoSpaced.Size = new System.Drawing.Size(62, 36);

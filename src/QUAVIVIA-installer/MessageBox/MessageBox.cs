@@ -299,6 +299,7 @@ namespace QUAVIVIA {
                 else
                     {
                     FormControl.optimizeSizeLocation(this, true, false, -1, -1);
+                    dialogResult = possibleDialogResultsParam[defaultNoneResult];   // the answer when the box is closed without a button
                     ShowDialog();
                     return dialogResult;
                     }
@@ -556,7 +557,7 @@ namespace QUAVIVIA {
         private static int[] systemMessageBoxButtonAbortRetryIgnore = { 3, 4, 5 };
         private static int[] systemMessageBoxButtonYesNoCancel = { 6, 7, 2 };
         private static int[] systemMessageBoxButtonYesNo = { 6, 7 };
-        private static int[] systemMessageBoxButtonRetryCancel = { 3, 2 };
+        private static int[] systemMessageBoxButtonRetryCancel = { 4, 2 };
 
 		public static class DevelopmentHistoryAndDependencies
 		{

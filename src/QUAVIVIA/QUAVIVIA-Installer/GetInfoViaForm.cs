@@ -42,7 +42,7 @@ public static class GetInfoViaForm
     public static decimal Number(string caption = "", string label = "", decimal value = 0, decimal min = 0, decimal max = 100, int decimalPlaces = 0)
     {
         GetNumberForm getNumberForm = new GetNumberForm(caption, label, value, min, max, decimalPlaces);
-        getNumberForm.ShowDialog();
+        if (getNumberForm.ShowDialog() != DialogResult.OK) throw new OperationCanceledException();   // cancelled: no number
         return getNumberForm.nudGetNumber.Value;
     }
     public static string Text(string caption = "", string label = "", bool multiLine = true)

@@ -116,7 +116,7 @@ namespace QUAVIVIA
 
                     try
                     {
-                        Image image = Image.FromFile(filenames[i]);
+                        using Image image = Image.FromFile(filenames[i]);
                         imageDate[i] = ImageAndFileDate.imageDateFromExif(image, System.DateTimeKind.Utc);
                     }
                     catch
@@ -139,7 +139,7 @@ namespace QUAVIVIA
 
                     try
                     {
-                        Image image = Image.FromFile(filenames[i]);
+                        using Image image = Image.FromFile(filenames[i]);
                         imageDate[i] = ImageAndFileDate.imageDateFromExif(image, System.DateTimeKind.Local);
                     }
                     catch

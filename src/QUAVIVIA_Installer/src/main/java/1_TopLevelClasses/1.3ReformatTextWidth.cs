@@ -74,6 +74,7 @@ namespace QUAVIVIA
                         {
                             m = " " + m;
                         }
+                        if (i >= lineIndent) l -= lineIndent;   // the indent added again is not part of the original line
                     }
                     else
                     {
