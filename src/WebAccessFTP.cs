@@ -59,7 +59,7 @@ namespace QUAVIVIA
                 accounts[0].fullFtpRootPath = "/domains/jp-site.example/public_html";
                 accounts[0].publicFtpRootPath = "ftp://jp-site.example/public_html";
                 accounts[0].acct = "<FTP_USER_JP>";
-                accounts[0].passw = Environment.GetEnvironmentVariable("QUAVIVIA_FTP_PASSWORD_JP") ?? "";
+                accounts[0].passw = accountInfo.userPasswJP;
                 accounts[0].encoding = System.Text.Encoding.UTF8;
                 accounts[0].ssl = SslProtocols.Ssl3;
 
@@ -68,7 +68,7 @@ namespace QUAVIVIA
                 accounts[1].fullFtpRootPath = "/domains/jp-site.example/public_html";
                 accounts[1].publicFtpRootPath = "ftp://jp-site.example/public_html";
                 accounts[1].acct = "<FTP_USER_JP>";
-                accounts[1].passw = Environment.GetEnvironmentVariable("QUAVIVIA_FTP_PASSWORD_JP") ?? "";
+                accounts[1].passw = accountInfo.userPasswJP;
                 accounts[1].encoding = System.Text.Encoding.UTF8;
                 accounts[1].ssl = SslProtocols.Ssl3;
 
@@ -77,7 +77,7 @@ namespace QUAVIVIA
                 accounts[2].fullFtpRootPath = "/domains/jp-site.example/public_html";
                 accounts[2].publicFtpRootPath = "ftp://jp-site.example/public_html";
                 accounts[2].acct = "owner@mail-provider.example";
-                accounts[2].passw = Environment.GetEnvironmentVariable("QUAVIVIA_FTP_PASSWORD_JP") ?? "";
+                accounts[2].passw = accountInfo.ownerPasswJP;
                 accounts[2].encoding = System.Text.Encoding.UTF8;
                 accounts[2].ssl = SslProtocols.Ssl3;
 
@@ -86,7 +86,7 @@ namespace QUAVIVIA
                 accounts[3].fullFtpRootPath = "/domains/jp-site.example/public_html";
                 accounts[3].publicFtpRootPath = "ftp://jp-site.example/public_html";
                 accounts[3].acct = "owner@mail-provider.example";
-                accounts[3].passw = Environment.GetEnvironmentVariable("QUAVIVIA_FTP_PASSWORD_JP") ?? "";
+                accounts[3].passw = accountInfo.ownerPasswJP;
                 accounts[3].encoding = System.Text.Encoding.UTF8;
                 accounts[3].ssl = SslProtocols.Ssl3;
             }
@@ -99,7 +99,7 @@ namespace QUAVIVIA
                 accounts[0].fullFtpRootPath = "";
                 accounts[0].publicFtpRootPath = "ftp://com-site.example";
                 accounts[0].acct = "owner@com-site.example";
-                accounts[0].passw = Environment.GetEnvironmentVariable("QUAVIVIA_FTP_PASSWORD_COM") ?? "";
+                accounts[0].passw = accountInfo.ownerPasswCOM;
                 accounts[0].encoding = System.Text.Encoding.UTF8;
                 accounts[0].ssl = SslProtocols.Tls12;
             }

@@ -816,13 +816,18 @@ namespace QUAVIVIA
 
 			return s;
 		}
+		// the first property item of the image to fill in, or a new one when the image has no metadata
+		static PropertyItem firstOrNewPropertyItem(Image img)
+		{
+			return img.PropertyItems.FirstOrDefault() ?? (PropertyItem)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(PropertyItem));
+		}
 		public static void setDateTimeOriginal(this Image img, string dt)
 		{
 			if (dt.Length == 10) dt += " 00:00:00";
 			if (dt.Length == 16) dt += ":00";
 			dt = dt.Substring(0, 4) + ":" + dt.Substring(5, 2) + ":" + dt.Substring(8, 2) + " " + dt.Substring(11, 2) + ":" + dt.Substring(14, 2) + ":" + dt.Substring(17, 2);
 
-			PropertyItem pi = img.PropertyItems.Length > 0 ? img.PropertyItems[0] : (PropertyItem)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(PropertyItem));   // a first item to fill in, also without metadata
+			PropertyItem pi = firstOrNewPropertyItem(img);
 			pi.Id = (int)ExifTag.DateTimeOriginal;
 			pi.Type = (short)ExifTagType.ASCII;
 			pi.Len = dt.Length + 1;
@@ -838,7 +843,7 @@ namespace QUAVIVIA
 			if (dt.Length == 16) dt += ":00";
 			dt = dt.Substring(0, 4) + ":" + dt.Substring(5, 2) + ":" + dt.Substring(8, 2) + " " + dt.Substring(11, 2) + ":" + dt.Substring(14, 2) + ":" + dt.Substring(17, 2);
 
-			PropertyItem pi = img.PropertyItems.Length > 0 ? img.PropertyItems[0] : (PropertyItem)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(PropertyItem));   // a first item to fill in, also without metadata
+			PropertyItem pi = firstOrNewPropertyItem(img);
 			pi.Id = (int)ExifTag.DateTimeDigitized;
 			pi.Type = (short)ExifTagType.ASCII;
 			pi.Len = dt.Length + 1;
@@ -856,7 +861,7 @@ namespace QUAVIVIA
 			if (dt.Length == 16) dt += ":00";
 			dt = dt.Substring(0, 4) + ":" + dt.Substring(5, 2) + ":" + dt.Substring(8, 2) + " " + dt.Substring(11, 2) + ":" + dt.Substring(14, 2) + ":" + dt.Substring(17, 2);
 
-			PropertyItem pi = img.PropertyItems.Length > 0 ? img.PropertyItems[0] : (PropertyItem)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(PropertyItem));   // a first item to fill in, also without metadata
+			PropertyItem pi = firstOrNewPropertyItem(img);
 			pi.Id = (int)ExifTag.DateTime;
 			pi.Type = (short)ExifTagType.ASCII;
 			pi.Len = dt.Length + 1;
