@@ -108,7 +108,7 @@ namespace QUAVIVIA
         /// </summary>
         public static void installDownloadedVersionSoftware(string progName, string pathAndFilename = "")
         {
-            string dir = FileNames.userSoftwareDownloadSubDrectoryCreateIfNeeded(progName);
+            string dir = FileNames.userSoftwareDownloadSubDirectoryCreateIfNeeded(progName);
             if (pathAndFilename == "") pathAndFilename = dir + Path.DirectorySeparatorChar + "setup.exe";
             if (!File.Exists(pathAndFilename, LongPathWithRetries.ExceptionTraceNone.None)) throw new FileNotFoundException(LanguageDependentStrings.installOnPCFailed, pathAndFilename);
             Process.Start(new ProcessStartInfo(pathAndFilename) { WorkingDirectory = dir, UseShellExecute = true });

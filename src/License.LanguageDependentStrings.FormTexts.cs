@@ -443,20 +443,20 @@ namespace QUAVIVIA
           }
         }
       }
-      public static string SwStatusFileFTPNotAccessable
+      public static string SwStatusFileFTPNotAccessible
       {
         get
         {
           switch (Language.language)
           {
             case Language.Code.en:
-              return LanguageDependentStringsEN.SwStatusFileFTPNotAccessable;
+              return LanguageDependentStringsEN.SwStatusFileFTPNotAccessible;
             case Language.Code.nl:
-              return LanguageDependentStringsNL.SwStatusFileFTPNotAccessable;
+              return LanguageDependentStringsNL.SwStatusFileFTPNotAccessible;
             case Language.Code.ja:
-              return LanguageDependentStringsJA.SwStatusFileFTPNotAccessable;
+              return LanguageDependentStringsJA.SwStatusFileFTPNotAccessible;
             default:
-              return LanguageDependentStringsEN.SwStatusFileFTPNotAccessable;
+              return LanguageDependentStringsEN.SwStatusFileFTPNotAccessible;
           }
         }
       }
@@ -528,20 +528,20 @@ namespace QUAVIVIA
           }
         }
       }
-      public static string gbSoftwarePublsihing
+      public static string gbSoftwarePublishing
       {
         get
         {
           switch (Language.language)
           {
             case Language.Code.en:
-              return LanguageDependentStringsEN.gbSoftwarePublsihing;
+              return LanguageDependentStringsEN.gbSoftwarePublishing;
             case Language.Code.nl:
-              return LanguageDependentStringsNL.gbSoftwarePublsihing;
+              return LanguageDependentStringsNL.gbSoftwarePublishing;
             case Language.Code.ja:
-              return LanguageDependentStringsJA.gbSoftwarePublsihing;
+              return LanguageDependentStringsJA.gbSoftwarePublishing;
             default:
-              return LanguageDependentStringsEN.gbSoftwarePublsihing;
+              return LanguageDependentStringsEN.gbSoftwarePublishing;
           }
         }
       }

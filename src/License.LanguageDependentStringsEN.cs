@@ -67,7 +67,7 @@ namespace QUAVIVIA
 	        public static string softwareWithAssociatedFileExtensionsFormat = "The newly installed software can work with following file extensions: {0}.\r\nYou need to associated these file extensions with this software in order to use all features.\r\nStart -> Settings -> Apps -> Default apps -> type extension (with dot)\r\nhttps://www.youtube.com/watch?v=dqn8AVT8q78\r\n";
             public static string softwareWillBeUpdated = "The software will be updated. Momentarily 2 versions might be running, but the older version will automatically quit.";
             public static string enteredLicKeyNotValid = "The license key you entered is not known by the QUAVIVIA Software license server. Please make sure you did not mistype.\r\nIf this problems persists, please ask for a license once more.";
-            public static string newlyRegisterdLicenseActive = "Your newly registered license is active.";
+            public static string newlyRegisteredLicenseActive = "Your newly registered license is active.";
             public static string preparingEntryForm = "We are preparing the form to enter your licensing code";
 
             public static string licenseKeyMessageBodyFormat = "Dear {0},\r\n\r\nThank you for acquiring a license for {1}.\r\nPlease enter the license key (without '<' and '>') in the approriate program dialog.\r\nPlease keep a safe copy of this license key as you might need it for future re-installations or\r\ncommunications with QUAVIVIA Software.\r\n\r\nlicense key: <{2}>\r\n\r\nThis license is only valid for a limited time, but as long as the software is free-of-charge,\r\nit will be automatically extended.\r\n\r\nAlex MORGAN\r\nQUAVIVIA Software\r\nsoftware@vendor.example\r\nurl: www.vendor.example";
@@ -112,7 +112,7 @@ namespace QUAVIVIA
             public static string lUserEmailEntryFormat = "User's email address: {0}";
             public static string lLicenseKey = "Please enter the License Key you received:";
             public static string gbIssuedLicenses = "Issued Licenses";
-            public static string gbSoftwarePublsihing = "Software Publishing and Downloading";
+            public static string gbSoftwarePublishing = "Software Publishing and Downloading";
             public static string lErrorSwPublishing = "lErrorSwPublishing";
             public static string bPublishSW = "Publish Software";
             public static string clearData = "Clear Data";
@@ -147,7 +147,7 @@ namespace QUAVIVIA
             public static string tbProgramNameLicPH = "program name as in  license";
             public static string ignoreChanges = "Ignore Changes?";
             public static string allowChanges = "Allow Changes?";
-            public static string SwStatusFileFTPNotAccessable = "The License.SwStatusFile could not be accessed on the FTP";
+            public static string SwStatusFileFTPNotAccessible = "The License.SwStatusFile could not be accessed on the FTP";
             public static string SwStatusFileFormatVersionUnknownFormat = "License.SwStatusFile Format Not Recognized: {0}";
             public static string SwStatusFileGrammarUnrecognizedFormat = "Unrecognized Grammar in the License.SwStatusFile:\r\n";
             public static string programNotFoundInSwStatusFormat = "The program {0} was not found in the License.SwStatusFile.";

@@ -61,7 +61,7 @@ namespace QUAVIVIA
 
       public static string preparingEntryForm   = "We are preparing the form to enter your licensing code";
       public static string enteredLicKeyNotValid = "The licese key you entered is not known by the QUAVIVIA Software license server. Please make sure you did not mistype.\r\nIf this problems persists, please ask for a license once more.";
-      public static string newlyRegisterdLicenseActive = "Your newly registered license is active.";
+      public static string newlyRegisteredLicenseActive = "Your newly registered license is active.";
       public static string licenseKeyMessageBodyFormat = "Dear {0},\r\n\r\nThank you for acquiring a license for {1}.\r\nPlease enter the license key (without '<' and '>') in the approriate program dialog.\r\nPlease keep a safe copy of this license key as you might need it for future re-installations or\r\ncommunications with QUAVIVIA Software.\r\n\r\nlicense key: <{2}>\r\n\r\nThis license is only valid for a limited time, but as long as the software is free-of-charge,\r\nit will be automatically extended.\r\n\r\nAlex MORGAN\r\nQUAVIVIA Software\r\nsoftware@quavivia.example\r\nurl: www.quavivia.example";
 
       public static string noLicensesWithMatchingCharacteristicsFound = "No Licenses With Matching Characteristics Found";
@@ -115,7 +115,7 @@ namespace QUAVIVIA
       public static string lUserEmailEntryFormat = "User's email address: {0}";
       public static string lLicenseKey = "Please enter the License Key you received:";
       public static string gbIssuedLicenses = "Issued Licenses";
-      public static string gbSoftwarePublsihing = "Software Publishing and Downloading";
+      public static string gbSoftwarePublishing = "Software Publishing and Downloading";
       public static string lErrorSwPublishing = "lErrorSwPublishing";
       public static string bPublishSW = "Publish Software";
       public static string clearData = "Clear Data";
@@ -151,7 +151,7 @@ namespace QUAVIVIA
       public static string ignoreChanges =  "Ignore Changes?";
       public static string allowChanges =  "Allow Changes?";
 
-      public static string SwStatusFileFTPNotAccessable = "The License.SwStatusFile could not be accessed on the FTP";
+      public static string SwStatusFileFTPNotAccessible = "The License.SwStatusFile could not be accessed on the FTP";
       public static string SwStatusFileFormatVersionUnknownFormat = "License.SwStatusFile Format Not Recognized: {0}";
       public static string SwStatusFileGrammarUnrecognizedFormat = "Unrecognized Grammar in the License.SwStatusFile:\r\n";
       public static string programNotFoundInSwStatusFormat = "The program {0} was not found in the License.SwStatusFile.";
@@ -178,7 +178,7 @@ namespace QUAVIVIA
           @"C:\Users\QUAVIVIA\Documents\_QUAVIVIA Software\PUBLISH"
       };
       public static string cookieEquivalentProgramNames { get { return CommonFilenamesAndControlInfo.cookieDirectorySep("QUAVIVIA License") + "EquivalentProgramNames.txt"; } }
-      public static string cookieDongleMACs { get { return (CommonFilenamesAndControlInfo.cookieDirectorySep()).ToString() + "QUAVIVIA_dongleMACs.txt"; } }
+      public static string cookieDongleMACs { get { return CommonFilenamesAndControlInfo.cookieDirectorySep() + "QUAVIVIA_dongleMACs.txt"; } }
 
       public static string licenseManagementFormDataCookie(string progName)  // null = all programs
       { return CommonFilenamesAndControlInfo.cookieDirectorySep() + "LicenseManagementFormData" + (progName == null ? "" : " " + progName) + ".txt" ; }
@@ -199,7 +199,7 @@ namespace QUAVIVIA
 
       public static string equivalentProgramNameFileFtp { get { return standardPrefix + "protected/equivalent_program_names.txt"; } }
 
-      public static string userSoftwareDownloadSubDrectoryCreateIfNeeded(string progName)
+      public static string userSoftwareDownloadSubDirectoryCreateIfNeeded(string progName)
       {
         String fn = @"C:\QUAVIVIA_Program_Files" + System.IO.Path.DirectorySeparatorChar + progName; 
         if (!LongPathWithRetries.Directory.Exists (fn, LongPathWithRetries.ExceptionTraceNone.Exception))
@@ -208,7 +208,6 @@ namespace QUAVIVIA
       }
      
       public static string licenseFilenameExtension = ".dvecslic";
-      public static string publicSW = "/quavivia_software/protected/public_software.txt";
       public static string userLicensesDir = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + @"\D-VECS\Licenses";
     }
 

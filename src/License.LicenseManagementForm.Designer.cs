@@ -330,7 +330,7 @@ namespace QUAVIVIA
                 pRight.Controls.Add( gbEditCreateLicense );
 
                 gbSoftwarePublishing.Location = new Point( distance, 5 );
-                gbSoftwarePublishing.Name = "gbSoftwarePublsihing";
+                gbSoftwarePublishing.Name = "gbSoftwarePublishing";
                 gbSoftwarePublishing.Size = new Size( pRight.Width - distance * 2 - widthOfScrollBarsAndGaps, 500 );
                 gbSoftwarePublishing.Text = "Software Publishing and Downloading";
                 gbSoftwarePublishing.Controls.Add( cbIncludeAsPublicSW );

@@ -187,7 +187,7 @@ namespace QUAVIVIA
             }
 
 
-            private void createOfListDongleLicenseFilenames(string progName)
+            private void createListOfDongleLicenseFilenames(string progName)
             {
                 createListOfDongleMACaddresses(false);
                 if ((licenseFileNames == null) || (licenseFileNames.Length == 0))

@@ -235,10 +235,10 @@ namespace QUAVIVIA
                             nextValidityNoticeDateSEnc = controlInfoL[11];
                             nextOnLineCheckDateSEnc = controlInfoL[12];
                             onlineCheckFreqDaysSEnc = controlInfoL[13];
-                            bool startDUu = startDataEntryUnencrypted;
+                            bool startDataEntryUnencryptedBefore = startDataEntryUnencrypted;
                             startDataEntryUnencrypted = true;
                             serialNrEnteredByUser = false;
-                            startDataEntryUnencrypted = startDUu;
+                            startDataEntryUnencrypted = startDataEntryUnencryptedBefore;
 
                             if (controlInfoL.Length > 14)
                             {

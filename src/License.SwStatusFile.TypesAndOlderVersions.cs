@@ -41,7 +41,7 @@ namespace QUAVIVIA
                 public DottedNumberString latestProgramVersion;
                 public bool temporarilyFreeNotUsedAnymore;
                 public string equivalentProgramNameOfHigherVersion;
-                public DottedNumberString highestEquivalenProgramVersion;
+                public DottedNumberString highestEquivalentProgramVersion;
                 public License.SwStatusFile.free latestVersionTemporarilyFree;
                 public bool runAtStartUp;
                 public DottedNumberString[] olderVersion;

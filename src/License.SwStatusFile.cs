@@ -64,7 +64,7 @@ namespace QUAVIVIA
             static DateTime SwStatusFileAvailabilityCheckTimestamp = new DateTime(0);  
             public static program programInit(string programNameP = "")
             {
-                return new program() { programName = programNameP, fileAssociations = new string[] { }, latestProgramVersion = DottedNumberString.dns_00_00, temporarilyFreeNotUsedAnymore = false, equivalentProgramNameOfHigherVersion="", highestEquivalenProgramVersion= DottedNumberString.dns_00_00 , latestVersionTemporarilyFree = free.charged, runAtStartUp = false, olderVersion = new DottedNumberString[] { }, updateRequirement = new updateRequirement[] { }, freeStatus = new free[] { } };
+                return new program() { programName = programNameP, fileAssociations = new string[] { }, latestProgramVersion = DottedNumberString.dns_00_00, temporarilyFreeNotUsedAnymore = false, equivalentProgramNameOfHigherVersion="", highestEquivalentProgramVersion= DottedNumberString.dns_00_00 , latestVersionTemporarilyFree = free.charged, runAtStartUp = false, olderVersion = new DottedNumberString[] { }, updateRequirement = new updateRequirement[] { }, freeStatus = new free[] { } };
             }
             public static bool SwStatusFileAvailable
             {
@@ -209,13 +209,13 @@ namespace QUAVIVIA
                         if (swsfl[swsflCt] == "") { while (swsflCt < swsfl.Length && swsfl[swsflCt] == "") { swsflCt++; } }
                         else
                         {
-                            bool skel = false;
+                            bool lineRecognized = false;
                             if (swsflCt < swsfl.Length && swsfl[swsflCt].StartsWith( License.ControlInfo.latestProgramVersion, StringComparison.OrdinalIgnoreCase))
                             {
                                 prl[progCt-1].latestProgramVersion = new DottedNumberString(swsfl[swsflCt].Substring(License.ControlInfo.latestProgramVersion.Length).Trim(), 0);
                                 elementsRead[(int)ssflLineTypes.latestProgramVersion] = true;
                                 swsflCt++;
-                                skel = true;
+                                lineRecognized = true;
                             }
                             else if (swsflCt < swsfl.Length && swsfl[swsflCt].StartsWith( License.ControlInfo.programTemporarilyFree, StringComparison.OrdinalIgnoreCase))
                             {
@@ -223,45 +223,45 @@ namespace QUAVIVIA
                                 elementsRead[(int)ssflLineTypes.programTemporarilyFree] = true;
                                 prl[progCt-1].latestVersionTemporarilyFree = License.SwStatusFile.free.temporarilyFree;
                                 swsflCt++;
-                                skel = true;
+                                lineRecognized = true;
                             }
                             else if (swsflCt < swsfl.Length && swsfl[swsflCt].StartsWith( License.ControlInfo.runAtStartUp, StringComparison.OrdinalIgnoreCase))
                             {
                                 prl[progCt-1].runAtStartUp = ("Y" == swsfl[swsflCt].Substring(License.ControlInfo.runAtStartUp.Length).Trim());
                                 elementsRead[(int)ssflLineTypes.runAtStartUp] = true;
                                 swsflCt++;
-                                skel = true;
+                                lineRecognized = true;
                             }
                             else if (swsflCt < swsfl.Length && swsfl[swsflCt].StartsWith( License.ControlInfo.latestVersionTemporarilyFree, StringComparison.OrdinalIgnoreCase))
                             {
-                                Enum.TryParse(swsfl[swsflCt].Substring(License.ControlInfo.latestVersionTemporarilyFree.Length).Trim(), out License.SwStatusFile.free fff);
-                                prl[progCt-1].latestVersionTemporarilyFree = fff;
+                                Enum.TryParse(swsfl[swsflCt].Substring(License.ControlInfo.latestVersionTemporarilyFree.Length).Trim(), out License.SwStatusFile.free latestVersionFree);
+                                prl[progCt-1].latestVersionTemporarilyFree = latestVersionFree;
                                 elementsRead[(int)ssflLineTypes.latestVersionTemporarilyFree] = true;
                                 swsflCt++;
-                                skel = true;
+                                lineRecognized = true;
                             }
                             else if (swsflCt < swsfl.Length && swsfl[swsflCt].StartsWith(License.ControlInfo.equivalentProgramHighestVersion, StringComparison.OrdinalIgnoreCase))
                             {
                                 prl[progCt - 1].equivalentProgramNameOfHigherVersion = swsfl[swsflCt].Substring(License.ControlInfo.equivalentProgramHighestVersion.Length).Trim();
                                 elementsRead[(int)ssflLineTypes.equivalentProgramHighestVersion] = true;
                                 swsflCt++;
-                                skel = true;
+                                lineRecognized = true;
                             }
                             else if (swsflCt < swsfl.Length && swsfl[swsflCt].StartsWith(License.ControlInfo.highestEquivalentVersion, StringComparison.OrdinalIgnoreCase))
                             {
-                                prl[progCt - 1].highestEquivalenProgramVersion = new DottedNumberString(swsfl[swsflCt].Substring(License.ControlInfo.highestEquivalentVersion.Length).Trim(), 0);
+                                prl[progCt - 1].highestEquivalentProgramVersion = new DottedNumberString(swsfl[swsflCt].Substring(License.ControlInfo.highestEquivalentVersion.Length).Trim(), 0);
                                 elementsRead[(int)ssflLineTypes.highestEquivalentVersion] = true;
                                 swsflCt++;
-                                skel = true;
+                                lineRecognized = true;
                             }
                             else if (swsflCt < swsfl.Length && swsfl[swsflCt].StartsWith(License.ControlInfo.fileAssociations, StringComparison.OrdinalIgnoreCase))
                             {                                
-                                string suds = swsfl[swsflCt].Substring(License.ControlInfo.fileAssociations.Length).Trim();
-                                prl[progCt - 1].fileAssociations = suds.Split(',');
+                                string fileAssociationsList = swsfl[swsflCt].Substring(License.ControlInfo.fileAssociations.Length).Trim();
+                                prl[progCt - 1].fileAssociations = fileAssociationsList.Split(',');
                                 for (int i = 0; i < prl[progCt - 1].fileAssociations.Length; i++) { prl[progCt - 1].fileAssociations[i] = prl[progCt - 1].fileAssociations[i].Trim(); }
                                 elementsRead[(int)ssflLineTypes.fileAssociations] = true;
                                 swsflCt++;
-                                skel = true;
+                                lineRecognized = true;
                             }
 
                             if (swsflCt < swsfl.Length && swsfl[swsflCt].StartsWith(License.ControlInfo.olderVersion, StringComparison.OrdinalIgnoreCase))
@@ -280,10 +280,10 @@ namespace QUAVIVIA
                                     sortOlderVersion(prl[progCt - 1]);
                                 }
                                 swsflCt = ps.swsflCt;
-                                skel = true;
+                                lineRecognized = true;
                             }
 
-                            if (!(skel))
+                            if (!(lineRecognized))
                             {
                                 new MessageBox().Show(string.Format(LanguageDependentStrings.SwStatusFileGrammarUnrecognizedFormat, swsfl[swsflCt]));
                                 swsflCt++;
@@ -291,41 +291,41 @@ namespace QUAVIVIA
                         }
                         while (swsflCt < swsfl.Length && swsfl[swsflCt] == "") { swsflCt++; }
                     }
-                    bool skev = true;
+                    bool allRequiredElementsRead = true;
                     for (int j = 0; j < elementsInd; j++)
                     {
-                        bool sudsj = !(elementsRead[j]) && elementsrequired(dns, j, ref elementsrequired20, ref elementsrequired21, ref elementsrequired303132);
-                        skev = skev && (!(sudsj));
+                        bool requiredElementMissing = !(elementsRead[j]) && elementsrequired(dns, j, ref elementsrequired20, ref elementsrequired21, ref elementsrequired303132);
+                        allRequiredElementsRead = allRequiredElementsRead && (!(requiredElementMissing));
                     }
                     if(dns>=DottedNumberString.dns_03_01)
                     {
-                        if (elementsRead[(int)ssflLineTypes.equivalentProgramHighestVersion]) { skev = skev && elementsRead[(int)ssflLineTypes.highestEquivalentVersion]; }
+                        if (elementsRead[(int)ssflLineTypes.equivalentProgramHighestVersion]) { allRequiredElementsRead = allRequiredElementsRead && elementsRead[(int)ssflLineTypes.highestEquivalentVersion]; }
                     }
-                    if (!(skev)) { throw new FormatException(string.Format(LanguageDependentStrings.SwStatusFileGrammarUnrecognizedFormat, prl[progCt-1].programName )); }
+                    if (!(allRequiredElementsRead)) { throw new FormatException(string.Format(LanguageDependentStrings.SwStatusFileGrammarUnrecognizedFormat, prl[progCt-1].programName )); }
                 }
 
-                string[][] eqPrNmsa = License.getAllEquivalentProgramNames();
-                for(int i=0;i<eqPrNmsa.Length;i++)
+                string[][] allEquivalentProgramNames = License.getAllEquivalentProgramNames();
+                for(int i=0;i<allEquivalentProgramNames.Length;i++)
                 {
-                    string curbestname = "";
-                    DottedNumberString curbestver = DottedNumberString.dns_00_00;
+                    string highestVersionName = "";
+                    DottedNumberString highestVersion = DottedNumberString.dns_00_00;
                     for (int j = 0; j < prl.Length; j++)
                     {
-                        if (Array.IndexOf(eqPrNmsa[i], prl[j].programName) >= 0)
+                        if (Array.IndexOf(allEquivalentProgramNames[i], prl[j].programName) >= 0)
                         {
-                            if (prl[j].latestProgramVersion > curbestver)
+                            if (prl[j].latestProgramVersion > highestVersion)
                             {
-                                curbestver = prl[j].latestProgramVersion;
-                                curbestname = prl[j].programName;
+                                highestVersion = prl[j].latestProgramVersion;
+                                highestVersionName = prl[j].programName;
                             }
                         }
                     }
                     for (int j = 0; j < prl.Length; j++)
                     {
-                        if (Array.IndexOf(eqPrNmsa[i], prl[j].programName) >= 0)
+                        if (Array.IndexOf(allEquivalentProgramNames[i], prl[j].programName) >= 0)
                         {
-                            prl[j].highestEquivalenProgramVersion = curbestver;
-                            prl[j].equivalentProgramNameOfHigherVersion = curbestname;
+                            prl[j].highestEquivalentProgramVersion = highestVersion;
+                            prl[j].equivalentProgramNameOfHigherVersion = highestVersionName;
                         }
                     }
                 }
@@ -412,7 +412,7 @@ namespace QUAVIVIA
                     {
                         swsfl[swsflCt] = ControlInfo.equivalentProgramHighestVersion + programs[i].programName;
                         swsflCt++;
-                        swsfl[swsflCt] = ControlInfo.highestEquivalentVersion + programs[i].highestEquivalenProgramVersion.ToString();
+                        swsfl[swsflCt] = ControlInfo.highestEquivalentVersion + programs[i].highestEquivalentProgramVersion.ToString();
                         swsflCt++;
                     }
                     if (v < DottedNumberString.dns_03_00)
@@ -431,18 +431,18 @@ namespace QUAVIVIA
                         swsflCt++;
                     }
 
-                    DottedNumberString[] dnsa = (DottedNumberString[])programs[i].olderVersion.Clone();
-                    updateRequirement[] updr = (updateRequirement[])programs[i].updateRequirement.Clone();
-                    Array.Sort(dnsa, updr);
-                    dnsa = (DottedNumberString[])programs[i].olderVersion.Clone();
-                    free[] frsta = (free[])programs[i].freeStatus.Clone();
-                    Array.Sort(dnsa, frsta);
-                    for (int j = 0; j < Math.Min(25, dnsa.Length); j++)
+                    DottedNumberString[] olderVersions = (DottedNumberString[])programs[i].olderVersion.Clone();
+                    updateRequirement[] updateRequirements = (updateRequirement[])programs[i].updateRequirement.Clone();
+                    Array.Sort(olderVersions, updateRequirements);
+                    olderVersions = (DottedNumberString[])programs[i].olderVersion.Clone();
+                    free[] freeStatuses = (free[])programs[i].freeStatus.Clone();
+                    Array.Sort(olderVersions, freeStatuses);
+                    for (int j = 0; j < Math.Min(25, olderVersions.Length); j++)
                     {
-                        swsfl[swsflCt] = ControlInfo.olderVersion + dnsa[dnsa.Length - 1 - j]?.ToString() + ":" + updr[updr.Length - 1 - j].ToString();
+                        swsfl[swsflCt] = ControlInfo.olderVersion + olderVersions[olderVersions.Length - 1 - j]?.ToString() + ":" + updateRequirements[updateRequirements.Length - 1 - j].ToString();
                         if (v >= DottedNumberString.dns_03_01)
                         {
-                            swsfl[swsflCt] += "," + frsta[dnsa.Length - 1 - j].ToString();
+                            swsfl[swsflCt] += "," + freeStatuses[olderVersions.Length - 1 - j].ToString();
                         }
                         swsflCt++;
                     }
@@ -534,7 +534,7 @@ namespace QUAVIVIA
                     programs[progInd].updateRequirement[olderVersionIndex]= updateRequirementP;
                     programs[progInd].freeStatus[olderVersionIndex] = freeStatusP;
                     sortOlderVersion(programs[progInd]);
-                    ripleDownUpgradeRequirements(progInd, version, updateRequirementP);
+                    rippleDownUpgradeRequirements(progInd, version, updateRequirementP);
                 }
                 else
                 {
@@ -542,7 +542,7 @@ namespace QUAVIVIA
                     programs[progInd].updateRequirement[olderVersionIndex] = updateRequirementP;
                     programs[progInd].freeStatus[olderVersionIndex] = freeStatusP;
                     sortOlderVersion(programs[progInd]);
-                    ripleDownUpgradeRequirements(progInd, version, updateRequirementP);
+                    rippleDownUpgradeRequirements(progInd, version, updateRequirementP);
                 }
             }
             public static void addReplaceOlderVersion(string progName, DottedNumberString version, updateRequirement updateRequirementP, free freeStatusP)
@@ -564,7 +564,7 @@ namespace QUAVIVIA
                 if (progInd < 0) { throw new FieldAccessException(string.Format(LanguageDependentStrings.programNotFoundInSwStatusFormat, progName)); }
                 return getVersionIndexThisOrOlderVersion(progInd, version);
             }
-            public static void ripleDownUpgradeRequirements(int progInd, DottedNumberString version, updateRequirement updateRequirementP)
+            public static void rippleDownUpgradeRequirements(int progInd, DottedNumberString version, updateRequirement updateRequirementP)
             {
                 try
                 {
@@ -593,24 +593,24 @@ namespace QUAVIVIA
                 catch(Exception e)
                 {}
             }
-            public static void ripleDownUpgradeRequirements(string progName, DottedNumberString version, updateRequirement updateRequirementP)
+            public static void rippleDownUpgradeRequirements(string progName, DottedNumberString version, updateRequirement updateRequirementP)
             {
                 if(updateRequirementP == updateRequirement.upToDate || updateRequirementP == updateRequirement.notUpgradableFreeUse) { return; }
                 int progInd = getProgramIndex(progName);
                 if (progInd < 0) { throw new FieldAccessException(string.Format(LanguageDependentStrings.programNotFoundInSwStatusFormat, progName)); }
-                ripleDownUpgradeRequirements(progInd, version, updateRequirementP);
+                rippleDownUpgradeRequirements(progInd, version, updateRequirementP);
             }
-            public static void ripleDownUpgradeRequirements(int progInd, updateRequirement upgradeRequirementP)
+            public static void rippleDownUpgradeRequirements(int progInd, updateRequirement upgradeRequirementP)
             {
                 if(programs[progInd].olderVersion.Length == 0) { return; }
-                ripleDownUpgradeRequirements(progInd,programs[progInd].olderVersion[0], upgradeRequirementP);
+                rippleDownUpgradeRequirements(progInd,programs[progInd].olderVersion[0], upgradeRequirementP);
             }
-            public static void ripleDownUpgradeRequirements(string progName, updateRequirement upgradeRequirementP)
+            public static void rippleDownUpgradeRequirements(string progName, updateRequirement upgradeRequirementP)
             {
                 int progInd = getProgramIndex(progName);
                 if (progInd < 0) { throw new FieldAccessException(string.Format(LanguageDependentStrings.programNotFoundInSwStatusFormat, progName)); }
                 if (programs[progInd].olderVersion.Length==0) { return; }
-                ripleDownUpgradeRequirements(progName, programs[progInd].olderVersion[0], upgradeRequirementP);
+                rippleDownUpgradeRequirements(progName, programs[progInd].olderVersion[0], upgradeRequirementP);
             }
         }
     }

@@ -405,7 +405,7 @@ namespace QUAVIVIA
                     if (DebugTrace.verboseLevel >= 10) { DebugTrace.Trace(thisSourceFile + DebugTrace.thisLocation() + "\r\nB - download started"); }
                     string swFileFullPathName = ftp.downloadToTemp(SwZipFtpFilename, false);  
 
-                    string localParentPath = FileNames.userSoftwareDownloadSubDrectoryCreateIfNeeded(progName);
+                    string localParentPath = FileNames.userSoftwareDownloadSubDirectoryCreateIfNeeded(progName);
 
                     if (DebugTrace.verboseLevel >= 10) { DebugTrace.Trace(thisSourceFile + DebugTrace.thisLocation() + "\r\nC - download ended decompression started"); }
                     LongPathWithRetries.Directory.DeleteCreateDirectory(directoryPath: localParentPath);

@@ -59,8 +59,8 @@ namespace QUAVIVIA
             return License.SwStatusFile.thisProgram.latestProgramVersion;
         }
 
-        private static bool equivalentPorgramNamesDownloaded = false;
-        private static bool equivalentPorgramNamesUnavailable = false;
+        private static bool equivalentProgramNamesDownloaded = false;
+        private static bool equivalentProgramNamesUnavailable = false;
 
         public static string[] MACadressesThisPC = MacAddresses.AllMacAddressesString();
 
@@ -169,24 +169,24 @@ namespace QUAVIVIA
                 try
                 {
                     // potentially updated list after 'downloadAllLicensesForThisPC'
-                    string[] sfn1 = Directory.GetFiles(License.FileNames.userLicensesDir, "*" + License.FileNames.licenseFilenameExtension, caseSensitive: false, ExceptionTraceNone.Exception);
+                    string[] licenseFilesThisPC = Directory.GetFiles(License.FileNames.userLicensesDir, "*" + License.FileNames.licenseFilenameExtension, caseSensitive: false, ExceptionTraceNone.Exception);
 
-                    Array.Resize(ref allLicensesThisPC, sfn1.Length);
-                    int k1 = 0;
-                    for (int i = 0; i < sfn1.Length; i++)
+                    Array.Resize(ref allLicensesThisPC, licenseFilesThisPC.Length);
+                    int licenseCountThisPC = 0;
+                    for (int i = 0; i < licenseFilesThisPC.Length; i++)
                     {
                         for (int j = 0; j < MACadressesThisPC.Length; j++)
                         {
-                            if (sfn1[i].IndexOf(MACadressesThisPC[j]) >= 0)
+                            if (licenseFilesThisPC[i].IndexOf(MACadressesThisPC[j]) >= 0)
                             {
                                 // only if the filename contains the exact MAC address
-                                allLicensesThisPC[k1] = sfn1[i];
-                                k1++;
+                                allLicensesThisPC[licenseCountThisPC] = licenseFilesThisPC[i];
+                                licenseCountThisPC++;
                                 break;
                             }
                         }
                     }
-                    Array.Resize(ref allLicensesThisPC, k1);
+                    Array.Resize(ref allLicensesThisPC, licenseCountThisPC);
                 }
                 catch { }
                 if (DebugTrace.verboseLevel >= 10) DebugTrace.Trace(
@@ -230,14 +230,14 @@ namespace QUAVIVIA
                         keepThisLicense = false;
 
                         keptLicense[keep] = new License(allLicensesThisPC[i], webAccessFTP: null);
-                        bool programVIindicatesUploadable = keptLicense[keep].VerifyProgramMAC();
+                        bool programAndMACVerified = keptLicense[keep].VerifyProgramMAC();
 
-                        keepThisLicense = programVIindicatesUploadable
+                        keepThisLicense = programAndMACVerified
                             && keptLicense[keep].VerifySerialNrEnteredByUser(licenseKeyInputByUser, ref licenseReadErrorToBeDiscarded);
 
                         allLicensesThisPC[keep] = allLicensesThisPC[i];
 
-                        if (programVIindicatesUploadable && (!keepThisLicense))
+                        if (programAndMACVerified && (!keepThisLicense))
                         {
                             // keep other licenses to make sure that a license will be uploaded
                             keptLicenseOtherMac[keepOtherMac] = new License(allLicensesThisPC[i], webAccessFTP: null);
@@ -472,12 +472,12 @@ namespace QUAVIVIA
 
                     string currProgName = ExecutingProgram.ProgramName;
                     DottedNumberString currProgVersion = ExecutingProgram.ProgramVersionDns;
-                    string macAdress = MacAddresses.PrimaryMacAddressString();
+                    string macAddressThisPC = MacAddresses.PrimaryMacAddressString();
 
                     licenseForm.customizeLicenceDisplay(
                         set2EmailRequestMode: true,
                         programName: currProgName,
-                        macAddress: macAdress
+                        macAddress: macAddressThisPC
                         );
 
                     FormControl.optimizeSizeLocation(licenseForm, lockFormSize: true, lockFormLocation: true);
@@ -507,7 +507,7 @@ namespace QUAVIVIA
                             runAtStartUpAccordingToFtp(currProgName, out _),
                             false, // executable license
                             true, // as particular PC-based license
-                            macAdress, // first local MAC address based
+                            macAddressThisPC, // first local MAC address based
                             licenseForm.tbUserName.Text, licenseForm.tbUserEmail.Text, // user name and email as entered on form
                             DateTime.UtcNow.AddDays(30), // default license with 30-days expiry date
                             DateTime.UtcNow.AddDays(20), // and a next-online-check at 20 days expiry date
@@ -589,7 +589,7 @@ namespace QUAVIVIA
                     licenseForm.customizeLicenceDisplay(
                         set2EmailRequestMode: false,
                         programName: currProgName,
-                        macAddress: macAdress);
+                        macAddress: macAddressThisPC);
                     ret = licenseForm.ShowDialog();
                     if (ret == DialogResult.OK)
                     {
@@ -711,7 +711,7 @@ namespace QUAVIVIA
                     return;
                 }
                 CommonFilenamesAndControlInfo.licenseForThis = lic;
-                new MessageBox().Show(LanguageDependentStrings.newlyRegisterdLicenseActive);
+                new MessageBox().Show(LanguageDependentStrings.newlyRegisteredLicenseActive);
                 return;
             }
         }

@@ -434,12 +434,12 @@ public partial class License : IDisposable
 		int pIx = SwStatusFile.getProgramIndex(progName);
 		if (pIx < 0)
 		{
-			SwStatusFile.program SSFP = new()
+			SwStatusFile.program newProgram = new()
 			{
 				programName = progName,
 				latestProgramVersion = progVersion,
 				equivalentProgramNameOfHigherVersion = progName,
-				highestEquivalenProgramVersion = progVersion,
+				highestEquivalentProgramVersion = progVersion,
 				latestVersionTemporarilyFree = latestVersionTemporarilyFree,
 				runAtStartUp = runAtStartUp,
 				olderVersion = Array.Empty<DottedNumberString>(),
@@ -447,7 +447,7 @@ public partial class License : IDisposable
 				freeStatus = Array.Empty<SwStatusFile.free>(),
 			};
 			Array.Resize<SwStatusFile.program>(ref SwStatusFile.programs, SwStatusFile.programs.Length + 1);
-			SwStatusFile.programs[^1] = SSFP;
+			SwStatusFile.programs[^1] = newProgram;
 		}
 		else
 		{
@@ -462,7 +462,7 @@ public partial class License : IDisposable
 					// if there is onot older verison, update version requirement does no longer make sense
 					SwStatusFile.programs[pIx].updateRequirement[0] = updateRequirementPreviousVersion;
 					SwStatusFile.programs[pIx].freeStatus[0] = latestVersionTemporarilyFree;
-					SwStatusFile.ripleDownUpgradeRequirements(pIx, updateRequirementPreviousVersion);
+					SwStatusFile.rippleDownUpgradeRequirements(pIx, updateRequirementPreviousVersion);
 				}
 			}
 			else
@@ -470,7 +470,7 @@ public partial class License : IDisposable
 				DottedNumberString previousProgVersion = SwStatusFile.programs[pIx].latestProgramVersion;
 
 				SwStatusFile.programs[pIx].latestProgramVersion = progVersion;
-				SwStatusFile.programs[pIx].highestEquivalenProgramVersion = progVersion;
+				SwStatusFile.programs[pIx].highestEquivalentProgramVersion = progVersion;
 				SwStatusFile.programs[pIx].latestVersionTemporarilyFree = latestVersionTemporarilyFree;
 				SwStatusFile.programs[pIx].runAtStartUp = runAtStartUp;
 				// all above will be sent to server
@@ -479,7 +479,7 @@ public partial class License : IDisposable
 			}
 		}
 
-		// Finally update all .highestEquivalenProgramVersion of programs with different names but equivalent versions
+		// Finally update all .highestEquivalentProgramVersion of programs with different names but equivalent versions
 		string[] eqNames = getEquivalentProgramNames(progName);
 		string eqNameOfHighestVersion = "";
 		DottedNumberString eqVersionOfHighestVersion = DottedNumberString.dns_00_00;
@@ -494,7 +494,7 @@ public partial class License : IDisposable
 		for (int pIx2 = 0; pIx2 < SwStatusFile.programs.Length; pIx2++)
 			if (Array.IndexOf(eqNames, SwStatusFile.programs[pIx2].programName) >= 0)
 			{
-				SwStatusFile.programs[pIx2].highestEquivalenProgramVersion = eqVersionOfHighestVersion;
+				SwStatusFile.programs[pIx2].highestEquivalentProgramVersion = eqVersionOfHighestVersion;
 				SwStatusFile.programs[pIx2].equivalentProgramNameOfHigherVersion = eqNameOfHighestVersion;
 			}
 		SwStatusFile.saveSwStatusFile();
@@ -524,7 +524,7 @@ public partial class License : IDisposable
 	public static void updatePublicSWList(string progName, bool include)
 	{
 		using WebAccessFTP ftpClient = new("jp");
-		string fileName = ftpClient.downloadToTemp(FileNames.publicSW);
+		string fileName = ftpClient.downloadToTemp(FileNames.publicSoftwareList);
 		string[] lines = File.ReadAllLines(fileName);
 		int ix = Array.IndexOf(lines, progName);
 		if (!include)
@@ -535,7 +535,7 @@ public partial class License : IDisposable
 					lines[issIx] = lines[issIx + 1];
 				Array.Resize(ref lines, lines.Length - 1);
 				File.WriteAllLines(fileName, lines);
-				ftpClient.upload(FileNames.publicSW, fileName);
+				ftpClient.upload(FileNames.publicSoftwareList, fileName);
 			}
 		}
 		else
@@ -545,7 +545,7 @@ public partial class License : IDisposable
 				Array.Resize(ref lines, lines.Length + 1);
 				lines[^1] = progName;
 				File.WriteAllLines(fileName, lines);
-				ftpClient.upload(FileNames.publicSW, fileName);
+				ftpClient.upload(FileNames.publicSoftwareList, fileName);
 			}
 		}
 
@@ -569,12 +569,12 @@ public partial class License : IDisposable
 		{
 			string[] mainApplicationDirectories = Directory.GetDirectories(mainApplicationParentDirectory);
 			int mainVersionToKeep = 0;
-			DateTime mainMostReecntDirtySince = new DateTime(1900, 1, 1, 1, 1, 1);
+			DateTime mainMostRecentDirtySince = new DateTime(1900, 1, 1, 1, 1, 1);
 			for (int dirIx = 0; dirIx < mainApplicationDirectories.Length; dirIx++)
-				if (Directory.GetLastWriteTime(mainApplicationDirectories[dirIx]) > mainMostReecntDirtySince)
+				if (Directory.GetLastWriteTime(mainApplicationDirectories[dirIx]) > mainMostRecentDirtySince)
 				{
 					mainVersionToKeep = dirIx;
-					mainMostReecntDirtySince = Directory.GetLastWriteTime(mainApplicationDirectories[dirIx]);
+					mainMostRecentDirtySince = Directory.GetLastWriteTime(mainApplicationDirectories[dirIx]);
 				}
 
 			for (int dirIx = 0; dirIx < mainApplicationDirectories.Length; dirIx++)
@@ -594,7 +594,7 @@ public partial class License : IDisposable
 
 	public static async Task copySoftwareToQUAVIVIAProgramFilesAsync(string progName)
 	{
-		string downloadToDir = FileNames.userSoftwareDownloadSubDrectoryCreateIfNeeded(progName);
+		string downloadToDir = FileNames.userSoftwareDownloadSubDirectoryCreateIfNeeded(progName);
 		await LongPathWithRetries.Directory.CopyAsync(softwarePublishDirectory + Path.DirectorySeparatorChar + progName, downloadToDir);
 	}
 	#endregion
@@ -621,7 +621,7 @@ public partial class License : IDisposable
 			}
 	}
 	#endregion
-	#region eqivalent program names
+	#region equivalent program names
 	private static string[] getEquivalentProgramNames(string? progName = null)
 	{
 		if (progName == "") return Array.Empty<string>();
@@ -629,9 +629,9 @@ public partial class License : IDisposable
 		if (progName == null) progName = ExecutingProgram.ProgramName;
 		string[] eqNames = { progName };
 
-		if (equivalentPorgramNamesUnavailable) return eqNames;
+		if (equivalentProgramNamesUnavailable) return eqNames;
 
-		if (!equivalentPorgramNamesDownloaded)
+		if (!equivalentProgramNamesDownloaded)
 			try
 			{
 				using (WebAccessFTP ftpClient = new("jp"))
@@ -648,19 +648,19 @@ public partial class License : IDisposable
 				}
 				catch
 				{
-					equivalentPorgramNamesUnavailable = true;
+					equivalentProgramNamesUnavailable = true;
 					return eqNames;
 				}
 				if (equivalentProgramNamesFtp.Length == 0)
 				{
-					equivalentPorgramNamesUnavailable = true;
+					equivalentProgramNamesUnavailable = true;
 					return eqNames;
 				}
 			}
-		equivalentPorgramNamesUnavailable = equivalentProgramNamesFtp!.Length == 0;
-		if (equivalentPorgramNamesUnavailable)
+		equivalentProgramNamesUnavailable = equivalentProgramNamesFtp!.Length == 0;
+		if (equivalentProgramNamesUnavailable)
 			return eqNames;
-		equivalentPorgramNamesDownloaded = true;
+		equivalentProgramNamesDownloaded = true;
 		bool found = false;
 
 		// try to deternine lines
@@ -699,13 +699,13 @@ public partial class License : IDisposable
 			}
 			catch
 			{
-				equivalentPorgramNamesUnavailable = true;
+				equivalentProgramNamesUnavailable = true;
 				return output;
 			}
-		equivalentPorgramNamesUnavailable = equivalentProgramNamesFtp!.Length == 0;
-		if (equivalentPorgramNamesUnavailable)
+		equivalentProgramNamesUnavailable = equivalentProgramNamesFtp!.Length == 0;
+		if (equivalentProgramNamesUnavailable)
 			return output;
-		equivalentPorgramNamesDownloaded = true;
+		equivalentProgramNamesDownloaded = true;
 
 		output = new string[equivalentProgramNamesFtp!.Length][];
 		for (int lIx = 0; lIx < equivalentProgramNamesFtp.Length; lIx++)

@@ -14,7 +14,7 @@ namespace QUAVIVIA
 {
     public class WebAccessFTP : IDisposable
     {
-        public struct accountInfoArrrayElements
+        public struct accountInfoArrayElements
         {
             public string domain;
             public string HtmlRootPath;
@@ -39,7 +39,7 @@ namespace QUAVIVIA
         private FtpClient ftpClient;
 
         // class fields
-        public static accountInfoArrrayElements[] accounts;
+        public static accountInfoArrayElements[] accounts;
         private static int ftpPort = 0;   // 0 = the standard FTP port
 
         public void Dispose()
@@ -52,7 +52,7 @@ namespace QUAVIVIA
         {
             if (QUAVIVIAComJp != "com")
             {
-                accounts = new accountInfoArrrayElements[4];
+                accounts = new accountInfoArrayElements[4];
 
                 accounts[0].domain = "203.0.113.10";
                 accounts[0].publicHtmlRootPath = "/public_html";
@@ -92,7 +92,7 @@ namespace QUAVIVIA
             }
             else
             {
-                accounts = new accountInfoArrrayElements[1];
+                accounts = new accountInfoArrayElements[1];
 
                 accounts[0].domain = "ftp.com-site.example";
                 accounts[0].publicHtmlRootPath = "";

@@ -103,7 +103,7 @@ namespace QUAVIVIA.Tests
                 Item(menu, CommonFilenamesAndControlInfo.helpToolStripMenuItemUpdateSW).PerformClick();
                 Assert.Contains(Ui.Flat(License.LanguageDependentStrings.installOnPCFailed), ui.texts.Single());
             }
-            Assert.Equal("version 9", File.ReadAllText(License.FileNames.userSoftwareDownloadSubDrectoryCreateIfNeeded(ExecutingProgram.ProgramName) + "/Application Files/new.txt"));
+            Assert.Equal("version 9", File.ReadAllText(License.FileNames.userSoftwareDownloadSubDirectoryCreateIfNeeded(ExecutingProgram.ProgramName) + "/Application Files/new.txt"));
 
             CommonFilenamesAndControlInfo.DVECSlicensingInUse = true;
             MenuStrip licensed = new MenuStrip();

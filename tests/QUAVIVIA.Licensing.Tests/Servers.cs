@@ -38,8 +38,8 @@ namespace QUAVIVIA.Tests
             License.SwStatusFile.SwStatusFileAvailable = true;
             typeof(License.SwStatusFile).GetField("thisProgramIndex", BindingFlags.NonPublic | BindingFlags.Static)!.SetValue(null, -1);
             typeof(License).GetField("equivalentProgramNamesFtp", BindingFlags.NonPublic | BindingFlags.Static)!.SetValue(null, new string[0]);
-            typeof(License).GetField("equivalentPorgramNamesDownloaded", BindingFlags.NonPublic | BindingFlags.Static)!.SetValue(null, false);
-            typeof(License).GetField("equivalentPorgramNamesUnavailable", BindingFlags.NonPublic | BindingFlags.Static)!.SetValue(null, false);
+            typeof(License).GetField("equivalentProgramNamesDownloaded", BindingFlags.NonPublic | BindingFlags.Static)!.SetValue(null, false);
+            typeof(License).GetField("equivalentProgramNamesUnavailable", BindingFlags.NonPublic | BindingFlags.Static)!.SetValue(null, false);
             License.allDonglesMACaddressesReadFromFtp = false;
         }
 

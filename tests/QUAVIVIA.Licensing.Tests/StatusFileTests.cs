@@ -64,7 +64,7 @@ namespace QUAVIVIA.Tests
 
             SSF.program a = SSF.programs[0];
             Assert.Equal((SSF.updateRequirement.updateRequired, SSF.free.freeForLicensee), (a.updateRequirement.Single(), a.freeStatus.Single()));
-            Assert.Equal(("QUAVIVIA.B", "3.0"), (a.equivalentProgramNameOfHigherVersion, a.highestEquivalenProgramVersion.ToString()));
+            Assert.Equal(("QUAVIVIA.B", "3.0"), (a.equivalentProgramNameOfHigherVersion, a.highestEquivalentProgramVersion.ToString()));
         }
 
         [Fact]
@@ -88,7 +88,7 @@ namespace QUAVIVIA.Tests
             SSF.addReplaceProgram(b);
             SSF.addReplaceOlderVersion("QUAVIVIA.A", new DottedNumberString("1.5"), SSF.updateRequirement.updateAvailable, SSF.free.charged);
             SSF.addReplaceOlderVersion("QUAVIVIA.A", new DottedNumberString("1.0"), SSF.updateRequirement.updateAvailable, SSF.free.charged);
-            SSF.ripleDownUpgradeRequirements("QUAVIVIA.A", new DottedNumberString("1.5"), SSF.updateRequirement.updateRequired);
+            SSF.rippleDownUpgradeRequirements("QUAVIVIA.A", new DottedNumberString("1.5"), SSF.updateRequirement.updateRequired);
             SSF.saveSwStatusFile();
 
             SSF.programs = new SSF.program[0];
