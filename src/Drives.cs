@@ -81,7 +81,7 @@ namespace QUAVIVIA
 
         public const string  undefinedDriveLetter = "?";
 
-        private static DriveInfo[]  _getDriveInfoNow()
+        private static DriveInfo[]  getDriveInfoNow()
         {
             try
             {
@@ -109,7 +109,7 @@ namespace QUAVIVIA
             if (shelfLifeMinutes < 0) shelfLifeMinutes = shelfLifeMinutesDefault;
             if (lastCheckedUTC < DateTime.UtcNow.AddMinutes(-shelfLifeMinutes))
             {
-                driveInfo = _getDriveInfoNow();
+                driveInfo = getDriveInfoNow();
             }
             return driveInfo;
         }

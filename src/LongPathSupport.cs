@@ -31,20 +31,20 @@ namespace QUAVIVIA
 
             static internal void AddToArray(ref string[] master, string[] addon)
             {
-                int Lmaster = master.Length;
+                int masterLength = master.Length;
 
-                Array.Resize<string>(ref master, master.Length + addon.Length);
-                for (int index = 0; index < addon.Length; index++) master[Lmaster + index] = addon[index];
+                Array.Resize(ref master, master.Length + addon.Length);
+                for (int index = 0; index < addon.Length; index++) master[masterLength + index] = addon[index];
             }
 
-            internal struct rsgf
+            internal struct recursiveGetFilesSettings
             {
                 public CancellationToken cancelToken;
                 public reportingStyle reporting;
                 public IProgress<CopyReport> progress;
 
             }
-            internal static void recursiveSubGetFilesNoRegex(string dirP, ref string[] filesOut, ref rsgf a)
+            internal static void recursiveSubGetFilesNoRegex(string dirP, ref string[] filesOut, ref recursiveGetFilesSettings a)
             {
                 a.cancelToken.ThrowIfCancellationRequested();
 
@@ -70,7 +70,7 @@ namespace QUAVIVIA
             public static string[] GetFilesRecursively(string dir, string regExPattern,
                 reportingStyle reporting, CancellationToken cancelToken, IProgress<CopyReport> progress)
             {
-                rsgf a;
+                recursiveGetFilesSettings a;
                 a.cancelToken = cancelToken;
                 a.reporting = reporting;
                 a.progress = progress;
@@ -459,19 +459,19 @@ namespace QUAVIVIA
         public static string[] AllNetworkAdapterAddressNameDescr()
         {
             var allAdapterNameDescrs = AllNetworkAdapterNameDescr();
-            var allMacAdresses = AllMacAddressesString();
+            var allMacAddresses = AllMacAddressesString();
 
-            if (allMacAdresses == null)
+            if (allMacAddresses == null)
             {
-                return allMacAdresses;
+                return allMacAddresses;
             }
-            string[] result = new string[allMacAdresses.Length];
-            for (int readyNr = 0; readyNr < allMacAdresses.Length; readyNr++)
+            string[] result = new string[allMacAddresses.Length];
+            for (int readyNr = 0; readyNr < allMacAddresses.Length; readyNr++)
             {
-                if (allMacAdresses[readyNr] == "")
+                if (allMacAddresses[readyNr] == "")
                     result[readyNr] = "  -  -  -  -  -    :  " + allAdapterNameDescrs[readyNr];
                 else
-                    result[readyNr] = allMacAdresses[readyNr] + "  :  " + allAdapterNameDescrs[readyNr];
+                    result[readyNr] = allMacAddresses[readyNr] + "  :  " + allAdapterNameDescrs[readyNr];
             }
             return result;
         }
@@ -489,9 +489,9 @@ namespace QUAVIVIA
 
         public static bool VerifyMacAddressThis(string MA)
         {
-            string[] allMas = AllMacAddressesString();
-            if (allMas == null) return false;
-            return Array.IndexOf(allMas, MA) >= 0;
+            string[] allMacAddresses = AllMacAddressesString();
+            if (allMacAddresses == null) return false;
+            return Array.IndexOf(allMacAddresses, MA) >= 0;
         }
         public static bool VerifyMacAddressThis(byte[] MA)
         {

@@ -13,10 +13,9 @@ public static partial class LongPathWithRetries
     {
         public static void InsertInFrontAllLines(string path, IEnumerable<string> contents, bool createDirectory, int numberLongPathWriteTries, int longPathInitialRetryDelaysMS, ExceptionTraceNone exceptionTraceNone)
         {
-            string[] array = new string[0];
-            array = ReadAllLines(path, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone);
+            string[] existingLines = ReadAllLines(path, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone);
             WriteAllLines(path, contents, createDirectory, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone);
-            AppendAllLines(path, array, createDirectory, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone);
+            AppendAllLines(path, existingLines, createDirectory, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone);
         }
 
         public static void InsertInFrontAllText(string path, string contents, bool createDirectory = true, ExceptionTraceNone exceptionTraceNone = ExceptionTraceNone.Exception)
@@ -26,10 +25,9 @@ public static partial class LongPathWithRetries
 
         public static void InsertInFrontAllText(string path, string contents, bool createDirectory, int numberLongPathWriteTries, int longPathInitialRetryDelaysMS, ExceptionTraceNone exceptionTraceNone)
         {
-            string text = "";
-            text = ReadAllText(path, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone);
+            string existingText = ReadAllText(path, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone);
             WriteAllText(path, contents, createDirectory, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone);
-            AppendAllText(path, text, createDirectory, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone);
+            AppendAllText(path, existingText, createDirectory, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone);
         }
 
         public static void InsertInFrontAllText(string path, string contents, Encoding encoding, bool createDirectory = true, ExceptionTraceNone exceptionTraceNone = ExceptionTraceNone.Exception)
@@ -39,10 +37,9 @@ public static partial class LongPathWithRetries
 
         public static void InsertInFrontAllText(string path, string contents, Encoding encoding, bool createDirectory, int numberLongPathWriteTries, int longPathInitialRetryDelaysMS, ExceptionTraceNone exceptionTraceNone)
         {
-            string text = "";
-            text = ReadAllText(path, encoding, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone);
+            string existingText = ReadAllText(path, encoding, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone);
             WriteAllText(path, contents, encoding, createDirectory, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone);
-            AppendAllText(path, text, encoding, createDirectory, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone);
+            AppendAllText(path, existingText, encoding, createDirectory, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone);
         }
     }
 
@@ -66,8 +63,8 @@ public static partial class LongPathWithRetries
             {
             }
 
-            bool flag = false;
-            for (int i = 0; !flag && i < numberLongPathWriteTries; i++)
+            bool completed = false;
+            for (int i = 0; !completed && i < numberLongPathWriteTries; i++)
             {
                 try
                 {
@@ -76,7 +73,7 @@ public static partial class LongPathWithRetries
                         System.IO.Directory.Delete(path, recursive);
                     }
 
-                    flag = true;
+                    completed = true;
                 }
                 catch (OperationCanceledException)
                 {
@@ -88,7 +85,7 @@ public static partial class LongPathWithRetries
                 }
             }
 
-            if (!flag)
+            if (!completed)
             {
                 try
                 {
@@ -101,7 +98,7 @@ public static partial class LongPathWithRetries
                 {
                     throw;
                 }
-                catch (Exception exception2)
+                catch (Exception ex)
                 {
                     Drives.isOnline(path);
                     switch (exceptionTraceNone)
@@ -111,7 +108,7 @@ public static partial class LongPathWithRetries
                         case ExceptionTraceNone.Trace:
                             if (DebugTrace.verboseLevel >= 1)
                             {
-                                DebugTrace.Trace("TopLevelClasses.cs - 2023-11-29 11:46 - line 24360\r\n" + path, exception2);
+                                DebugTrace.Trace("TopLevelClasses.cs - 2023-11-29 11:46 - line 24360\r\n" + path, ex);
                             }
 
                             break;
@@ -138,16 +135,16 @@ public static partial class LongPathWithRetries
             {
             }
 
-            bool flag = false;
-            int num = 0;
+            bool completed = false;
+            int tries = 0;
             if (Exists(path, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone))
             {
-                while (!flag && num < numberLongPathWriteTries)
+                while (!completed && tries < numberLongPathWriteTries)
                 {
                     try
                     {
                         System.IO.Directory.Delete(path);
-                        flag = true;
+                        completed = true;
                     }
                     catch (OperationCanceledException)
                     {
@@ -155,18 +152,18 @@ public static partial class LongPathWithRetries
                     }
                     catch (Exception)
                     {
-                        Thread.Sleep(sleepDelay(path, "", longPathInitialRetryDelaysMS, num));
+                        Thread.Sleep(sleepDelay(path, "", longPathInitialRetryDelaysMS, tries));
                     }
 
-                    num++;
+                    tries++;
                 }
             }
             else
             {
-                flag = true;
+                completed = true;
             }
 
-            if (!flag)
+            if (!completed)
             {
                 try
                 {
@@ -176,7 +173,7 @@ public static partial class LongPathWithRetries
                 {
                     throw;
                 }
-                catch (Exception exception2)
+                catch (Exception ex)
                 {
                     Drives.isOnline(path);
                     switch (exceptionTraceNone)
@@ -186,7 +183,7 @@ public static partial class LongPathWithRetries
                         case ExceptionTraceNone.Trace:
                             if (DebugTrace.verboseLevel >= 1)
                             {
-                                DebugTrace.Trace("TopLevelClasses.cs - 2023-11-29 11:46 - line 24418\r\n" + path, exception2);
+                                DebugTrace.Trace("TopLevelClasses.cs - 2023-11-29 11:46 - line 24418\r\n" + path, ex);
                             }
 
                             break;
@@ -197,13 +194,13 @@ public static partial class LongPathWithRetries
 
         public static void Move(string sourcePath, string destinationPath, bool overwrite = false, ExceptionTraceNone exceptionTraceNone = ExceptionTraceNone.Exception)
         {
-            overwriteKind overwrite2 = overwriteKind.FilesAndDirectoriesAsk;
+            overwriteKind overwriteAsKind = overwriteKind.FilesAndDirectoriesAsk;
             if (overwrite)
             {
-                overwrite2 = overwriteKind.FilesAndDirectories;
+                overwriteAsKind = overwriteKind.FilesAndDirectories;
             }
 
-            Move(sourcePath, destinationPath, overwrite2, _numberLongPathWriteTries, _longPathInitialRetryDelaysMS, exceptionTraceNone);
+            Move(sourcePath, destinationPath, overwriteAsKind, _numberLongPathWriteTries, _longPathInitialRetryDelaysMS, exceptionTraceNone);
         }
 
         public static void Move(string sourcePath, string destinationPath, overwriteKind overwrite, ExceptionTraceNone exceptionTraceNone = ExceptionTraceNone.Exception)
@@ -213,13 +210,13 @@ public static partial class LongPathWithRetries
 
         public static void Move(string sourcePath, string destinationPath, bool overwrite, int numberLongPathWriteTries, int longPathInitialRetryDelaysMS, ExceptionTraceNone exceptionTraceNone)
         {
-            overwriteKind overwrite2 = overwriteKind.DisambiguateFiles;
+            overwriteKind overwriteAsKind = overwriteKind.DisambiguateFiles;
             if (overwrite)
             {
-                overwrite2 = overwriteKind.FilesAndDirectories;
+                overwriteAsKind = overwriteKind.FilesAndDirectories;
             }
 
-            Move(sourcePath, destinationPath, overwrite2, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone);
+            Move(sourcePath, destinationPath, overwriteAsKind, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone);
         }
 
         public static void Move(string sourcePath, string destinationPath, overwriteKind overwrite, int numberLongPathWriteTries, int longPathInitialRetryDelaysMS, ExceptionTraceNone exceptionTraceNone)
@@ -257,7 +254,7 @@ public static partial class LongPathWithRetries
                 {
                     throw;
                 }
-                catch (Exception exception3)
+                catch (Exception ex)
                 {
                     Drives.isOnline(sourcePath);
                     switch (exceptionTraceNone)
@@ -267,7 +264,7 @@ public static partial class LongPathWithRetries
                         case ExceptionTraceNone.Trace:
                             if (DebugTrace.verboseLevel >= 1)
                             {
-                                DebugTrace.Trace("TopLevelClasses.cs - 2023-11-29 11:46 - line 24469\r\n" + sourcePath, exception3);
+                                DebugTrace.Trace("TopLevelClasses.cs - 2023-11-29 11:46 - line 24469\r\n" + sourcePath, ex);
                             }
 
                             break;
@@ -277,7 +274,7 @@ public static partial class LongPathWithRetries
                 return;
             }
 
-            bool flag = false;
+            bool completed = false;
             switch (overwrite)
             {
                 case overwriteKind.FilesAndDirectories:
@@ -293,7 +290,7 @@ public static partial class LongPathWithRetries
                     break;
             }
 
-            int num = 0;
+            int tries = 0;
             if (Exists(destinationPath, exceptionTraceNone))
             {
                 try
@@ -302,22 +299,22 @@ public static partial class LongPathWithRetries
                     foreach (string path in files)
                     {
                         string fileName = Path.GetFileName(path);
-                        string text = destinationPath + Path.DirectorySeparatorChar + fileName;
-                        File.Move(path, text, true, overwrite, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone);
+                        string destinationFile = destinationPath + Path.DirectorySeparatorChar + fileName;
+                        File.Move(path, destinationFile, true, overwrite, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone);
                     }
 
                     string[] directories = GetDirectories(sourcePath, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone);
-                    foreach (string text3 in directories)
+                    foreach (string directory in directories)
                     {
-                        string destinationPath2 = text3.Replace(sourcePath, destinationPath);
-                        Move(text3, destinationPath2, overwrite, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone);
+                        string destinationDirectory = directory.Replace(sourcePath, destinationPath);
+                        Move(directory, destinationDirectory, overwrite, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone);
                     }
                 }
                 catch (OperationCanceledException)
                 {
                     throw;
                 }
-                catch (Exception exception4)
+                catch (Exception ex)
                 {
                     Drives.isOnline(sourcePath);
                     switch (exceptionTraceNone)
@@ -327,7 +324,7 @@ public static partial class LongPathWithRetries
                         case ExceptionTraceNone.Trace:
                             if (DebugTrace.verboseLevel >= 1)
                             {
-                                DebugTrace.Trace("TopLevelClasses.cs - 2023-11-29 11:46 - line 24548\r\n" + sourcePath, exception4);
+                                DebugTrace.Trace("TopLevelClasses.cs - 2023-11-29 11:46 - line 24548\r\n" + sourcePath, ex);
                             }
 
                             break;
@@ -337,12 +334,12 @@ public static partial class LongPathWithRetries
                 return;
             }
 
-            while (!flag && num < numberLongPathWriteTries)
+            while (!completed && tries < numberLongPathWriteTries)
             {
                 try
                 {
                     System.IO.Directory.Move(sourcePath, destinationPath);
-                    flag = true;
+                    completed = true;
                 }
                 catch (OperationCanceledException)
                 {
@@ -350,13 +347,13 @@ public static partial class LongPathWithRetries
                 }
                 catch (Exception)
                 {
-                    Thread.Sleep(sleepDelay(sourcePath, destinationPath, longPathInitialRetryDelaysMS, num));
+                    Thread.Sleep(sleepDelay(sourcePath, destinationPath, longPathInitialRetryDelaysMS, tries));
                 }
 
-                num++;
+                tries++;
             }
 
-            if (!flag)
+            if (!completed)
             {
                 try
                 {
@@ -366,7 +363,7 @@ public static partial class LongPathWithRetries
                 {
                     throw;
                 }
-                catch (Exception exception5)
+                catch (Exception ex)
                 {
                     Drives.isOnline(sourcePath);
                     switch (exceptionTraceNone)
@@ -376,7 +373,7 @@ public static partial class LongPathWithRetries
                         case ExceptionTraceNone.Trace:
                             if (DebugTrace.verboseLevel >= 1)
                             {
-                                DebugTrace.Trace("TopLevelClasses.cs - 2023-11-29 11:46 - line 24587\r\n" + sourcePath, exception5);
+                                DebugTrace.Trace("TopLevelClasses.cs - 2023-11-29 11:46 - line 24587\r\n" + sourcePath, ex);
                             }
 
                             break;
@@ -403,16 +400,16 @@ public static partial class LongPathWithRetries
             {
             }
 
-            bool flag = false;
-            int num = 0;
+            bool completed = false;
+            int tries = 0;
             if (Exists(path, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone))
             {
-                while (!flag && num < numberLongPathWriteTries)
+                while (!completed && tries < numberLongPathWriteTries)
                 {
                     try
                     {
                         System.IO.Directory.SetCreationTime(path, creationTime);
-                        flag = true;
+                        completed = true;
                     }
                     catch (OperationCanceledException)
                     {
@@ -420,14 +417,14 @@ public static partial class LongPathWithRetries
                     }
                     catch (Exception)
                     {
-                        Thread.Sleep(sleepDelay(path, "", longPathInitialRetryDelaysMS, num));
+                        Thread.Sleep(sleepDelay(path, "", longPathInitialRetryDelaysMS, tries));
                     }
 
-                    num++;
+                    tries++;
                 }
             }
 
-            if (!flag)
+            if (!completed)
             {
                 try
                 {
@@ -437,7 +434,7 @@ public static partial class LongPathWithRetries
                 {
                     throw;
                 }
-                catch (Exception exception2)
+                catch (Exception ex)
                 {
                     Drives.isOnline(path);
                     switch (exceptionTraceNone)
@@ -447,7 +444,7 @@ public static partial class LongPathWithRetries
                         case ExceptionTraceNone.Trace:
                             if (DebugTrace.verboseLevel >= 1)
                             {
-                                DebugTrace.Trace("TopLevelClasses.cs - 2023-11-29 11:46 - line 24643\r\n" + path, exception2);
+                                DebugTrace.Trace("TopLevelClasses.cs - 2023-11-29 11:46 - line 24643\r\n" + path, ex);
                             }
 
                             break;
@@ -474,16 +471,16 @@ public static partial class LongPathWithRetries
             {
             }
 
-            bool flag = false;
-            int num = 0;
+            bool completed = false;
+            int tries = 0;
             if (Exists(path, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone))
             {
-                while (!flag && num < numberLongPathWriteTries)
+                while (!completed && tries < numberLongPathWriteTries)
                 {
                     try
                     {
                         System.IO.Directory.SetCreationTimeUtc(path, creationTimeUtc);
-                        flag = true;
+                        completed = true;
                     }
                     catch (OperationCanceledException)
                     {
@@ -491,14 +488,14 @@ public static partial class LongPathWithRetries
                     }
                     catch (Exception)
                     {
-                        Thread.Sleep(sleepDelay(path, "", longPathInitialRetryDelaysMS, num));
+                        Thread.Sleep(sleepDelay(path, "", longPathInitialRetryDelaysMS, tries));
                     }
 
-                    num++;
+                    tries++;
                 }
             }
 
-            if (!flag)
+            if (!completed)
             {
                 try
                 {
@@ -508,7 +505,7 @@ public static partial class LongPathWithRetries
                 {
                     throw;
                 }
-                catch (Exception exception2)
+                catch (Exception ex)
                 {
                     Drives.isOnline(path);
                     switch (exceptionTraceNone)
@@ -518,7 +515,7 @@ public static partial class LongPathWithRetries
                         case ExceptionTraceNone.Trace:
                             if (DebugTrace.verboseLevel >= 1)
                             {
-                                DebugTrace.Trace("TopLevelClasses.cs - 2023-11-29 11:46 - line 24697\r\n" + path, exception2);
+                                DebugTrace.Trace("TopLevelClasses.cs - 2023-11-29 11:46 - line 24697\r\n" + path, ex);
                             }
 
                             break;
@@ -545,16 +542,16 @@ public static partial class LongPathWithRetries
             {
             }
 
-            bool flag = false;
-            int num = 0;
+            bool completed = false;
+            int tries = 0;
             if (Exists(path, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone))
             {
-                while (!flag && num < numberLongPathWriteTries)
+                while (!completed && tries < numberLongPathWriteTries)
                 {
                     try
                     {
                         System.IO.Directory.SetCurrentDirectory(path);
-                        flag = true;
+                        completed = true;
                     }
                     catch (OperationCanceledException)
                     {
@@ -562,14 +559,14 @@ public static partial class LongPathWithRetries
                     }
                     catch (Exception)
                     {
-                        Thread.Sleep(sleepDelay(path, "", longPathInitialRetryDelaysMS, num));
+                        Thread.Sleep(sleepDelay(path, "", longPathInitialRetryDelaysMS, tries));
                     }
 
-                    num++;
+                    tries++;
                 }
             }
 
-            if (!flag)
+            if (!completed)
             {
                 try
                 {
@@ -579,7 +576,7 @@ public static partial class LongPathWithRetries
                 {
                     throw;
                 }
-                catch (Exception exception2)
+                catch (Exception ex)
                 {
                     Drives.isOnline(path);
                     switch (exceptionTraceNone)
@@ -589,7 +586,7 @@ public static partial class LongPathWithRetries
                         case ExceptionTraceNone.Trace:
                             if (DebugTrace.verboseLevel >= 1)
                             {
-                                DebugTrace.Trace("TopLevelClasses.cs - 2023-11-29 11:46 - line 24751\r\n" + path, exception2);
+                                DebugTrace.Trace("TopLevelClasses.cs - 2023-11-29 11:46 - line 24751\r\n" + path, ex);
                             }
 
                             break;
@@ -616,16 +613,16 @@ public static partial class LongPathWithRetries
             {
             }
 
-            bool flag = false;
-            int num = 0;
+            bool completed = false;
+            int tries = 0;
             if (Exists(path, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone))
             {
-                while (!flag && num < numberLongPathWriteTries)
+                while (!completed && tries < numberLongPathWriteTries)
                 {
                     try
                     {
                         System.IO.Directory.SetLastAccessTime(path, lastAccessTime);
-                        flag = true;
+                        completed = true;
                     }
                     catch (OperationCanceledException)
                     {
@@ -633,14 +630,14 @@ public static partial class LongPathWithRetries
                     }
                     catch (Exception)
                     {
-                        Thread.Sleep(sleepDelay(path, "", longPathInitialRetryDelaysMS, num));
+                        Thread.Sleep(sleepDelay(path, "", longPathInitialRetryDelaysMS, tries));
                     }
 
-                    num++;
+                    tries++;
                 }
             }
 
-            if (!flag)
+            if (!completed)
             {
                 try
                 {
@@ -650,7 +647,7 @@ public static partial class LongPathWithRetries
                 {
                     throw;
                 }
-                catch (Exception exception2)
+                catch (Exception ex)
                 {
                     Drives.isOnline(path);
                     switch (exceptionTraceNone)
@@ -660,7 +657,7 @@ public static partial class LongPathWithRetries
                         case ExceptionTraceNone.Trace:
                             if (DebugTrace.verboseLevel >= 1)
                             {
-                                DebugTrace.Trace("TopLevelClasses.cs - 2023-11-29 11:46 - line 24805\r\n" + path, exception2);
+                                DebugTrace.Trace("TopLevelClasses.cs - 2023-11-29 11:46 - line 24805\r\n" + path, ex);
                             }
 
                             break;
@@ -687,16 +684,16 @@ public static partial class LongPathWithRetries
             {
             }
 
-            bool flag = false;
-            int num = 0;
+            bool completed = false;
+            int tries = 0;
             if (Exists(path, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone))
             {
-                while (!flag && num < numberLongPathWriteTries)
+                while (!completed && tries < numberLongPathWriteTries)
                 {
                     try
                     {
                         System.IO.Directory.SetLastAccessTimeUtc(path, lastWriteTimeUtc);
-                        flag = true;
+                        completed = true;
                     }
                     catch (OperationCanceledException)
                     {
@@ -704,14 +701,14 @@ public static partial class LongPathWithRetries
                     }
                     catch (Exception)
                     {
-                        Thread.Sleep(sleepDelay(path, "", longPathInitialRetryDelaysMS, num));
+                        Thread.Sleep(sleepDelay(path, "", longPathInitialRetryDelaysMS, tries));
                     }
 
-                    num++;
+                    tries++;
                 }
             }
 
-            if (!flag)
+            if (!completed)
             {
                 try
                 {
@@ -721,7 +718,7 @@ public static partial class LongPathWithRetries
                 {
                     throw;
                 }
-                catch (Exception exception2)
+                catch (Exception ex)
                 {
                     Drives.isOnline(path);
                     switch (exceptionTraceNone)
@@ -731,7 +728,7 @@ public static partial class LongPathWithRetries
                         case ExceptionTraceNone.Trace:
                             if (DebugTrace.verboseLevel >= 1)
                             {
-                                DebugTrace.Trace("TopLevelClasses.cs - 2023-11-29 11:46 - line 24859\r\n" + path, exception2);
+                                DebugTrace.Trace("TopLevelClasses.cs - 2023-11-29 11:46 - line 24859\r\n" + path, ex);
                             }
 
                             break;
@@ -758,16 +755,16 @@ public static partial class LongPathWithRetries
             {
             }
 
-            bool flag = false;
-            int num = 0;
+            bool completed = false;
+            int tries = 0;
             if (Exists(path, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone))
             {
-                while (!flag && num < numberLongPathWriteTries)
+                while (!completed && tries < numberLongPathWriteTries)
                 {
                     try
                     {
                         System.IO.Directory.SetLastWriteTime(path, lastWriteTimeUtc);
-                        flag = true;
+                        completed = true;
                     }
                     catch (OperationCanceledException)
                     {
@@ -775,14 +772,14 @@ public static partial class LongPathWithRetries
                     }
                     catch (Exception)
                     {
-                        Thread.Sleep(sleepDelay(path, "", longPathInitialRetryDelaysMS, num));
+                        Thread.Sleep(sleepDelay(path, "", longPathInitialRetryDelaysMS, tries));
                     }
 
-                    num++;
+                    tries++;
                 }
             }
 
-            if (!flag)
+            if (!completed)
             {
                 try
                 {
@@ -792,7 +789,7 @@ public static partial class LongPathWithRetries
                 {
                     throw;
                 }
-                catch (Exception exception2)
+                catch (Exception ex)
                 {
                     Drives.isOnline(path);
                     switch (exceptionTraceNone)
@@ -802,7 +799,7 @@ public static partial class LongPathWithRetries
                         case ExceptionTraceNone.Trace:
                             if (DebugTrace.verboseLevel >= 1)
                             {
-                                DebugTrace.Trace("TopLevelClasses.cs - 2023-11-29 11:46 - line 24913\r\n" + path, exception2);
+                                DebugTrace.Trace("TopLevelClasses.cs - 2023-11-29 11:46 - line 24913\r\n" + path, ex);
                             }
 
                             break;
@@ -829,16 +826,16 @@ public static partial class LongPathWithRetries
             {
             }
 
-            bool flag = false;
-            int num = 0;
+            bool completed = false;
+            int tries = 0;
             if (Exists(path, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone))
             {
-                while (!flag && num < numberLongPathWriteTries)
+                while (!completed && tries < numberLongPathWriteTries)
                 {
                     try
                     {
                         System.IO.Directory.SetLastWriteTimeUtc(path, lastWriteTimeUtc);
-                        flag = true;
+                        completed = true;
                     }
                     catch (OperationCanceledException)
                     {
@@ -846,14 +843,14 @@ public static partial class LongPathWithRetries
                     }
                     catch (Exception)
                     {
-                        Thread.Sleep(sleepDelay(path, "", longPathInitialRetryDelaysMS, num));
+                        Thread.Sleep(sleepDelay(path, "", longPathInitialRetryDelaysMS, tries));
                     }
 
-                    num++;
+                    tries++;
                 }
             }
 
-            if (!flag)
+            if (!completed)
             {
                 try
                 {
@@ -863,7 +860,7 @@ public static partial class LongPathWithRetries
                 {
                     throw;
                 }
-                catch (Exception exception2)
+                catch (Exception ex)
                 {
                     Drives.isOnline(path);
                     switch (exceptionTraceNone)
@@ -873,7 +870,7 @@ public static partial class LongPathWithRetries
                         case ExceptionTraceNone.Trace:
                             if (DebugTrace.verboseLevel >= 1)
                             {
-                                DebugTrace.Trace("TopLevelClasses.cs - 2023-11-29 11:46 - line 24967\r\n" + path, exception2);
+                                DebugTrace.Trace("TopLevelClasses.cs - 2023-11-29 11:46 - line 24967\r\n" + path, ex);
                             }
 
                             break;

@@ -980,7 +980,7 @@ namespace QUAVIVIA
             /// <returns>An array of the files found, the returned filenames will include the directory</returns>
             public static string[] GetFilesRecursively(string dir, reportingStyle reporting, System.Threading.CancellationToken cancelToken, IProgress<CopyReport> progress)
             {
-                rsgf E;
+                recursiveGetFilesSettings E;
                 E.cancelToken = cancelToken;
                 E.reporting = reporting;
                 E.progress = progress;

@@ -419,7 +419,7 @@ namespace QUAVIVIA
                         {
                             DateTime timestampSource = System.IO.File.GetLastWriteTime(sourceFileName);
                             DateTime timestampDest = System.IO.File.GetLastWriteTime(destFileName);
-                            if (!copyOnlyIfTimestampDiffers || timestampSource.AddSeconds(5) < timestampDest || timestampSource.AddSeconds(-5) > timestampDest)
+                            if (!copyOnlyIfTimestampDiffers || timestampSource.AddSeconds(acceptableTimeDifferenceSec) < timestampDest || timestampSource.AddSeconds(-acceptableTimeDifferenceSec) > timestampDest)
                             {
                                 System.IO.File.Copy(sourceFileName, destFileName, true);
                             }
@@ -441,7 +441,7 @@ namespace QUAVIVIA
                     {
                         DateTime timestampSource = System.IO.File.GetLastWriteTime(sourceFileName);
                         DateTime timestampDest = System.IO.File.GetLastWriteTime(destFileName);
-                        if (!copyOnlyIfTimestampDiffers || timestampSource.AddSeconds(5) < timestampDest || timestampSource.AddSeconds(-5) > timestampDest)
+                        if (!copyOnlyIfTimestampDiffers || timestampSource.AddSeconds(acceptableTimeDifferenceSec) < timestampDest || timestampSource.AddSeconds(-acceptableTimeDifferenceSec) > timestampDest)
                         {
                             System.IO.File.Copy(sourceFileName, destFileName, true);
                         }
@@ -516,7 +516,7 @@ namespace QUAVIVIA
                         {
                             DateTime timestampSource = System.IO.File.GetLastWriteTime(sourcePath);
                             DateTime timestampDest = System.IO.File.GetLastWriteTime(destinationPath);
-                            if (!copyOnlyIfTimestampDiffers || timestampSource.AddSeconds(5) < timestampDest || timestampSource.AddSeconds(-5) > timestampDest)
+                            if (!copyOnlyIfTimestampDiffers || timestampSource.AddSeconds(acceptableTimeDifferenceSec) < timestampDest || timestampSource.AddSeconds(-acceptableTimeDifferenceSec) > timestampDest)
                             {
                                 System.IO.Directory.CreateDirectory(Path.GetDirectoryName(destinationPath));
                                 System.IO.File.Copy(sourcePath, destinationPath, overwrite);
@@ -539,7 +539,7 @@ namespace QUAVIVIA
                     {
                         DateTime timestampSource = System.IO.File.GetLastWriteTime(sourcePath);
                         DateTime timestampDest = System.IO.File.GetLastWriteTime(destinationPath);
-                        if (!copyOnlyIfTimestampDiffers || timestampSource.AddSeconds(5) < timestampDest || timestampSource.AddSeconds(-5) > timestampDest)
+                        if (!copyOnlyIfTimestampDiffers || timestampSource.AddSeconds(acceptableTimeDifferenceSec) < timestampDest || timestampSource.AddSeconds(-acceptableTimeDifferenceSec) > timestampDest)
                         {
                             System.IO.File.Copy(sourcePath, destinationPath, overwrite);
                         }

@@ -72,8 +72,8 @@ namespace QUAVIVIA
             {
               DateTime sourceLastWriteTime = System.IO.File.GetLastWriteTime(sourceFileName);
               DateTime destLastWriteTime = System.IO.File.GetLastWriteTime(destFileName);
-              if (!copyOnlyIfTimestampDiffers || sourceLastWriteTime.AddSeconds(5) < destLastWriteTime ||
-                  sourceLastWriteTime.AddSeconds(-5) > destLastWriteTime)
+              if (!copyOnlyIfTimestampDiffers || sourceLastWriteTime.AddSeconds(acceptableTimeDifferenceSec) < destLastWriteTime ||
+                  sourceLastWriteTime.AddSeconds(-acceptableTimeDifferenceSec) > destLastWriteTime)
               { 
                 System.IO.File.Copy(sourceFileName, destFileName, true);
               }
@@ -94,8 +94,8 @@ namespace QUAVIVIA
           {
             DateTime sourceLastWriteTime = System.IO.File.GetLastWriteTime(sourceFileName);
             DateTime destLastWriteTime = System.IO.File.GetLastWriteTime(destFileName);
-            if (!copyOnlyIfTimestampDiffers || sourceLastWriteTime.AddSeconds(5) < destLastWriteTime ||
-                sourceLastWriteTime.AddSeconds(-5) > destLastWriteTime)
+            if (!copyOnlyIfTimestampDiffers || sourceLastWriteTime.AddSeconds(acceptableTimeDifferenceSec) < destLastWriteTime ||
+                sourceLastWriteTime.AddSeconds(-acceptableTimeDifferenceSec) > destLastWriteTime)
             { 
               System.IO.File.Copy(sourceFileName, destFileName, true);
             }
@@ -136,8 +136,8 @@ namespace QUAVIVIA
             {
               DateTime sourceLastWriteTime = System.IO.File.GetLastWriteTime(sourcePath);
               DateTime destLastWriteTime = System.IO.File.GetLastWriteTime(destinationPath);
-              if (!copyOnlyIfTimestampDiffers || sourceLastWriteTime.AddSeconds(5) < destLastWriteTime ||
-                  sourceLastWriteTime.AddSeconds(-5) > destLastWriteTime)
+              if (!copyOnlyIfTimestampDiffers || sourceLastWriteTime.AddSeconds(acceptableTimeDifferenceSec) < destLastWriteTime ||
+                  sourceLastWriteTime.AddSeconds(-acceptableTimeDifferenceSec) > destLastWriteTime)
               {
                 System.IO.Directory.CreateDirectory(Path.GetDirectoryName(destinationPath));
                 System.IO.File.Copy(sourcePath, destinationPath, overwrite);
@@ -159,8 +159,8 @@ namespace QUAVIVIA
           {
             DateTime sourceLastWriteTime = System.IO.File.GetLastWriteTime(sourcePath);
             DateTime destLastWriteTime = System.IO.File.GetLastWriteTime(destinationPath);
-            if (!copyOnlyIfTimestampDiffers || sourceLastWriteTime.AddSeconds(5) < destLastWriteTime ||
-                sourceLastWriteTime.AddSeconds(-5) > destLastWriteTime)
+            if (!copyOnlyIfTimestampDiffers || sourceLastWriteTime.AddSeconds(acceptableTimeDifferenceSec) < destLastWriteTime ||
+                sourceLastWriteTime.AddSeconds(-acceptableTimeDifferenceSec) > destLastWriteTime)
             {
               System.IO.File.Copy(sourcePath, destinationPath, overwrite);
             }
@@ -238,10 +238,10 @@ namespace QUAVIVIA
 
       public static void Move(string sourcePath, string destinationPath, bool createTargetDirectory, bool overwrite, ExceptionTraceNone exceptionTraceNone = ExceptionTraceNone.Exception)
       {
-        overwriteKind overwriteK = overwriteKind.DisambiguateFiles;
+        overwriteKind overwriteAsKind = overwriteKind.DisambiguateFiles;
         if (overwrite)
-          overwriteK = overwriteKind.FilesAndDirectories;
-        Move(sourcePath, destinationPath, createTargetDirectory, overwriteK, _numberLongPathWriteTries, _longPathInitialRetryDelaysMS, exceptionTraceNone);
+          overwriteAsKind = overwriteKind.FilesAndDirectories;
+        Move(sourcePath, destinationPath, createTargetDirectory, overwriteAsKind, _numberLongPathWriteTries, _longPathInitialRetryDelaysMS, exceptionTraceNone);
       }
       public static void Move(string sourcePath, string destinationPath, bool createTargetDirectory = false, overwriteKind overwrite = overwriteKind.DisambiguateFiles, ExceptionTraceNone exceptionTraceNone = ExceptionTraceNone.Exception)
       {
@@ -249,10 +249,10 @@ namespace QUAVIVIA
       }
       public static void Move(string sourcePath, string destinationPath, bool createTargetDirectory, bool overwrite, int numberLongPathWriteTries, int longPathInitialRetryDelaysMS, ExceptionTraceNone exceptionTraceNone)
       {
-        overwriteKind overwriteK = overwriteKind.DisambiguateFiles;
+        overwriteKind overwriteAsKind = overwriteKind.DisambiguateFiles;
         if (overwrite)
-          overwriteK = overwriteKind.FilesAndDirectories;
-        Move(sourcePath, destinationPath, createTargetDirectory, overwriteK, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone);
+          overwriteAsKind = overwriteKind.FilesAndDirectories;
+        Move(sourcePath, destinationPath, createTargetDirectory, overwriteAsKind, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone);
       }
       public static void Move(string sourcePath, string destinationPath, bool createTargetDirectory, overwriteKind overwrite, int numberLongPathWriteTries, int longPathInitialRetryDelaysMS, ExceptionTraceNone exceptionTraceNone)
       {

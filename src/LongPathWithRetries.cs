@@ -9,7 +9,7 @@ namespace QUAVIVIA
 {
     public static partial class LongPathWithRetries
     {
-        const int acceptableTimeDiffereceSec = 5;
+        const int acceptableTimeDifferenceSec = 5;
         private static int _numberLongPathWriteTries = 3;
         private static int _numberLongPathExistsWriteTries = 1;
         private static int _longPathInitialRetryDelaysMS = 500;
@@ -92,22 +92,22 @@ namespace QUAVIVIA
 
         public static string selectNewest(string fdPath1, string fdPath2Preferred)
         {
-            DateTime getLWD(string fdPath)
+            DateTime getLastWriteTimeUtc(string fdPath)
             {
-                DateTime LWD = new DateTime(0);  // DateTime must be a value type, cannot be null
+                DateTime lastWriteTimeUtc = new DateTime(0);  // DateTime must be a value type, cannot be null
                 if (fdPath.EndsWith(Path.DirectorySeparatorChar.ToString()))
                 {
-                    try { LWD = Directory.GetLastWriteTimeUtc(fdPath, ExceptionTraceNone.Exception); } catch { };
+                    try { lastWriteTimeUtc = Directory.GetLastWriteTimeUtc(fdPath, ExceptionTraceNone.Exception); } catch { };
                 }
                 else
                 {
-                    try { LWD = File.GetLastWriteTimeUtc(fdPath, ExceptionTraceNone.Exception); } catch { };
+                    try { lastWriteTimeUtc = File.GetLastWriteTimeUtc(fdPath, ExceptionTraceNone.Exception); } catch { };
                 };
-                return LWD;
+                return lastWriteTimeUtc;
             };
-            DateTime LW1 = getLWD(fdPath1);
-            DateTime LW2 = getLWD(fdPath2Preferred);
-            if (LW1 > LW2) { return fdPath1; };
+            DateTime lastWriteTimeUtc1 = getLastWriteTimeUtc(fdPath1);
+            DateTime lastWriteTimeUtc2Preferred = getLastWriteTimeUtc(fdPath2Preferred);
+            if (lastWriteTimeUtc1 > lastWriteTimeUtc2Preferred) { return fdPath1; };
             return fdPath2Preferred;
         }
 
