@@ -440,7 +440,7 @@ public class Buffer
 		return Convert.ToInt32(i);
 	}
 
-	public void Putint(int ii, int numbBytes = 4, bool littleEndian = false)
+	public void PutInt(int ii, int numbBytes = 4, bool littleEndian = false)
 	{
 		long l = ii;
 		// this assumes dotNet 2-complement integer storage

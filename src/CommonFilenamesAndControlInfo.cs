@@ -40,7 +40,7 @@ namespace QUAVIVIA
             return retVal;
         }
 
-        public static string cookieDirectorGenericySep()
+        public static string cookieDirectoryGenericSep()
         {
             return cookieDirectoryGeneric() + Path.DirectorySeparatorChar;
         }
@@ -115,6 +115,6 @@ namespace QUAVIVIA
         #endregion
 
         public static string iconDVECSftpDirectorySep = "/quavivia_software/icons/";
-        public static string TopLevelClLassescs = "C:\\Users\\exampleuser\\ドキュメント\\_QUAVIVIA Software\\SOURCE\\QUAVIVIA\\QUAVIVIA\\TopLevelClasses.cs";
+        public static string TopLevelClassesCs = "C:\\Users\\exampleuser\\ドキュメント\\_QUAVIVIA Software\\SOURCE\\QUAVIVIA\\QUAVIVIA\\TopLevelClasses.cs";
     }
 }

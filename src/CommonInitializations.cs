@@ -39,7 +39,7 @@ namespace QUAVIVIA
 
             if (useDVECSlicensing)
             {
-                encodingIntialization();
+                encodingInitialization();
 
                 licenseForThis = findLicenseForThisApplication();
                 if (licenseForThis == null)
@@ -68,7 +68,7 @@ namespace QUAVIVIA
                     var ms = new MessageBox();
                     ms.Show(string.Format(LanguageDependentStrings.verifyingLicenseFormat, ExecutingProgram.ProgramName + " " + ExecutingProgram.ProgramVersion), true);
 
-                    encodingIntialization();
+                    encodingInitialization();
 
                     licenseForThis = findLicenseForThisApplication();
 
@@ -201,7 +201,7 @@ namespace QUAVIVIA
         }
         #endregion
 
-        public static void encodingIntialization()
+        public static void encodingInitialization()
         {
             Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
         }

@@ -234,10 +234,10 @@ namespace QUAVIVIA
         };
         public static string WinUIlocalTime => Language.language switch
         {
-            Language.Code.en => CommonLanguageDependentStringsEN.WinUIlocalTIme,
-            Language.Code.nl => CommonLanguageDependentStringsNL.WinUIlocalTIme,
-            Language.Code.ja => CommonLanguageDependentStringsJA.WinUIlocalTIme,
-            _ => CommonLanguageDependentStringsEN.WinUIlocalTIme,
+            Language.Code.en => CommonLanguageDependentStringsEN.WinUIlocalTime,
+            Language.Code.nl => CommonLanguageDependentStringsNL.WinUIlocalTime,
+            Language.Code.ja => CommonLanguageDependentStringsJA.WinUIlocalTime,
+            _ => CommonLanguageDependentStringsEN.WinUIlocalTime,
         };
         public static string WinUImore => Language.language switch
         {

@@ -43,7 +43,7 @@ public static class CommonLanguageDependentStringsEN
 	public static string WinUIinfo = "Info";
 	public static string WinUIinsert = "Insert";
 	public static string WinUIlayout = "Layout";
-	public static string WinUIlocalTIme = "PC's Local Time";
+	public static string WinUIlocalTime = "PC's Local Time";
 	public static string WinUImore = "More ...";
 	public static string WinUImove = "Move";
 	public static string WinUInew = "New";

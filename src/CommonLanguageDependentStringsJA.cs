@@ -43,7 +43,7 @@ public static class CommonLanguageDependentStringsJA
 	public static string WinUIinfo = "情報";
 	public static string WinUIinsert = "挿入";
 	public static string WinUIlayout = "レイアウト";
-	public static string WinUIlocalTIme = "PCの時刻";
+	public static string WinUIlocalTime = "PCの時刻";
 	public static string WinUImore = "その他 ...";
 	public static string WinUImove = "移動";
 	public static string WinUInew = "新規";

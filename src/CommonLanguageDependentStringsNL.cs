@@ -43,7 +43,7 @@ public static class CommonLanguageDependentStringsNL
 	public static string WinUIinfo = "Info";
 	public static string WinUIinsert = "Invoegen";
 	public static string WinUIlayout = "Indeling";
-	public static string WinUIlocalTIme = "Lokale tijd van de PC";
+	public static string WinUIlocalTime = "Lokale tijd van de PC";
 	public static string WinUImore = "Meer ...";
 	public static string WinUImove = "Verplaatsen";
 	public static string WinUInew = "Nieuw";

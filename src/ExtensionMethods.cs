@@ -696,7 +696,7 @@ namespace QUAVIVIA
 			foreach (ToolStripItem item in items)
 				ms.Items.Add(item);
 
-			Language.setLangaugeFromCookie(setLanguageFlagsInMenu);
+			Language.setLanguageFromCookie(setLanguageFlagsInMenu);
 			void setLanguageFlagsInMenu(Language.Code lng = Language.Code.OSLangauage)
 			{
 				Action<ToolStripMenuItem, bool> f = (item, valu) => { item.Checked = valu; };

@@ -43,7 +43,7 @@ namespace QUAVIVIA
             languageSet?.Invoke(code);
         }
 
-        public static void setLangaugeFromCookie(Action<Code>? languageSet = null)
+        public static void setLanguageFromCookie(Action<Code>? languageSet = null)
         {
             if (File.Exists(cookieFile) && Enum.TryParse(File.ReadAllText(cookieFile).Trim(), out Code code))
                 selected = code;

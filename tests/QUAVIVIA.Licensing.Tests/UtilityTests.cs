@@ -104,7 +104,7 @@ namespace QUAVIVIA.Tests
             Assert.Equal(0x01020304u, buf.GetUint(4, littleEndian: true));
             Assert.False(buf.readOverflow);
             buf.SetPos(0);
-            buf.Putint(-2);
+            buf.PutInt(-2);
             buf.SetPos(0);
             Assert.Equal(-2, buf.GetInt());
             Buffer text = new Buffer(16);
