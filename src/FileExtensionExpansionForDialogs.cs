@@ -10,7 +10,7 @@ namespace QUAVIVIA
             if (requestedExtensions == null)
             { requestedExtensions = new string[0]; }
 
-            string[] knowExtensions = new string[]
+            string[] knownExtensions = new string[]
                     { "txt",   "csv",  "doc",  "docx", "xls",  "xlsx", "dvecssls", "*"},
                    expansions = new string[]
                     { "Text (*.txt)|*.txt", "CSV (*.csv)|*.csv", "Word doc (*.doc)|*.doc",  "Word docx (*.docx)|*.docx", "Excel xls (*.xls)|*.xls", "Excel xlsx (*.xlsx)|*.xlsx", "QUAVIVIA Slideshow (*.dvecssls)|*.dvecssls", "All Files (*.*)|*.*"}
@@ -18,7 +18,7 @@ namespace QUAVIVIA
 
             string matchExtension(string ext)
             {
-                int e = Array.IndexOf(knowExtensions, ext);
+                int e = Array.IndexOf(knownExtensions, ext);
                 if (e < 0)
                 {
                     return $"(*.{ext})|*.{ext}";

@@ -18,8 +18,8 @@ namespace QUAVIVIA
 
             
 
-            int mws = Screen.PrimaryScreen.WorkingArea.Width  - 30;
-            int mhs = Screen.PrimaryScreen.WorkingArea.Height - 10;
+            int maxWidthOnScreen = Screen.PrimaryScreen.WorkingArea.Width  - 30;
+            int maxHeightOnScreen = Screen.PrimaryScreen.WorkingArea.Height - 10;
             
             if (!alwaysCenter)
             {
@@ -40,19 +40,19 @@ namespace QUAVIVIA
                     posFromLeft = defaultPosFromLeft;
                     posFromTop  = defaultPosFromTop;
 
-                    mws = mws - posFromLeft;
-                    mhs = mhs - posFromTop;
+                    maxWidthOnScreen = maxWidthOnScreen - posFromLeft;
+                    maxHeightOnScreen = maxHeightOnScreen - posFromTop;
                 }
             }
 
-            if (f.Width > mws)
+            if (f.Width > maxWidthOnScreen)
             {
-                f.Width = mws;
+                f.Width = maxWidthOnScreen;
                 f.AutoScroll = true;
             }
-            if (f.Height > mhs)
+            if (f.Height > maxHeightOnScreen)
             {
-                f.Height = mhs;
+                f.Height = maxHeightOnScreen;
                 f.AutoScroll = true;
             }
 
@@ -63,11 +63,11 @@ namespace QUAVIVIA
                 posFromLeft = (Screen.PrimaryScreen.WorkingArea.Width - 30 - f.Width) / 2;
                 posFromTop  = (Screen.PrimaryScreen.WorkingArea.Height - 10 - f.Height) / 2;
             }
-            if ((posFromLeft + f.Width) > mws)
+            if ((posFromLeft + f.Width) > maxWidthOnScreen)
             {
                 posFromLeft = Math.Max(0, (Screen.PrimaryScreen.WorkingArea.Width - 30 - f.Width) / 2);
             }
-            if ((posFromTop + f.Height) > mhs)
+            if ((posFromTop + f.Height) > maxHeightOnScreen)
             {
                 posFromTop = Math.Max(0, (Screen.PrimaryScreen.WorkingArea.Height - 10 - f.Height) / 2);
             }

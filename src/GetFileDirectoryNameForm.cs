@@ -18,7 +18,7 @@ public partial class GetFileDirectoryNameForm : Form
 
     private void GetFileDirectoryNameFormConstructorMain(string caption, string initialName, bool allowFile, bool allowDirectory, bool createDirectory)
     {
-        initializeLangauge(allowFile, allowDirectory);
+        initializeLanguage(allowFile, allowDirectory);
         this.Text = caption;
         tbFileDirectoryName.Text = initialName;
         _allowFile = allowFile;
@@ -210,7 +210,7 @@ public partial class GetFileDirectoryNameForm : Form
         }
     }
 
-    private void initializeLangauge(bool allowFile, bool allowDirectory)
+    private void initializeLanguage(bool allowFile, bool allowDirectory)
     {
         bCancel.Text = CommonLanguageDependentStrings.WinUIcancel;
         bSubmit.Text = CommonLanguageDependentStrings.WinUIconfirm;

@@ -28,8 +28,7 @@ namespace QUAVIVIA
         {
             this.Text = caption;
             lGetNumberFormLabel.Text = label;
-            int dw = lGetNumberFormLabel.Width;
-            int dh = lGetNumberFormLabel.Height;
+            int labelWidth = lGetNumberFormLabel.Width;
             int dist = lGetNumberFormLabel.Location.Y + lGetNumberFormLabel.Height - nudGetNumber.Location.Y + 5;
             if (dist > 0)
             {
@@ -38,8 +37,8 @@ namespace QUAVIVIA
                 bContinue.Location = new Point(bContinue.Location.X, bContinue.Location.Y + dist);
                 bCancel.Location = new Point(bCancel.Location.X, bCancel.Location.Y + dist);
             }
-            if (dw > this.Width - 50)
-                this.Width = dw + 50;
+            if (labelWidth > this.Width - 50)
+                this.Width = labelWidth + 50;
             if (this.StartPosition==FormStartPosition.Manual)
                 FormControl.optimizeSizeLocation(this, true, true, this.Location.Y, this.Location.X);
             else FormControl.optimizeSizeLocation(this, true, true, -1, -1);

@@ -393,8 +393,7 @@ namespace QUAVIVIA {
 						int useTimedDisplay,
 						bool showTillClosedBySW,
 						string dummyStringForInitialSize) {
-            int sBO = (int)mbbParam;
-            string showDialogResultString = Show(monoSpaced, messageTextParam, captionParam, systemDialogResults, systemMessageBoxButtons[sBO], defaultButton, backColor, horPos, vertPos, useTimedDisplay, showTillClosedBySW, dummyStringForInitialSize);
+            string showDialogResultString = Show(monoSpaced, messageTextParam, captionParam, systemDialogResults, systemMessageBoxButtons[(int)mbbParam], defaultButton, backColor, horPos, vertPos, useTimedDisplay, showTillClosedBySW, dummyStringForInitialSize);
             return (DialogResult)Array.IndexOf(systemDialogResults, showDialogResultString);
             }
         

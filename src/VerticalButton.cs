@@ -60,8 +60,8 @@ namespace QUAVIVIA
         pevent.Graphics.TranslateTransform(0, Height);
         pevent.Graphics.RotateTransform(270);
       }
-      using (SolidBrush bckgrndBrush = new SolidBrush(SystemColors.ButtonHighlight))
-        pevent.Graphics.FillRectangle(bckgrndBrush, new Rectangle(0, 0, Height, Width));
+      using (SolidBrush backgroundBrush = new SolidBrush(SystemColors.ButtonHighlight))
+        pevent.Graphics.FillRectangle(backgroundBrush, new Rectangle(0, 0, Height, Width));
       if (Enabled)
         pevent.Graphics.DrawString(VerticalText, Font, Brushes.Black, new Rectangle(0, 0, Height, Width), Fmt);
       else
