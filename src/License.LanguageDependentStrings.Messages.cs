@@ -653,15 +653,15 @@ namespace QUAVIVIA
                     }
                 }
             }
-            public static string newlyRegisteredLicenseActive
+            public static string newlyRegisterdLicenseActive
             {
                 get
                 {
                     switch (Language.language)
                     {
-                        case Language.Code.ja: return LanguageDependentStringsJA.newlyRegisteredLicenseActive;
-                        case Language.Code.nl: return LanguageDependentStringsNL.newlyRegisteredLicenseActive;
-                        default: return LanguageDependentStringsEN.newlyRegisteredLicenseActive;
+                        case Language.Code.ja: return LanguageDependentStringsJA.newlyRegisterdLicenseActive;
+                        case Language.Code.nl: return LanguageDependentStringsNL.newlyRegisterdLicenseActive;
+                        default: return LanguageDependentStringsEN.newlyRegisterdLicenseActive;
                     }
                 }
             }

@@ -61,7 +61,7 @@ namespace QUAVIVIA
 
       public static string preparingEntryForm   = "We are preparing the form to enter your licensing code";
       public static string enteredLicKeyNotValid = "The licese key you entered is not known by the QUAVIVIA Software license server. Please make sure you did not mistype.\r\nIf this problems persists, please ask for a license once more.";
-      public static string newlyRegisteredLicenseActive = "Your newly registered license is active.";
+      public static string newlyRegisterdLicenseActive = "Your newly registered license is active.";
       public static string licenseKeyMessageBodyFormat = "Dear {0},\r\n\r\nThank you for acquiring a license for {1}.\r\nPlease enter the license key (without '<' and '>') in the approriate program dialog.\r\nPlease keep a safe copy of this license key as you might need it for future re-installations or\r\ncommunications with QUAVIVIA Software.\r\n\r\nlicense key: <{2}>\r\n\r\nThis license is only valid for a limited time, but as long as the software is free-of-charge,\r\nit will be automatically extended.\r\n\r\nAlex MORGAN\r\nQUAVIVIA Software\r\nsoftware@quavivia.example\r\nurl: www.quavivia.example";
 
       public static string noLicensesWithMatchingCharacteristicsFound = "No Licenses With Matching Characteristics Found";

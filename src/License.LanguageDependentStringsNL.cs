@@ -70,7 +70,7 @@ namespace QUAVIVIA
             public static String softwareWillBeUpdated = "De software wordt opgewaardeerd. Mogelijk zullen er tijdelijk 2 versies lopen. De oudere versie zal daaarna automatisch stoppen.";
             public static String preparingEntryForm = "We bereiden een formulier voor waarin u de licentiecode kan ingeven";
             public static String enteredLicKeyNotValid = "De licentiecode die u ingevoerd hebt, is niet gekend bij de QUAVIVIA Software licentie server. Controleer of u een tikfout gemaakt hebt.\r\nVraag de licentie opnieuw aan indien het probleem zou aanhouden.";
-            public static String newlyRegisteredLicenseActive = "De licentie die je juist geregistreerd hebt, is nu actief.";
+            public static String newlyRegisterdLicenseActive = "De licentie die je juist geregistreerd hebt, is nu actief.";
             public static String licenseKeyMessageBodyFormat = "Beste {0},\r\n\r\nHartelijk dank om een licentie aan te schaffen voor {1}.\r\nGelieve de licentiecode in te voeren (zonder '<' of '>') in de daarvoor bestemde programma dialoog.\r\nBewaar een copie van de licentiecode. U zou die kunnen nodig hebben voor toekomsteige herinstallatie of\r\ntijdens communicatie met QUAVIVIA Software.\r\n\r\nlicenstie code: <{2}>\r\n\r\nDeze licentie is slechts voor een beperkte tijd gelding, maar zolang de software gratis is,\r\nzal de geldigheidsduur automatisch verlengd worden.\r\n\r\nJan JANSSEN\r\nQUAVIVIA Software\r\nsoftware@quavivia.example\r\nurl: www.quavivia.example";
             public static String noLicensesWithMatchingCharacteristicsFound = "Er werd geen overeenkomende licentie gevonden";
             public static String licenseFileNotFound = "Het licentiebestand werd niet terug gevonden";

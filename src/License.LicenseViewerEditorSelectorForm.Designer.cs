@@ -93,7 +93,7 @@ namespace QUAVIVIA
 
 			private bool maintenanceModeX;
 
-			private License[] LLx;
+			private License[] licenses;
 
 			private bool[] selectedLicenses;
 

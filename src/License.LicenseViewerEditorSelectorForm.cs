@@ -281,23 +281,23 @@ namespace QUAVIVIA
                 this.PerformLayout();
             }
 
-            public LicenseViewerEditorSelectorForm(License[] LL, bool rbSelectionOn = false, bool cbSelectionOn = false, bool maintenanceMode = false, bool creationMode = false)
+            public LicenseViewerEditorSelectorForm(License[] licenseList, bool rbSelectionOn = false, bool cbSelectionOn = false, bool maintenanceMode = false, bool creationMode = false)
 	    {
 
 		// in creation mode maintenancemode must be on:
 		if (creationMode) maintenanceMode = true;
 
-		selectedLicenses = new bool[LL.Length];
-		changesMade = new bool[LL.Length];
+		selectedLicenses = new bool[licenseList.Length];
+		changesMade = new bool[licenseList.Length];
 
-		for (int i=0; i < LL.Length; i++) {
+		for (int i=0; i < licenseList.Length; i++) {
 		    selectedLicenses[i] = false;
 		}
 
 		maintenanceModeX = maintenanceMode;
-		LLx = LL;
+		licenses = licenseList;
 		InitializeComponent();
-		initializePanelComponent(LL.Length, creationMode);			      
+		initializePanelComponent(licenseList.Length, creationMode);			      
 		initializeLanguage();
 
 		this.Text = "";
@@ -314,7 +314,7 @@ namespace QUAVIVIA
 
 		bSelectLicense.Visible = rbSelectionOn || cbSelectionOn;
 
-		for (int i =0; i < LL.Length; i++)
+		for (int i =0; i < licenseList.Length; i++)
 		{
 		    tbSerialNr[i].ReadOnly = false;
 		    tbProgramName[i].ReadOnly = !(maintenanceMode ); 
@@ -337,22 +337,22 @@ namespace QUAVIVIA
 		    cbSelection[i].Visible = cbSelectionOn ;
 		    cbSelection[i].Checked = false;
 
-		    tbSerialNr[i].Text = LL[i].licenseSerialNr;
-		    tbProgramName[i].Text = LL[i].licenseProgramName;
-		    tbProgramVersion[i].Text = LL[i].licenseProgramVersion.ToString();
-		    cbRunAtStartUp[i].Checked = LL[i].runAtStartUp;
-		    cbPaidLicense[i].Checked = LL[i].paidLicense;
-		    cbTemporarilyFree[i].Checked = LL[i].temporarilyFree;
-		    tbMACAddress[i].Text = LL[i].MACAddress;
-		    tbUserName[i].Text = LL[i].userName;
-		    tbUserEmail[i].Text = LL[i].userEmail;
-		    dtpLicenseValidityDate[i].Value = LL[i].licenseValidityDateUTC;
-		    dtpNextValidityNoticeDate[i].Value = LL[i].nextValidityNoticeDateUTC;
-		    nudOnlineCheckFreqDays[i].Value = LL[i].onlineCheckFreqDays;
-		    dtpNextOnlineCheckDate[i].Value = LL[i].nextOnLineCheckDateUTC;
+		    tbSerialNr[i].Text = licenseList[i].licenseSerialNr;
+		    tbProgramName[i].Text = licenseList[i].licenseProgramName;
+		    tbProgramVersion[i].Text = licenseList[i].licenseProgramVersion.ToString();
+		    cbRunAtStartUp[i].Checked = licenseList[i].runAtStartUp;
+		    cbPaidLicense[i].Checked = licenseList[i].paidLicense;
+		    cbTemporarilyFree[i].Checked = licenseList[i].temporarilyFree;
+		    tbMACAddress[i].Text = licenseList[i].MACAddress;
+		    tbUserName[i].Text = licenseList[i].userName;
+		    tbUserEmail[i].Text = licenseList[i].userEmail;
+		    dtpLicenseValidityDate[i].Value = licenseList[i].licenseValidityDateUTC;
+		    dtpNextValidityNoticeDate[i].Value = licenseList[i].nextValidityNoticeDateUTC;
+		    nudOnlineCheckFreqDays[i].Value = licenseList[i].onlineCheckFreqDays;
+		    dtpNextOnlineCheckDate[i].Value = licenseList[i].nextOnLineCheckDateUTC;
 
 		}
-		for (int i=0; i < LL.Length; i++) {
+		for (int i=0; i < licenseList.Length; i++) {
 		    changesMade[i] = false;
 		}
 		cbAllowChanges.Checked = creationMode;
@@ -379,7 +379,7 @@ namespace QUAVIVIA
             {
                 TextBox t = (TextBox)sender;
                 int idx = Convert.ToInt32(t.Name.Substring(t.Name.IndexOf("|") + 1));
-                LLx[idx].userName = t.Text;
+                licenses[idx].userName = t.Text;
                 userNameChangeRequest = true;
                 changesMade[idx] = true;
             }
@@ -388,7 +388,7 @@ namespace QUAVIVIA
             {
                 TextBox t = (TextBox)sender;
                 int idx = Convert.ToInt32(t.Name.Substring(t.Name.IndexOf("|") + 1));
-                LLx[idx].userEmail = t.Text;
+                licenses[idx].userEmail = t.Text;
                 userEmailChangeRequest = true;
                 changesMade[idx] = true;
             }
@@ -397,7 +397,7 @@ namespace QUAVIVIA
             {
                 TextBox t = (TextBox)sender;
                 int idx = Convert.ToInt32(t.Name.Substring(t.Name.IndexOf("|") + 1));
-                LLx[idx].licenseProgramName = t.Text;
+                licenses[idx].licenseProgramName = t.Text;
                 changesMade[idx] = true;
             }
 
@@ -405,7 +405,7 @@ namespace QUAVIVIA
             {
                 TextBox t = (TextBox)sender;
                 int idx = Convert.ToInt32(t.Name.Substring(t.Name.IndexOf("|") + 1));
-                LLx[idx].licenseProgramVersion = new DottedNumberString(t.Text, 0);
+                licenses[idx].licenseProgramVersion = new DottedNumberString(t.Text, 0);
                 changesMade[idx] = true;
             }
 
@@ -413,7 +413,7 @@ namespace QUAVIVIA
             {
                 TextBox t = (TextBox)sender;
                 int idx = Convert.ToInt32(t.Name.Substring(t.Name.IndexOf("|") + 1));
-                LLx[idx].paidLicense = (t.Text == "Y");
+                licenses[idx].paidLicense = (t.Text == "Y");
                 changesMade[idx] = true;
             }
 
@@ -422,7 +422,7 @@ namespace QUAVIVIA
             {
                 TextBox t = (TextBox)sender;
                 int idx = Convert.ToInt32(t.Name.Substring(t.Name.IndexOf("|") + 1));
-                LLx[idx].MACAddress = t.Text;
+                licenses[idx].MACAddress = t.Text;
                 changesMade[idx] = true;
             }
 
@@ -430,7 +430,7 @@ namespace QUAVIVIA
             {
                 DateTimePicker t = (DateTimePicker)sender;
                 int idx = Convert.ToInt32(t.Name.Substring(t.Name.IndexOf("|") + 1));
-                LLx[idx].licenseValidityDateUTC = t.Value;
+                licenses[idx].licenseValidityDateUTC = t.Value;
                 changesMade[idx] = true;
             }
 
@@ -440,7 +440,7 @@ namespace QUAVIVIA
             {
                 NumericUpDown t = (NumericUpDown)sender;
                 int idx = Convert.ToInt32(t.Name.Substring(t.Name.IndexOf("|") + 1));
-                LLx[idx].onlineCheckFreqDays = (int)t.Value;
+                licenses[idx].onlineCheckFreqDays = (int)t.Value;
                 changesMade[idx] = true;
             }
 
@@ -448,7 +448,7 @@ namespace QUAVIVIA
             {
                 DateTimePicker t = (DateTimePicker)sender;
                 int idx = Convert.ToInt32(t.Name.Substring(t.Name.IndexOf("|") + 1));
-                LLx[idx].nextOnLineCheckDateUTC = t.Value;
+                licenses[idx].nextOnLineCheckDateUTC = t.Value;
                 changesMade[idx] = true;
             }
 
@@ -456,7 +456,7 @@ namespace QUAVIVIA
             {
                 CheckBox t = (CheckBox)sender;
                 int idx = Convert.ToInt32(t.Name.Substring(t.Name.IndexOf("|") + 1));
-                LLx[idx].runAtStartUp = (t.Checked);
+                licenses[idx].runAtStartUp = (t.Checked);
                 changesMade[idx] = true;
             }
 
@@ -480,7 +480,7 @@ namespace QUAVIVIA
             {
                 CheckBox t = (CheckBox)sender;
                 int idx = Convert.ToInt32(t.Name.Substring(t.Name.IndexOf("|") + 1));
-                LLx[idx].paidLicense = (t.Checked);
+                licenses[idx].paidLicense = (t.Checked);
                 changesMade[idx] = true;
             }
 
@@ -491,7 +491,7 @@ namespace QUAVIVIA
             {
                 CheckBox t = (CheckBox)sender;
                 int idx = Convert.ToInt32(t.Name.Substring(t.Name.IndexOf("|") + 1));
-                LLx[idx].temporarilyFree = t.Checked;
+                licenses[idx].temporarilyFree = t.Checked;
                 changesMade[idx] = true;
             }
 

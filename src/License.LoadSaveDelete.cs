@@ -235,10 +235,10 @@ namespace QUAVIVIA
                             nextValidityNoticeDateSEnc = controlInfoL[11];
                             nextOnLineCheckDateSEnc = controlInfoL[12];
                             onlineCheckFreqDaysSEnc = controlInfoL[13];
-                            bool startDataEntryUnencryptedBefore = startDataEntryUnencrypted;
+                            bool startDUu = startDataEntryUnencrypted;
                             startDataEntryUnencrypted = true;
                             serialNrEnteredByUser = false;
-                            startDataEntryUnencrypted = startDataEntryUnencryptedBefore;
+                            startDataEntryUnencrypted = startDUu;
 
                             if (controlInfoL.Length > 14)
                             {

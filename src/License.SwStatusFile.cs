@@ -11,9 +11,9 @@ namespace QUAVIVIA
         {
             void dtpNextValidityNoticeDate_ValueChanged(object sender, EventArgs e)
             {
-                DateTimePicker cbX = (DateTimePicker)sender;
-                int i = Convert.ToInt32(cbX.Name.Substring(cbX.Name.IndexOf("|") + 1));
-                LLx[i].nextValidityNoticeDateUTC = cbX.Value;
+                DateTimePicker t = (DateTimePicker)sender;
+                int i = Convert.ToInt32(t.Name.Substring(t.Name.IndexOf("|") + 1));
+                licenses[i].nextValidityNoticeDateUTC = t.Value;
                 changesMade[i] = true;
             }
             void bCloseForm_Click(object sender, EventArgs e)
@@ -40,7 +40,7 @@ namespace QUAVIVIA
                     new MessageBox().Show(LanguageDependentStrings.changesNotAllowed);
                     return;
                 }
-                if (LLx.Length == 1)
+                if (licenses.Length == 1)
                 {
                     selectedLicenses[0] = true;              
                 }
@@ -48,7 +48,7 @@ namespace QUAVIVIA
                 {
                     if (selectedLicenses[i])
                     {
-                        LLx[i].saveLicense("", false, true, true);
+                        licenses[i].saveLicense("", false, true, true);
                     }                
                 }
             }

@@ -169,24 +169,24 @@ namespace QUAVIVIA
                 try
                 {
                     // potentially updated list after 'downloadAllLicensesForThisPC'
-                    string[] licenseFilesThisPC = Directory.GetFiles(License.FileNames.userLicensesDir, "*" + License.FileNames.licenseFilenameExtension, caseSensitive: false, ExceptionTraceNone.Exception);
+                    string[] sfn1 = Directory.GetFiles(License.FileNames.userLicensesDir, "*" + License.FileNames.licenseFilenameExtension, caseSensitive: false, ExceptionTraceNone.Exception);
 
-                    Array.Resize(ref allLicensesThisPC, licenseFilesThisPC.Length);
-                    int licenseCountThisPC = 0;
-                    for (int i = 0; i < licenseFilesThisPC.Length; i++)
+                    Array.Resize(ref allLicensesThisPC, sfn1.Length);
+                    int k1 = 0;
+                    for (int i = 0; i < sfn1.Length; i++)
                     {
                         for (int j = 0; j < MACadressesThisPC.Length; j++)
                         {
-                            if (licenseFilesThisPC[i].IndexOf(MACadressesThisPC[j]) >= 0)
+                            if (sfn1[i].IndexOf(MACadressesThisPC[j]) >= 0)
                             {
                                 // only if the filename contains the exact MAC address
-                                allLicensesThisPC[licenseCountThisPC] = licenseFilesThisPC[i];
-                                licenseCountThisPC++;
+                                allLicensesThisPC[k1] = sfn1[i];
+                                k1++;
                                 break;
                             }
                         }
                     }
-                    Array.Resize(ref allLicensesThisPC, licenseCountThisPC);
+                    Array.Resize(ref allLicensesThisPC, k1);
                 }
                 catch { }
                 if (DebugTrace.verboseLevel >= 10) DebugTrace.Trace(
@@ -230,14 +230,14 @@ namespace QUAVIVIA
                         keepThisLicense = false;
 
                         keptLicense[keep] = new License(allLicensesThisPC[i], webAccessFTP: null);
-                        bool programAndMACVerified = keptLicense[keep].VerifyProgramMAC();
+                        bool programVIindicatesUploadable = keptLicense[keep].VerifyProgramMAC();
 
-                        keepThisLicense = programAndMACVerified
+                        keepThisLicense = programVIindicatesUploadable
                             && keptLicense[keep].VerifySerialNrEnteredByUser(licenseKeyInputByUser, ref licenseReadErrorToBeDiscarded);
 
                         allLicensesThisPC[keep] = allLicensesThisPC[i];
 
-                        if (programAndMACVerified && (!keepThisLicense))
+                        if (programVIindicatesUploadable && (!keepThisLicense))
                         {
                             // keep other licenses to make sure that a license will be uploaded
                             keptLicenseOtherMac[keepOtherMac] = new License(allLicensesThisPC[i], webAccessFTP: null);
@@ -472,12 +472,12 @@ namespace QUAVIVIA
 
                     string currProgName = ExecutingProgram.ProgramName;
                     DottedNumberString currProgVersion = ExecutingProgram.ProgramVersionDns;
-                    string macAddressThisPC = MacAddresses.PrimaryMacAddressString();
+                    string macAdress = MacAddresses.PrimaryMacAddressString();
 
                     licenseForm.customizeLicenceDisplay(
                         set2EmailRequestMode: true,
                         programName: currProgName,
-                        macAddress: macAddressThisPC
+                        macAddress: macAdress
                         );
 
                     FormControl.optimizeSizeLocation(licenseForm, lockFormSize: true, lockFormLocation: true);
@@ -507,7 +507,7 @@ namespace QUAVIVIA
                             runAtStartUpAccordingToFtp(currProgName, out _),
                             false, // executable license
                             true, // as particular PC-based license
-                            macAddressThisPC, // first local MAC address based
+                            macAdress, // first local MAC address based
                             licenseForm.tbUserName.Text, licenseForm.tbUserEmail.Text, // user name and email as entered on form
                             DateTime.UtcNow.AddDays(30), // default license with 30-days expiry date
                             DateTime.UtcNow.AddDays(20), // and a next-online-check at 20 days expiry date
@@ -589,7 +589,7 @@ namespace QUAVIVIA
                     licenseForm.customizeLicenceDisplay(
                         set2EmailRequestMode: false,
                         programName: currProgName,
-                        macAddress: macAddressThisPC);
+                        macAddress: macAdress);
                     ret = licenseForm.ShowDialog();
                     if (ret == DialogResult.OK)
                     {
@@ -711,7 +711,7 @@ namespace QUAVIVIA
                     return;
                 }
                 CommonFilenamesAndControlInfo.licenseForThis = lic;
-                new MessageBox().Show(LanguageDependentStrings.newlyRegisteredLicenseActive);
+                new MessageBox().Show(LanguageDependentStrings.newlyRegisterdLicenseActive);
                 return;
             }
         }
