@@ -13,9 +13,9 @@ public static partial class LongPathWithRetries
     {
         public static void InsertInFrontAllLines(string path, IEnumerable<string> contents, bool createDirectory, int numberLongPathWriteTries, int longPathInitialRetryDelaysMS, ExceptionTraceNone exceptionTraceNone)
         {
-            string[] existingLines = ReadAllLines(path, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone);
+            string[] pathContent = ReadAllLines(path, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone);
             WriteAllLines(path, contents, createDirectory, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone);
-            AppendAllLines(path, existingLines, createDirectory, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone);
+            AppendAllLines(path, pathContent, createDirectory, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone);
         }
 
         public static void InsertInFrontAllText(string path, string contents, bool createDirectory = true, ExceptionTraceNone exceptionTraceNone = ExceptionTraceNone.Exception)
@@ -25,9 +25,9 @@ public static partial class LongPathWithRetries
 
         public static void InsertInFrontAllText(string path, string contents, bool createDirectory, int numberLongPathWriteTries, int longPathInitialRetryDelaysMS, ExceptionTraceNone exceptionTraceNone)
         {
-            string existingText = ReadAllText(path, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone);
+            string pathContent = ReadAllText(path, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone);
             WriteAllText(path, contents, createDirectory, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone);
-            AppendAllText(path, existingText, createDirectory, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone);
+            AppendAllText(path, pathContent, createDirectory, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone);
         }
 
         public static void InsertInFrontAllText(string path, string contents, Encoding encoding, bool createDirectory = true, ExceptionTraceNone exceptionTraceNone = ExceptionTraceNone.Exception)
@@ -37,9 +37,9 @@ public static partial class LongPathWithRetries
 
         public static void InsertInFrontAllText(string path, string contents, Encoding encoding, bool createDirectory, int numberLongPathWriteTries, int longPathInitialRetryDelaysMS, ExceptionTraceNone exceptionTraceNone)
         {
-            string existingText = ReadAllText(path, encoding, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone);
+            string pathContent = ReadAllText(path, encoding, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone);
             WriteAllText(path, contents, encoding, createDirectory, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone);
-            AppendAllText(path, existingText, encoding, createDirectory, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone);
+            AppendAllText(path, pathContent, encoding, createDirectory, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone);
         }
     }
 

@@ -733,8 +733,7 @@ namespace QUAVIVIA
 
             public static void InsertInFrontAllLines(string path, IEnumerable<string> contents, Encoding encoding, bool createDirectory, int numberLongPathWriteTries, int longPathInitialRetryDelaysMS, ExceptionTraceNone exceptionTraceNone)
             {
-                string[] pathContent = new string[0];
-                pathContent = ReadAllLines(path, encoding, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone);
+                string[] pathContent = ReadAllLines(path, encoding, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone);
                 WriteAllLines(path, contents, encoding, createDirectory, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone);
                 AppendAllLines(path, pathContent, encoding, createDirectory, numberLongPathWriteTries, longPathInitialRetryDelaysMS, exceptionTraceNone);
             }
