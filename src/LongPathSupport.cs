@@ -31,10 +31,10 @@ namespace QUAVIVIA
 
             static internal void AddToArray(ref string[] master, string[] addon)
             {
-                int masterLength = master.Length;
+                int Lmaster = master.Length;
 
-                Array.Resize(ref master, master.Length + addon.Length);
-                for (int index = 0; index < addon.Length; index++) master[masterLength + index] = addon[index];
+                Array.Resize<string>(ref master, master.Length + addon.Length);
+                for (int index = 0; index < addon.Length; index++) master[Lmaster + index] = addon[index];
             }
 
             internal struct recursiveGetFilesSettings
