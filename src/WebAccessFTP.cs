@@ -55,53 +55,53 @@ namespace QUAVIVIA
                 accounts = new accountInfoArrayElements[4];
 
                 accounts[0].domain = "203.0.113.10";
-                accounts[0].publicHtmlRootPath = "/public_html";
-                accounts[0].fullFtpRootPath = "/domains/jp-site.example/public_html";
-                accounts[0].publicFtpRootPath = "ftp://jp-site.example/public_html";
-                accounts[0].acct = "<FTP_USER_JP>";
+                accounts[0].publicHtmlRootPath = accountInfo.publicHtmlRootPathJP;
+                accounts[0].fullFtpRootPath = accountInfo.fullFtpRootPathJP;
+                accounts[0].publicFtpRootPath = accountInfo.publicFtpRootPathJP;
+                accounts[0].acct = accountInfo.userAcctJP;
                 accounts[0].passw = accountInfo.userPasswJP;
-                accounts[0].encoding = System.Text.Encoding.UTF8;
-                accounts[0].ssl = SslProtocols.Ssl3;
+                accounts[0].encoding = accountInfo.encodingJP;
+                accounts[0].ssl = accountInfo.sslJP;
 
-                accounts[1].domain = "jp-site.example";
-                accounts[1].publicHtmlRootPath = "/public_html";
-                accounts[1].fullFtpRootPath = "/domains/jp-site.example/public_html";
-                accounts[1].publicFtpRootPath = "ftp://jp-site.example/public_html";
-                accounts[1].acct = "<FTP_USER_JP>";
+                accounts[1].domain = accountInfo.quaviviaJP;
+                accounts[1].publicHtmlRootPath = accountInfo.publicHtmlRootPathJP;
+                accounts[1].fullFtpRootPath = accountInfo.fullFtpRootPathJP;
+                accounts[1].publicFtpRootPath = accountInfo.publicFtpRootPathJP;
+                accounts[1].acct = accountInfo.userAcctJP;
                 accounts[1].passw = accountInfo.userPasswJP;
-                accounts[1].encoding = System.Text.Encoding.UTF8;
-                accounts[1].ssl = SslProtocols.Ssl3;
+                accounts[1].encoding = accountInfo.encodingJP;
+                accounts[1].ssl = accountInfo.sslJP;
 
                 accounts[2].domain = "203.0.113.10";
-                accounts[2].publicHtmlRootPath = "/public_html";
-                accounts[2].fullFtpRootPath = "/domains/jp-site.example/public_html";
-                accounts[2].publicFtpRootPath = "ftp://jp-site.example/public_html";
-                accounts[2].acct = "owner@mail-provider.example";
+                accounts[2].publicHtmlRootPath = accountInfo.publicHtmlRootPathJP;
+                accounts[2].fullFtpRootPath = accountInfo.fullFtpRootPathJP;
+                accounts[2].publicFtpRootPath = accountInfo.publicFtpRootPathJP;
+                accounts[2].acct = accountInfo.ownerAcctJP;
                 accounts[2].passw = accountInfo.ownerPasswJP;
-                accounts[2].encoding = System.Text.Encoding.UTF8;
-                accounts[2].ssl = SslProtocols.Ssl3;
+                accounts[2].encoding = accountInfo.encodingJP;
+                accounts[2].ssl = accountInfo.sslJP;
 
-                accounts[3].domain = "jp-site.example";
-                accounts[3].publicHtmlRootPath = "/public_html";
-                accounts[3].fullFtpRootPath = "/domains/jp-site.example/public_html";
-                accounts[3].publicFtpRootPath = "ftp://jp-site.example/public_html";
-                accounts[3].acct = "owner@mail-provider.example";
+                accounts[3].domain = accountInfo.quaviviaJP;
+                accounts[3].publicHtmlRootPath = accountInfo.publicHtmlRootPathJP;
+                accounts[3].fullFtpRootPath = accountInfo.fullFtpRootPathJP;
+                accounts[3].publicFtpRootPath = accountInfo.publicFtpRootPathJP;
+                accounts[3].acct = accountInfo.ownerAcctJP;
                 accounts[3].passw = accountInfo.ownerPasswJP;
-                accounts[3].encoding = System.Text.Encoding.UTF8;
-                accounts[3].ssl = SslProtocols.Ssl3;
+                accounts[3].encoding = accountInfo.encodingJP;
+                accounts[3].ssl = accountInfo.sslJP;
             }
             else
             {
                 accounts = new accountInfoArrayElements[1];
 
-                accounts[0].domain = "ftp.com-site.example";
-                accounts[0].publicHtmlRootPath = "";
-                accounts[0].fullFtpRootPath = "";
-                accounts[0].publicFtpRootPath = "ftp://com-site.example";
+                accounts[0].domain = accountInfo.quaviviaCOM;
+                accounts[0].publicHtmlRootPath = accountInfo.publicHtmlRootPathCOM;
+                accounts[0].fullFtpRootPath = accountInfo.fullFtpRootPathCOM;
+                accounts[0].publicFtpRootPath = accountInfo.publicFtpRootPathCOM;
                 accounts[0].acct = "owner@com-site.example";
                 accounts[0].passw = accountInfo.ownerPasswCOM;
-                accounts[0].encoding = System.Text.Encoding.UTF8;
-                accounts[0].ssl = SslProtocols.Tls12;
+                accounts[0].encoding = accountInfo.encodingCOM;
+                accounts[0].ssl = accountInfo.sslCOM;
             }
 
             // the setting QUAVIVIA_FTP_HOST (and QUAVIVIA_FTP_PORT) points every account at that server
@@ -276,7 +276,7 @@ namespace QUAVIVIA
             remotePath = normalizeRemotePath(remotePath);
 
             if (changeSpaceByUnderscoreInRemotePath) remotePath = remotePath.Replace(" ", "_");
-            FtpStatus result = 0;
+            FtpStatus result = FtpStatus.Failed;
 
             try
             {
@@ -290,7 +290,7 @@ namespace QUAVIVIA
 
         public string downloadToTemp(string remotePath, bool changeSpaceByUnderscoreInRemotePath = changeSpaceByUnderscoreDefault)
         {
-            remotePath = remotePath = normalizeRemotePath(remotePath);
+            remotePath = normalizeRemotePath(remotePath);
 
             if (changeSpaceByUnderscoreInRemotePath) remotePath = remotePath.Replace(" ", "_");
             string WINfilename = TempFile.getTempFileName();
