@@ -335,29 +335,29 @@ namespace QUAVIVIA
             }
             static string[] readSwStatusFile()
             {
-                string[] tsl = new string[] { };
+                string[] swsfl = new string[] { };
                 using (WebAccessFTP wa = new WebAccessFTP("jp"))
                 {
                     if (wa.copy(FileNames.SwStatusFileFtp32, FileNames.SwStatusFileBUPFtp32))
                     {
-                        tsl = wa.readAllLines(FileNames.SwStatusFileFtp32,false, false);
+                        swsfl = wa.readAllLines(FileNames.SwStatusFileFtp32,false, false);
                     }
                     else
                     {
                         if (wa.copy(FileNames.SwStatusFileFtp31, FileNames.SwStatusFileBUPFtp31))
                         {
-                            tsl = wa.readAllLines(FileNames.SwStatusFileFtp31, false, false);
+                            swsfl = wa.readAllLines(FileNames.SwStatusFileFtp31, false, false);
                         }
                         else
                         {
                             if (wa.copy(FileNames.SwStatusFileFtp, FileNames.SwStatusFileBUPFtp))
                             {
-                                tsl = wa.readAllLines(FileNames.SwStatusFileFtp, false, false);
+                                swsfl = wa.readAllLines(FileNames.SwStatusFileFtp, false, false);
                             }
                         }                    
                     }                    
                 }
-                return tsl;
+                return swsfl;
             }
             public static void downloadSwStatusFile(bool forcedDownload=false, bool verbose = false)
             {

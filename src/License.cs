@@ -531,8 +531,8 @@ public partial class License : IDisposable
 		{
 			if (ix > -1)
 			{
-				for (int issIx = ix; issIx < lines.Length - 1; issIx++)
-					lines[issIx] = lines[issIx + 1];
+				for (int shiftIx = ix; shiftIx < lines.Length - 1; shiftIx++)
+					lines[shiftIx] = lines[shiftIx + 1];
 				Array.Resize(ref lines, lines.Length - 1);
 				File.WriteAllLines(fileName, lines);
 				ftpClient.upload(FileNames.publicSoftwareList, fileName);
