@@ -23,11 +23,11 @@ namespace QUAVIVIA
 
     private StringFormat Fmt = new StringFormat();
     private string VerticalText;
-    private bool CW;
+    private bool Clockwise;
 
     public VerticalButton(Button? copyFrom = null, bool clockwise = false)
     {
-      CW = clockwise;
+      Clockwise = clockwise;
       Fmt.Alignment = StringAlignment.Center;
       Fmt.LineAlignment = StringAlignment.Center;
       Visible = true;
@@ -50,7 +50,7 @@ namespace QUAVIVIA
     protected override void OnPaint(PaintEventArgs pevent)
     {
       base.OnPaint(pevent);
-      if (CW)
+      if (Clockwise)
       {
         pevent.Graphics.TranslateTransform(Width, 0);
         pevent.Graphics.RotateTransform(90);
