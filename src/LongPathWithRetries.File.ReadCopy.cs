@@ -441,7 +441,7 @@ namespace QUAVIVIA
                     {
                         DateTime timestampSource = System.IO.File.GetLastWriteTime(sourceFileName);
                         DateTime timestampDest = System.IO.File.GetLastWriteTime(destFileName);
-                        if (!copyOnlyIfTimestampDiffers || timestampSource.AddSeconds(acceptableTimeDifferenceSec) < timestampDest || timestampSource.AddSeconds(-acceptableTimeDifferenceSec) > timestampDest)
+                        if (!copyOnlyIfTimestampDiffers || !System.IO.File.Exists(destFileName) || timestampSource.AddSeconds(acceptableTimeDifferenceSec) < timestampDest || timestampSource.AddSeconds(-acceptableTimeDifferenceSec) > timestampDest)
                         {
                             System.IO.File.Copy(sourceFileName, destFileName, true);
                         }
@@ -539,7 +539,7 @@ namespace QUAVIVIA
                     {
                         DateTime timestampSource = System.IO.File.GetLastWriteTime(sourcePath);
                         DateTime timestampDest = System.IO.File.GetLastWriteTime(destinationPath);
-                        if (!copyOnlyIfTimestampDiffers || timestampSource.AddSeconds(acceptableTimeDifferenceSec) < timestampDest || timestampSource.AddSeconds(-acceptableTimeDifferenceSec) > timestampDest)
+                        if (!copyOnlyIfTimestampDiffers || !System.IO.File.Exists(destinationPath) || timestampSource.AddSeconds(acceptableTimeDifferenceSec) < timestampDest || timestampSource.AddSeconds(-acceptableTimeDifferenceSec) > timestampDest)
                         {
                             System.IO.File.Copy(sourcePath, destinationPath, overwrite);
                         }

@@ -94,7 +94,7 @@ namespace QUAVIVIA
           {
             DateTime sourceLastWriteTime = System.IO.File.GetLastWriteTime(sourceFileName);
             DateTime destLastWriteTime = System.IO.File.GetLastWriteTime(destFileName);
-            if (!copyOnlyIfTimestampDiffers || sourceLastWriteTime.AddSeconds(acceptableTimeDifferenceSec) < destLastWriteTime ||
+            if (!copyOnlyIfTimestampDiffers || !System.IO.File.Exists(destFileName) || sourceLastWriteTime.AddSeconds(acceptableTimeDifferenceSec) < destLastWriteTime ||
                 sourceLastWriteTime.AddSeconds(-acceptableTimeDifferenceSec) > destLastWriteTime)
             { 
               System.IO.File.Copy(sourceFileName, destFileName, true);
@@ -159,7 +159,7 @@ namespace QUAVIVIA
           {
             DateTime sourceLastWriteTime = System.IO.File.GetLastWriteTime(sourcePath);
             DateTime destLastWriteTime = System.IO.File.GetLastWriteTime(destinationPath);
-            if (!copyOnlyIfTimestampDiffers || sourceLastWriteTime.AddSeconds(acceptableTimeDifferenceSec) < destLastWriteTime ||
+            if (!copyOnlyIfTimestampDiffers || !System.IO.File.Exists(destinationPath) || sourceLastWriteTime.AddSeconds(acceptableTimeDifferenceSec) < destLastWriteTime ||
                 sourceLastWriteTime.AddSeconds(-acceptableTimeDifferenceSec) > destLastWriteTime)
             {
               System.IO.File.Copy(sourcePath, destinationPath, overwrite);

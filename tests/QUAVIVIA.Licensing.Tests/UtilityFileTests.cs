@@ -108,6 +108,7 @@ namespace QUAVIVIA.Tests
         {
             Assert.ThrowsAny<Exception>(() => LPR.Directory.Move("no such dir", "elsewhere", false, LPR.ExceptionTraceNone.Exception));
             LPR.Directory.Move("no such dir", "elsewhere", false, LPR.ExceptionTraceNone.None);
+            Assert.Throws<FileNotFoundException>(() => LPR.File.Copy("no such file.txt", "copy.txt", LPR.ExceptionTraceNone.Exception));
             DebugTrace.verboseLevel = 1;
             try
             {
@@ -128,6 +129,8 @@ namespace QUAVIVIA.Tests
             string copy = TempFile.createTempFileCopy("original.txt", ref failed);
             Assert.False(failed);
             Assert.Equal("content", File.ReadAllText(copy));
+            TempFile.createTempFileCopy("missing.txt", ref failed);
+            Assert.True(failed);
 
             string dir = TempDirectory.createTempDirectory("work", dirSurvivalHours: 1);
             Assert.True(Directory.Exists(dir) && dir.StartsWith(TempDirectory.FileNames.tempDirectories));
